@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class AndroidProductDetail : PremiumProductDetail
+{
+	public string priceCurrencyCodeText;
+
+	public AndroidProductDetail()
+	{
+		this.priceCurrencyCodeText = string.Empty;
+	}
+}

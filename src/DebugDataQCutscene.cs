@@ -1,0 +1,6 @@
+using UnityEngine;
+
+// Script class for DebugDataQCutscene
+public class DebugDataQCutscene : MonoBehaviour {
+
+}

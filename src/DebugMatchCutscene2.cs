@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class DebugMatchCutscene2 : MonoBehaviour {
+	public TextAsset debugCardData;
+}

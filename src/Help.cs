@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class Help : MonoBehaviour {
+
+	public void open() {
+		HelpPopup.ShowHelp();
+	}
+}

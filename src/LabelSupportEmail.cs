@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class LabelSupportEmail : MonoBehaviour
+{
+	void Start ()
+	{
+		GetComponent<UILabel>().text = "support@game-studio.example";
+	}
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class MatchFooterView : MonoBehaviour
+{
+	public UISprite backgroundReport;
+	public UILabel labelReport;
+}

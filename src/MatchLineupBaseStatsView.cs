@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class MatchLineupBaseStatsView : MonoBehaviour
+{
+	public UISprite iconPosition;
+	public UILabel labelName;
+	public UILabel labelNumber;
+}

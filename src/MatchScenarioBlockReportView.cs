@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class MatchScenarioBlockReportView : MonoBehaviour
+{
+	public UILabel labelEvent;
+	public UILabel labelTime;
+}

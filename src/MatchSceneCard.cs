@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class MatchSceneCard : MonoBehaviour {
+	public MatchScene scene;
+
+	private void OnSignal() 
+	{
+		scene.startCardSequence();
+	}
+}

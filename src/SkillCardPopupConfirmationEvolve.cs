@@ -1,0 +1,17 @@
+using UnityEngine;
+using Facebook;
+using SampleClassLibrary;
+using uSequencer;
+
+public class SkillCardPopupConfirmationEvolve : PopupConfirmation
+{
+    public SkillCardDetailMedium detail;
+
+    public void show(BaseUserSelf.UserCard card, 
+        PopupConfirmation.AcceptCallback accept, PopupConfirmation.FinishCallback finish)
+    {
+        setCallback(accept, finish);
+        detail.setCard(card);
+        detail.refresh();
+    }
+}

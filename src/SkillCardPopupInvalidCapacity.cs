@@ -1,0 +1,20 @@
+using UnityEngine;
+using System;
+using Facebook;
+using SampleClassLibrary;
+using uSequencer;
+
+public class SkillCardPopupInvalidCapacity : MonoBehaviour
+{
+    public UILabel labelCapacity;
+
+    public void adjustInfo()
+    {
+        UtilColor utilColor = UtilColor.GetInstance();
+        UserSelf user = UserSelf.GetInstance();
+        string colorRed = utilColor.colorCapacityMax;
+        string numberInfo = string.Format(Localization.Get("0000 General - Value Limit"), 
+            user.cards.Count, user.maxCardQty);
+        labelCapacity.text = colorRed + numberInfo;
+    }
+}

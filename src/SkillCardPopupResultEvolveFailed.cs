@@ -1,0 +1,18 @@
+using UnityEngine;
+using Facebook;
+using SampleClassLibrary;
+using uSequencer;
+
+public class SkillCardPopupResultEvolveFailed : MonoBehaviour
+{
+    public UILabel nameLabel;
+
+    public SkillCardDetailMedium cardDetail;
+
+    public void show(BaseUserSelf.UserCard card)
+    {
+        nameLabel.text = card.name;
+        cardDetail.setCard(card);
+        cardDetail.refresh();
+    }
+}

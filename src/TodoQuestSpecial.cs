@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class TodoQuestSpecial : TodoType
+{
+	public TodoQuestSpecial()
+	{
+
+	}
+}
