@@ -178,6 +178,20 @@ public class ActionRequest {
         }
         
     }
+    public void cancelSideLoading(RequestCallback callback)
+    {
+        int index = this.sideNextCallback.IndexOf(callback);
+        if (index >= 0)
+        {
+            this.sideNextData.RemoveAt(index);
+            this.sideNextCallback.RemoveAt(index);
+        }
+
+        if ((this.state == STATE_SIDE || this.state == STATE_FRONT_SIDE) && this.currentCallback == callback)
+        {
+            this.currentCallback = blankCallback;
+        }
+    }
 
     void addActionStack (string act_string)
 	{
@@ -276,7 +290,7 @@ public class ActionRequest {
 		this.currentData				= stringData;
 		this.currentCallback			= callback;
 		
-		using(WWW connection = new WWW("http://203.0.113.10/code_v12/actionrequest.php", form)) {
+		using(WWW connection = new WWW(ConfigUrl.ActionURL, form)) {
 			yield return connection;
 			
 			// STOP TIMEOUT

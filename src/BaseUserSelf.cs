@@ -12,6 +12,11 @@ public class BaseUserSelf : BaseUser
 
 	#region Class Definition
 
+	public class CardTypes
+	{
+		public const int Own = SkillCardDetailBase.CARD_USER;
+	}
+
 	public class UserExtraData
 	{
 		public BaseUser.UserLoginRewards	loginRewards;

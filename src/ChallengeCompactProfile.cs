@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using ChallengeSim;
 using Newtonsoft.Json.Linq;
 
 public class ChallengeCompactProfile : MonoBehaviour {

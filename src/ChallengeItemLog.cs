@@ -2,7 +2,6 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
 using System.Collections.Generic;
-using ChallengeSim;
 
 public class ChallengeItemLog : MonoBehaviour {
 	
@@ -104,7 +103,7 @@ public class ChallengeItemLog : MonoBehaviour {
         this.resultLabel.gradientTop = colorResultGrad2; 
         this.resultLabel.text = resultString;
         
-        this.dateLabel.text = UtilTime.GetFormattedLocalTime((long)this.mLog.timestamp, UtilTime.TimeFormat.FULL);
+        this.dateLabel.text = UtilTime.GetFormattedLocalTime(this.mLog.timestamp, UtilTime.TimeFormat.FULL);
         
         this.actionLabel.text = string.Format(resultFormat, this.mLog.usernames[otherPlayerID]);
         this.typeLabel.text = string.Format(typeFormat, challengeType);

@@ -195,7 +195,7 @@ public class ChallengeMenuMatch : MonoBehaviour
 
 				foreach(BaseSystemEquipment.SkillData skill in opVsData.turnUsedSkills)
 				{
-					BaseChallengeSimulator.Helper_ApplySkill(opVsData, chVsData, randomizer, actionData, confChallenge, skill, out extraSkillType, out extraSkillValue);
+					BaseChallengeSimulator.Helper_ApplySkill(opVsData, chVsData, randomizer, actionData, confChallenge, skill, ref extraSkillType, ref extraSkillValue);
 				}
 			}
 
@@ -230,7 +230,7 @@ public class ChallengeMenuMatch : MonoBehaviour
 		BaseChallengeSimulator.Helper_ChooseChallengerSkill(chVsData, actionData, skill);
 		challengeSkill.refresh();
 
-		BaseChallengeSimulator.Helper_ApplySkill(chVsData, opVsData, randomizer, actionData, confChallenge, skill, out extraSkillType, out extraSkillValue);
+		BaseChallengeSimulator.Helper_ApplySkill(chVsData, opVsData, randomizer, actionData, confChallenge, skill, ref extraSkillType, ref extraSkillValue);
 
 		int skillIndex = UtilGeneral.GetArrayIndex<string>(BaseChallengeSimulator.SKILL_CODE, skill.code);
 		playSkillSequence(true, skillIndex);
@@ -634,7 +634,7 @@ public class ChallengeMenuMatch : MonoBehaviour
 	{
 		BaseSystemEquipment.SkillData skill = opVsData.turnUsedSkills[skillOpponentIndex++];
 
-		BaseChallengeSimulator.Helper_ApplySkill(opVsData, chVsData, randomizer, actionData, confChallenge, skill, out extraSkillType, out extraSkillValue);
+		BaseChallengeSimulator.Helper_ApplySkill(opVsData, chVsData, randomizer, actionData, confChallenge, skill, ref extraSkillType, ref extraSkillValue);
 
 		int skillIndex = UtilGeneral.GetArrayIndex<string>(BaseChallengeSimulator.SKILL_CODE, skill.code);
 		playSkillSequence(false, skillIndex);

@@ -1,10 +1,8 @@
-using com.fenrimex.client;
 using Newtonsoft.Json.Linq;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using UnityStandardAssets.ImageEffects;
 
 public class ClubMenuNumber : MonoBehaviour
 {

@@ -38,7 +38,7 @@ public partial class DebugMatchViewer : MonoBehaviour
     
     void Start()
     {
-        inputBaseURL.value = "http://203.0.113.197/matchfiles/";
+        inputBaseURL.value = ConfigUrl.MatchURL;
         popupListMatchIndex.value = matchIndex;
 
         string keyValue = string.Empty;
@@ -62,7 +62,7 @@ public partial class DebugMatchViewer : MonoBehaviour
     void dataInit()
     {
         if (PlayerPrefs.HasKey("BASEURL")) this.setMatchUrl(PlayerPrefs.GetString("BASEURL"));
-        else this.setMatchBaseURL("http://203.0.113.12/fsmatchengine/match_result/fsm/");
+        else this.setMatchBaseURL(ConfigUrl.MatchURL);
         if (PlayerPrefs.HasKey("FILEIDX")) this.matchIndex = PlayerPrefs.GetString("FILEIDX");
         else this.setMatchIndex("0");
         if (PlayerPrefs.HasKey("FILEIDX")) this.userID = PlayerPrefs.GetString("USERID");

@@ -5,7 +5,7 @@ public class ImageLoader {
     public ImageLoader() {}
 
     private IEnumerator LoadImage(string imagepath, callbackFunction callback) {
-        string url = "http://203.0.113.10/assets/" + imagepath;
+        string url = ConfigUrl.AssetURL + imagepath;
         WWW www = new WWW(url);
 
         Texture2D loadedTexture = new Texture2D(4, 4, TextureFormat.DXT1, false);
@@ -26,7 +26,7 @@ public class ImageLoader {
     }
 
     public IEnumerator LoadImage(string imagepath, UITexture placeholder) {
-        string url = "http://203.0.113.10/assets/" + imagepath;
+        string url = ConfigUrl.AssetURL + imagepath;
         WWW www = new WWW(url);
 
         Texture2D loadedTexture = new Texture2D(4, 4, TextureFormat.DXT1, false);
@@ -49,7 +49,7 @@ public class ImageLoader {
     }
 
     public IEnumerator LoadImage(string imagepath, Material placeholder) {
-        string url = "http://203.0.113.10/assets/" + imagepath;
+        string url = ConfigUrl.AssetURL + imagepath;
         WWW www = new WWW(url);
 
         Texture2D loadedTexture = new Texture2D(4, 4, TextureFormat.DXT1, false);

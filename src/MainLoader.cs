@@ -36,7 +36,7 @@ public class MainLoader : MonoBehaviour
 		Instance.showSystemPopup(title, description, button, action, true);
 	}
 
-	public static void ShowLoading(bool isFront, bool show) {
+	public static void ShowLoading(bool isFront, bool show = true) {
 		Instance.applyLoading(isFront, show);
 	}
 

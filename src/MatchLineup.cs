@@ -7,7 +7,6 @@
  * is refreshed so the rows scroll.
  */
 using UnityEngine;
-using Tordetra.Model;
 
 public class MatchLineup {
 

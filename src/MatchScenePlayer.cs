@@ -1,5 +1,4 @@
 using UnityEngine;
-using SimpleJSON;
 using System.Collections.Generic;    // daftarkan namespace untuk System.Collection
 using System;    // daftarkan namespace untuk System
 

@@ -18,10 +18,10 @@ public class PopupOptionsMenuAbout : MonoBehaviour {
 		labelContact.text = color.colorContact + string.Format(Localization.Get("0102 Options - Contact Us"),color.colorDefault+contactEmail);
 
 		EventDelegate.Set(btnTermsService.onClick,new EventDelegate.Callback(() => {
-			Application.OpenURL("http://203.0.113.10/about/terms_services.php");
+			Application.OpenURL(ConfigUrl.AboutURL + "terms_services.php");
 		}));
 		EventDelegate.Set(btnPrivacyPolicy.onClick,new EventDelegate.Callback(() => {
-			Application.OpenURL("http://203.0.113.10/about/privacy_policy.php");
+			Application.OpenURL(ConfigUrl.AboutURL + "privacy_policy.php");
 		}));
 	}
 }

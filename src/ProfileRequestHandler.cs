@@ -3,7 +3,6 @@ using Newtonsoft.Json.Linq;
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using ChallengeSim;
 
 public class ProfileRequestHandler {
     private static ActionRequest.RequestCallback OnComplete;

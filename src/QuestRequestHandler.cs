@@ -1,7 +1,6 @@
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
-using ChallengeSim;
 using System.Collections.Generic;
 
 public class QuestRequestHandler {

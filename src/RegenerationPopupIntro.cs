@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using SimpleJSON;
 using Newtonsoft.Json.Linq;
 
 public class RegenerationPopupIntro : UnityEngine.MonoBehaviour

@@ -1,9 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using Facebook;
-using SampleClassLibrary;
-using uSequencer;
 using Newtonsoft.Json.Linq;
 
 public class SkillCardMainMenuDetail : MonoBehaviour

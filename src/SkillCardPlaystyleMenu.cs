@@ -1,8 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Facebook;
-using SampleClassLibrary;
-using uSequencer;
 
 public class SkillCardPlaystyleMenu : MonoBehaviour
 {

@@ -1,7 +1,4 @@
 using UnityEngine;
-using Facebook;
-using SampleClassLibrary;
-using uSequencer;
 using Newtonsoft.Json.Linq;
 
 public class SkillCardPopupConfirmExpand : MonoBehaviour

@@ -1,8 +1,5 @@
 using UnityEngine;
 using System;
-using Facebook;
-using SampleClassLibrary;
-using uSequencer;
 
 public class SkillCardPopupInvalidCapacity : MonoBehaviour
 {

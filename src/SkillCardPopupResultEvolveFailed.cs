@@ -1,7 +1,4 @@
 using UnityEngine;
-using Facebook;
-using SampleClassLibrary;
-using uSequencer;
 
 public class SkillCardPopupResultEvolveFailed : MonoBehaviour
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Newtonsoft.Json.Linq;
-using SimpleJSON;
 
 public class TodoContent : MonoBehaviour
 {

@@ -62,7 +62,7 @@ public class TodoQuestRoutine : TodoType
 		string time = Localization.Get("0000 ToDo - Routine Time");
 
 		this.content = GetComponent<TodoContent>();
-		TodoContent.State state = completed ? TodoContent.State.Complete : TodoContent.State.Normal;
+		TodoContent.State state = completed ? TodoContent.State.Success : TodoContent.State.Ongoing;
 		this.content.setContent(image, title, desc, time, status, progres, state);
 	}
 	

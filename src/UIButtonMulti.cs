@@ -27,7 +27,7 @@ public class UIButtonMulti : MonoBehaviour
 		this.isInit	=	true;
 	}
 	
-	public void UpdateColor ( bool shouldBeEnabled, bool immediate )
+	public void UpdateColor ( bool shouldBeEnabled, bool immediate = false )
 	{
 		if ( !this.isInit )
 		{

@@ -2,7 +2,6 @@ using UnityEngine;
 
 using System.Collections.Generic;
 
-using Boomlagoon.JSON;
 
 using Newtonsoft.Json;    
 using Newtonsoft.Json.Linq;

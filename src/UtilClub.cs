@@ -65,7 +65,7 @@ public class UtilClub {
       double totalRating = 0;
       for (int i = 0; i < history.Count; i++) {
         division += history[i].records[(int)BaseUser.REC_TYPE.REC_APPS];
-        totalRating += history[i].records[(int)BaseUser.REC_TYPE.REC_TOTALRATING];
+        totalRating += history[i].records[(int)BaseUser.REC_TYPE.REC_SRATINGS];
       }
       if (division == 0) {
         record = defaultAvgRating;

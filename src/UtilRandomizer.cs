@@ -27,7 +27,7 @@ public class UtilRandomizer
 		Instance = null;
 	}
 
-	public static FSRandom GetNewFSRandomInstance(int seed, int count)
+	public static FSRandom GetNewFSRandomInstance(int seed, int count = 0)
 	{
 		return new FSRandom(seed, count);
 	}

@@ -29,10 +29,10 @@ public class UtilUrlOpener : MonoBehaviour {
 	}
 
 	public void openToS() {
-		Application.OpenURL("http://203.0.113.10/about/terms_services.php");
+		Application.OpenURL(ConfigUrl.AboutURL + "terms_services.php");
 	}
 
 	public void openPrivacyPolicy() {
-		Application.OpenURL("http://203.0.113.10/about/privacy_policy.php");
+		Application.OpenURL(ConfigUrl.AboutURL + "privacy_policy.php");
 	}
 }

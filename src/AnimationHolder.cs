@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class AnimationHolder : ScriptableObject
+{
+	public AnimationClip[] characterAnimation;
+	public AnimationClip[] ballAnimation;
+}

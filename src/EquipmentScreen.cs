@@ -1,0 +1,105 @@
+using UnityEngine;
+
+/*
+ * Root of the equipment screen: runs the submenus (list, detail, fuse card, fuse summary,
+ * materials), shows the current submenu's footer action and calls the method of this screen that
+ * the submenu names for it.
+ */
+public class EquipmentScreen : MonoBehaviour {
+
+	public GeneralFooter footer;
+	public MannequinModel charModel;
+	public GameObject content3D;
+
+	public EquipmentMenuMain menuMain;
+	public EquipmentMenuDetail menuDetail;
+	public EquipmentMenuFuse menuFuse;
+	public EquipmentMenuFuseSummary menuFuseSummary;
+	public EquipmentMenuMaterial menuMaterial;
+
+	public EquipmentPopupConfirmation popupConfirmation;
+	public EquipmentPopupResult popupResult;
+
+	[System.NonSerialized]
+	public SubMenuManager submenuManager;
+	[System.NonSerialized]
+	public SubMenuMain submenuMain;
+
+	private SubMenuItem currSubmenu;
+
+	void Start() {
+		submenuManager = SubMenuManager.GetInstance();
+		submenuMain = SubMenuMain.GetThis();
+		submenuManager.setOnSubmenuChangeCallback(this, onSubmenuChange);
+		footer.setActionEvent(doAction);
+	}
+
+	public void onSubmenuChange(SubMenuItem currSubmenu) {
+		this.currSubmenu = currSubmenu;
+		if (string.IsNullOrEmpty(currSubmenu.actionName)) {
+			footer.hideAction();
+		} else {
+			footer.showActionLocalize(currSubmenu.actionName, null);
+		}
+	}
+
+	public void doAction() {
+		if (currSubmenu != null && !string.IsNullOrEmpty(currSubmenu.actionCallback)) {
+			SendMessage(currSubmenu.actionCallback);
+		}
+	}
+
+	private void gotoSubmenu(MonoBehaviour menu) {
+		submenuManager.activeSubMenu(menu, submenuMain);
+	}
+
+	public void showMenuFuse(BaseUserSelf.UserEquipment equipment) {
+		menuFuse.setEquipment(equipment);
+		menuFuse.clearFuseCard();
+		menuFuseSummary.setEquipment(equipment);
+		menuFuseSummary.clearFuseCard();
+		menuFuseSummary.clearMaterials();
+		menuMaterial.clearMaterials();
+		gotoSubmenu(menuFuse);
+	}
+
+	public void showMenuFuseAddMaterials(BaseUserSelf.UserEquipment equipment, BaseUserSelf.UserCard fuseCard, System.Collections.Generic.List<BaseUserSelf.UserCard> materials) {
+		menuMaterial.setData(equipment, fuseCard, materials);
+		gotoSubmenu(menuMaterial);
+	}
+
+	// footer actions named by the submenus
+	public void useEquipment() {
+		menuMain.useEquipment();
+	}
+
+	public void removeEquipment() {
+		menuMain.removeEquipment();
+	}
+
+	public void sellEquipments() {
+		popupConfirmation.showSell(menuMain.getSellEquipments());
+	}
+
+	public void useEquipmentFromDetail() {
+		menuDetail.useEquipment();
+	}
+
+	public void removeEquipmentFromDetail() {
+		menuDetail.removeEquipment();
+	}
+
+	public void selectFuseCard() {
+		menuFuseSummary.setFuseCard(menuFuse.getFuseCard());
+		gotoSubmenu(menuFuseSummary);
+	}
+
+	public void selectMaterials() {
+		menuFuseSummary.setMaterialsCard(menuMaterial.getMaterials());
+		gotoSubmenu(menuFuseSummary);
+	}
+
+	public void fuseEquipment() {
+		menuFuseSummary.fuseEquipment();
+	}
+}

@@ -1,0 +1,86 @@
+using UnityEngine;
+
+/*
+ * Root of the skill card screen: runs the submenus (card list, card detail, playstyle, level up,
+ * evolve summary), shows the current submenu's footer action and calls the method of this screen
+ * that the submenu names for it. The card picked for a level up or an evolution is kept for the
+ * submenu that handles it.
+ */
+public class SkillCardScreen : MonoBehaviour {
+
+	public GeneralFooter footer;
+	public SkillCardMainMenu mainMenu;
+	public SkillCardMainMenuDetail detailMenu;
+	public SkillCardPopupConfirmation popupConfirmation;
+	public SubMenuItem menuLevelUpCard;
+	public SubMenuItem menuEvolveCardSummary;
+
+	[System.NonSerialized]
+	public SubMenuManager submenuManager;
+	[System.NonSerialized]
+	public SubMenuMain subMenuMain;
+
+	private SubMenuItem currSubmenu;
+	private BaseUserSelf.UserCard actionCard;
+
+	void Start() {
+		submenuManager = SubMenuManager.GetInstance();
+		subMenuMain = SubMenuMain.GetThis();
+		submenuManager.setOnSubmenuChangeCallback(this, onSubmenuChange);
+		footer.setActionEvent(doAction);
+	}
+
+	public void onSubmenuChange(SubMenuItem currSubmenu) {
+		this.currSubmenu = currSubmenu;
+		if (string.IsNullOrEmpty(currSubmenu.actionName)) {
+			footer.hideAction();
+		} else {
+			footer.showActionLocalize(currSubmenu.actionName, null);
+		}
+	}
+
+	public void doAction() {
+		if (currSubmenu != null && !string.IsNullOrEmpty(currSubmenu.actionCallback)) {
+			SendMessage(currSubmenu.actionCallback);
+		}
+	}
+
+	// the footer's info block stands in for the currencies on the playstyle submenu
+	public void setFooterInfo(bool show) {
+		footer.getFooterContent(0).SetActive(show);
+	}
+
+	public void showMenuLevelUpCard(BaseUserSelf.UserCard card) {
+		showCardMenu(card, menuLevelUpCard);
+	}
+
+	public void showMenuEvolveCardSummary(BaseUserSelf.UserCard card) {
+		showCardMenu(card, menuEvolveCardSummary);
+	}
+
+	public BaseUserSelf.UserCard getActionCard() {
+		return actionCard;
+	}
+
+	private void showCardMenu(BaseUserSelf.UserCard card, SubMenuItem submenu) {
+		if (card == null) {
+			return;
+		}
+		actionCard = card;
+		submenuManager.activeSubMenu(submenu);
+		subMenuMain.adjustSubMenuIndicator();
+	}
+
+	// footer actions named by the submenus
+	public void useSkillCard() {
+		mainMenu.useSkillCard();
+	}
+
+	public void useSkillCardFromDetail() {
+		detailMenu.useSkillCard();
+	}
+
+	public void sellCards() {
+		popupConfirmation.showSell(mainMenu.getSellCards());
+	}
+}

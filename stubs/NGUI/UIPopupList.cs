@@ -1,0 +1,12 @@
+// Stands in for NGUI: UIPopupList, a drop-down that keeps its items and the chosen value.
+using System.Collections.Generic;
+using UnityEngine;
+
+public class UIPopupList : MonoBehaviour
+{
+	public List<string> items = new List<string>();
+
+	[SerializeField] string mSelectedItem;
+
+	public string value { get { return mSelectedItem; } set { mSelectedItem = value; } }
+}

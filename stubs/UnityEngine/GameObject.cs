@@ -1,0 +1,119 @@
+// Stands in for the Unity engine: GameObject, a node of the scene holding components.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public sealed class GameObject : Object
+	{
+		internal readonly List<Component> components = new List<Component>();
+		internal bool active = true;
+		internal bool inScene;
+		internal bool keepOnLoad;
+		public int layer;
+
+		public GameObject() : this("New Game Object") { }
+		public GameObject(string name) : this(name, new Type[0]) { }
+		public GameObject(string name, params Type[] components)
+		{
+			this.name = name;
+			inScene = !Engine.building;
+			Engine.AddTransform(this);
+			if (inScene) Engine.Register(this);
+			foreach (Type t in components) AddComponent(t);
+		}
+
+		public Transform transform { get { return (Transform)components[0]; } }
+		public GameObject gameObject { get { return this; } }
+		public bool activeSelf { get { return active; } }
+		public bool activeInHierarchy
+		{
+			get
+			{
+				if (destroyed || !inScene) return false;
+				for (Transform t = transform; t != null; t = t.parent)
+					if (!t.gameObject.active) return false;
+				return true;
+			}
+		}
+
+		public void SetActive(bool value)
+		{
+			if (active == value) return;
+			bool was = activeInHierarchy;
+			active = value;
+			Engine.ActivationChanged(this, was);
+		}
+
+		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
+		public Component AddComponent(Type type) { return Engine.AddComponent(this, type, 0, null); }
+
+		public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
+		public Component GetComponent(Type type)
+		{
+			foreach (Component c in components)
+				if (type.IsInstanceOfType(c) && !c.destroyed) return c;
+			return Engine.PlaceholderComponent(this, type);
+		}
+		public Component GetComponent(string type)
+		{
+			foreach (Component c in components)
+				if (c.GetType().Name == type && !c.destroyed) return c;
+			return null;
+		}
+
+		public T[] GetComponents<T>() { return Engine.Cast<T>(GetComponents(typeof(T))); }
+		public Component[] GetComponents(Type type)
+		{
+			List<Component> list = new List<Component>();
+			foreach (Component c in components)
+				if (type.IsInstanceOfType(c) && !c.destroyed) list.Add(c);
+			return list.ToArray();
+		}
+
+		public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
+		public T GetComponentInChildren<T>(bool includeInactive) { return (T)(object)GetComponentInChildren(typeof(T), includeInactive); }
+		public Component GetComponentInChildren(Type type) { return GetComponentInChildren(type, false); }
+		public Component GetComponentInChildren(Type type, bool includeInactive)
+		{
+			Component[] all = GetComponentsInChildren(type, includeInactive);
+			if (all.Length > 0) return all[0];
+			return isPlaceholder ? Engine.PlaceholderComponent(this, type) : null;
+		}
+
+		public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
+		public T[] GetComponentsInChildren<T>(bool includeInactive) { return Engine.Cast<T>(GetComponentsInChildren(typeof(T), includeInactive)); }
+		public Component[] GetComponentsInChildren(Type type) { return GetComponentsInChildren(type, false); }
+		public Component[] GetComponentsInChildren(Type type, bool includeInactive)
+		{
+			List<Component> list = new List<Component>();
+			Engine.Collect(transform, type, includeInactive, list);
+			return list.ToArray();
+		}
+
+		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
+		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
+		public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
+		public void SendMessage(string methodName, object value, SendMessageOptions options)
+		{
+			if (!Engine.Send(this, methodName, value) && options == SendMessageOptions.RequireReceiver)
+				Debug.LogError("SendMessage " + methodName + " has no receiver!");
+		}
+
+		public void BroadcastMessage(string methodName) { BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver); }
+		public void BroadcastMessage(string methodName, object parameter) { BroadcastMessage(methodName, parameter, SendMessageOptions.RequireReceiver); }
+		public void BroadcastMessage(string methodName, SendMessageOptions options) { BroadcastMessage(methodName, null, options); }
+		public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
+		{
+			List<Component> all = new List<Component>();
+			Engine.Collect(transform, typeof(Transform), false, all);
+			bool got = false;
+			foreach (Component t in all) got |= Engine.Send(t.gameObject, methodName, parameter);
+			if (!got && options == SendMessageOptions.RequireReceiver) Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
+		}
+
+		public static GameObject Find(string name) { return Engine.FindGameObject(name); }
+	}
+
+	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
+}
