@@ -32,6 +32,7 @@ namespace UnityEngine
 	{
 		public int depth;
 		public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; this.depth = depth; }
+		internal RenderTexture() { }
 	}
 
 	public enum TextureFormat { DXT1 = 10 }

@@ -10,7 +10,7 @@ namespace UnityEngine
 {
 	public static partial class Engine
 	{
-		const int MaxDepth = 3;
+		const int MaxDepth = 6;
 		static readonly Dictionary<Type, FieldInfo[]> serialized = new Dictionary<Type, FieldInfo[]>();
 
 		internal static FieldInfo[] SerializedFields(Type type)
@@ -74,13 +74,19 @@ namespace UnityEngine
 			if (t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t))
 			{
 				if (depth >= MaxDepth || t.IsAbstract || chain.Contains(t)) return null;
-				GameObject child = NewObject(name, owner.inScene);
-				child.isPlaceholder = true;
-				child.transform.SetParentRaw(owner.transform);
+				GameObject child = PlaceholderChild(owner, name);
 				if (t == typeof(GameObject)) return child;
 				return AddComponent(child, t, depth + 1, chain);
 			}
 			return BlankAsset(t, name);
+		}
+
+		internal static GameObject PlaceholderChild(GameObject owner, string name)
+		{
+			GameObject child = NewObject(name, owner.inScene);
+			child.isPlaceholder = true;
+			child.transform.SetParentRaw(owner.transform);
+			return child;
 		}
 
 		internal static GameObject NewObject(string name, bool inScene)
@@ -94,7 +100,7 @@ namespace UnityEngine
 		internal static Object BlankAsset(Type t, string name)
 		{
 			if (t == typeof(Texture)) t = typeof(Texture2D);
-			if (t.IsAbstract || t == typeof(Object)) return null;
+			if (t.IsAbstract || t == typeof(Object) || t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) == null) return null;
 			Object o = typeof(ScriptableObject).IsAssignableFrom(t) ? ScriptableObject.CreateInstance(t) : (Object)Activator.CreateInstance(t, true);
 			o.name = name;
 			o.isPlaceholder = true;

@@ -49,18 +49,7 @@ namespace UnityEngine
 		public Component AddComponent(Type type) { return Engine.AddComponent(this, type, 0, null); }
 
 		public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
-		public Component GetComponent(Type type)
-		{
-			foreach (Component c in components)
-				if (type.IsInstanceOfType(c) && !c.destroyed) return c;
-			return Engine.PlaceholderComponent(this, type);
-		}
-		public Component GetComponent(string type)
-		{
-			foreach (Component c in components)
-				if (c.GetType().Name == type && !c.destroyed) return c;
-			return null;
-		}
+		public Component GetComponent(Type type) { return Engine.Find(this, type) ?? Engine.PlaceholderComponent(this, type); }
 
 		public T[] GetComponents<T>() { return Engine.Cast<T>(GetComponents(typeof(T))); }
 		public Component[] GetComponents(Type type)

@@ -56,8 +56,6 @@ namespace UnityEngine
 			if (t != null) { t.position = position; t.localPosition = position; t.localRotation = rotation; }
 			return o;
 		}
-		public static Object Instantiate(Object original, Transform parent) { return Engine.Clone(original, parent); }
-		public static T Instantiate<T>(T original) where T : Object { return (T)Engine.Clone(original, null); }
 
 		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
 		public static Object FindObjectOfType(Type type)

@@ -48,7 +48,8 @@ namespace UnityEngine
 				Transform next = null;
 				foreach (Transform c in cur.children)
 					if (c.gameObject.name == part) { next = c; break; }
-				if (next == null) return null;
+				if (next == null && !cur.gameObject.isPlaceholder) return null;
+				if (next == null) next = Engine.PlaceholderChild(cur.gameObject, part).transform;
 				cur = next;
 			}
 			return cur;

@@ -1,0 +1,6 @@
+using Xunit;
+
+[CollectionDefinition("Game", DisableParallelization = true)]
+public class GameCollection
+{
+}
