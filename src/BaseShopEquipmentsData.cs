@@ -39,5 +39,4 @@ public class BaseShopEquipmentsData
 	// json parse
 	public string content_id		{ set { _contentID = value; } }
 	public string contentID			{ get { return _contentID; } set { _contentID = value; } }
-	public List<ItemData> items		= new List<ItemData>();
 }

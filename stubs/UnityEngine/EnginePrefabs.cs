@@ -11,6 +11,8 @@ namespace UnityEngine
 	public static partial class Engine
 	{
 		const int MaxDepth = 6;
+		// A scene's own script gets arrays of as many blank slots as its screens lay out (a lineup of 16); deeper ones get one.
+		const int ArraySlots = 16;
 		static readonly Dictionary<Type, FieldInfo[]> serialized = new Dictionary<Type, FieldInfo[]>();
 
 		internal static FieldInfo[] SerializedFields(Type type)
@@ -45,10 +47,15 @@ namespace UnityEngine
 				}
 				else if (e != null && typeof(Object).IsAssignableFrom(e) && (cur == null || ((ICollection)cur).Count == 0))
 				{
+					int count = depth <= 1 ? ArraySlots : 1;
 					object item = Placeholder(e, c.gameObject, f.Name, depth, chain);
 					if (item == null) { if (cur == null) f.SetValue(c, Blank(t, 0)); continue; }
-					IList list = t.IsArray ? (IList)Array.CreateInstance(e, 1) : (IList)Activator.CreateInstance(t);
-					if (t.IsArray) list[0] = item; else list.Add(item);
+					IList list = t.IsArray ? (IList)Array.CreateInstance(e, count) : (IList)Activator.CreateInstance(t);
+					for (int i = 0; i < count; i++)
+					{
+						if (i > 0) item = Placeholder(e, c.gameObject, f.Name, depth, chain);
+						if (t.IsArray) list[i] = item; else list.Add(item);
+					}
 					f.SetValue(c, list);
 				}
 				else if (cur == null) f.SetValue(c, Blank(t, 0));
@@ -104,6 +111,17 @@ namespace UnityEngine
 			Object o = typeof(ScriptableObject).IsAssignableFrom(t) ? ScriptableObject.CreateInstance(t) : (Object)Activator.CreateInstance(t, true);
 			o.name = name;
 			o.isPlaceholder = true;
+			if (o is ScriptableObject)
+				foreach (FieldInfo f in SerializedFields(t))
+				{
+					Type e = ElementType(f.FieldType);
+					if (f.FieldType.IsArray && typeof(Object).IsAssignableFrom(e) && !typeof(Component).IsAssignableFrom(e) && e != typeof(GameObject))
+					{
+						Array one = Array.CreateInstance(e, 1);
+						one.SetValue(BlankAsset(e, f.Name), 0);
+						f.SetValue(o, one);
+					}
+				}
 			return o;
 		}
 
