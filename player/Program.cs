@@ -36,7 +36,7 @@ public static class Program
 		return string.IsNullOrEmpty(value) ? fallback : value;
 	}
 
-	static void RegisterScenes()
+	public static void RegisterScenes()
 	{
 		Engine.RegisterScene(ConstScene.SPLASH, typeof(MainLoader), typeof(GeneralTransition), typeof(SplashScreen));
 		Engine.RegisterScene(ConstScene.LOGIN);
@@ -68,15 +68,5 @@ public static class Program
 		Engine.RegisterScene(ConstScene.INTRO_CUTSCENE, typeof(IntroCutsceneControl));
 		Engine.RegisterScene("0014 Debug Match Viewer", typeof(DebugMatchViewer));
 		Engine.RegisterScene("0015 Custom Match Viewer", typeof(CustomMatchViewer));
-	}
-}
-
-// What the "0105 Scene Transtition" scene holds: on entering it, SceneManager's transition loads the scene it
-// is going to (GeneralTransition.startLoadLevelAsync, which no script in src/ calls).
-public class SceneTransition : MonoBehaviour
-{
-	void Start()
-	{
-		GeneralTransition.GetInstance().startLoadLevelAsync();
 	}
 }

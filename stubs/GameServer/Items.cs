@@ -403,7 +403,7 @@ namespace GameServer
 			t["premium.refillenergy"] = c =>
 			{
 				var conf = c.Conf["confEnergy"];
-				c.Char["gold"] = (int)c.Char["gold"] - (int)conf["cost_refill"];
+				Actions.Pay(c, "gold", Math.Max(0, (int)conf["max"] - (int)c.Char["energy"]) * (int)conf["cost_refill"]);
 				Modify(c, "energy", "regen_energy", (int)conf["max"], (int)conf["max"]);
 				return new JObject { ["energy"] = c.Char["energy"], ["currgold"] = c.Char["gold"] };
 			};
@@ -411,7 +411,7 @@ namespace GameServer
 			t["premium.refillcondition"] = c =>
 			{
 				var conf = c.Conf["confCondition"];
-				c.Char["gold"] = (int)c.Char["gold"] - (int)conf["cost_refill"];
+				Actions.Pay(c, "gold", Math.Max(0, (int)conf["max"] - (int)c.Char["condition"]) * (int)conf["cost_refill"]);
 				Modify(c, "condition", "regen_cond", (int)conf["max"], (int)conf["max"]);
 				return new JObject { ["condition"] = c.Char["condition"], ["currgold"] = c.Char["gold"] };
 			};

@@ -43,7 +43,7 @@ namespace UnityEngine
 				object cur = f.GetValue(c);
 				if (typeof(Object).IsAssignableFrom(t))
 				{
-					if (ReferenceEquals(cur, null)) f.SetValue(c, Placeholder(t, c.gameObject, f.Name, depth, chain));
+					if (ReferenceEquals(cur, null)) f.SetValue(c, (object)Ancestor(c, t) ?? Placeholder(t, c.gameObject, f.Name, depth, chain));
 				}
 				else if (e != null && typeof(Object).IsAssignableFrom(e) && (cur == null || ((ICollection)cur).Count == 0))
 				{
@@ -60,6 +60,18 @@ namespace UnityEngine
 				}
 				else if (cur == null) f.SetValue(c, Blank(t, 0));
 			}
+		}
+
+		// A reference back up the hierarchy (a menu's screen) points at the component the scene already holds there.
+		static Component Ancestor(Component c, Type t)
+		{
+			if (!typeof(Component).IsAssignableFrom(t)) return null;
+			for (Transform p = c.transform.parent; p != null; p = p.parent)
+			{
+				Component found = Find(p.gameObject, t);
+				if (found != null) return found;
+			}
+			return null;
 		}
 
 		// A scene file holds "" for a string, an empty list or array, a new instance of a serializable class.
