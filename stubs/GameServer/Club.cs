@@ -203,7 +203,7 @@ namespace GameServer
 			ch["comp_cards"] = new JObject { ["yellow"] = 0, ["red"] = 0, ["ban"] = 0 };
 			user["contract"]["contract"] = new JObject
 			{
-				["contract_id"] = "CTR" + uid.Substring(3) + now, ["club_id"] = club["club_id"], ["type"] = type,
+				["contract_id"] = string.Empty, ["club_id"] = club["club_id"], ["type"] = type,
 				["salary"] = salary, ["signed"] = now, ["transfer"] = 0
 			};
 			user["contract"]["info_news"] = new JObject { ["exists"] = news, ["timestamp"] = now };

@@ -11,7 +11,7 @@ namespace UnityEngine
 	public static partial class Engine
 	{
 		const int MaxDepth = 6;
-		// A scene's own script gets arrays of as many blank slots as its screens lay out (a lineup of 16); deeper ones get one.
+		// A scene's script and the views it holds get arrays of as many blank slots as its screens lay out (a lineup of 16); deeper ones get one.
 		const int ArraySlots = 16;
 		static readonly Dictionary<Type, FieldInfo[]> serialized = new Dictionary<Type, FieldInfo[]>();
 
@@ -47,7 +47,7 @@ namespace UnityEngine
 				}
 				else if (e != null && typeof(Object).IsAssignableFrom(e) && (cur == null || ((ICollection)cur).Count == 0))
 				{
-					int count = depth <= 1 ? ArraySlots : 1;
+					int count = depth <= 2 ? ArraySlots : 1;
 					object item = Placeholder(e, c.gameObject, f.Name, depth, chain);
 					if (item == null) { if (cur == null) f.SetValue(c, Blank(t, 0)); continue; }
 					IList list = t.IsArray ? (IList)Array.CreateInstance(e, count) : (IList)Activator.CreateInstance(t);
