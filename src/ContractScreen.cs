@@ -27,8 +27,6 @@ public class ContractScreen : MonoBehaviour {
 		submenuManager = SubMenuManager.GetInstance();
 		submenuMain = SubMenuMain.GetThis();
 		submenuManager.setOnSubmenuChangeCallback(this, onSubmenuChange);
-
-		itemMain = menuOffer.GetComponent<SubMenuItem>();
 		footer.setActionEvent(doAction);
 
 		if (!string.IsNullOrEmpty(UserSelf.GetInstance().contract.contractID)) {

@@ -3,8 +3,7 @@ using UnityEngine;
 /*
  * Root of the skill card screen: runs the submenus (card list, card detail, playstyle, level up,
  * evolve summary), shows the current submenu's footer action and calls the method of this screen
- * that the submenu names for it. The card picked for a level up or an evolution is kept for the
- * submenu that handles it.
+ * that the submenu names for it.
  */
 public class SkillCardScreen : MonoBehaviour {
 
@@ -21,7 +20,6 @@ public class SkillCardScreen : MonoBehaviour {
 	public SubMenuMain subMenuMain;
 
 	private SubMenuItem currSubmenu;
-	private BaseUserSelf.UserCard actionCard;
 
 	void Start() {
 		submenuManager = SubMenuManager.GetInstance();
@@ -58,15 +56,10 @@ public class SkillCardScreen : MonoBehaviour {
 		showCardMenu(card, menuEvolveCardSummary);
 	}
 
-	public BaseUserSelf.UserCard getActionCard() {
-		return actionCard;
-	}
-
 	private void showCardMenu(BaseUserSelf.UserCard card, SubMenuItem submenu) {
 		if (card == null) {
 			return;
 		}
-		actionCard = card;
 		submenuManager.activeSubMenu(submenu);
 		subMenuMain.adjustSubMenuIndicator();
 	}

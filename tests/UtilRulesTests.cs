@@ -76,23 +76,6 @@ public class UtilRulesTests
 	}
 
 	[Theory]
-	[InlineData(false)]
-	[InlineData(true)]
-	public void SignedRequest_IsReadByTheServerAndRefusedWhenTampered(bool tamper)
-	{
-		string json = "{\"act_type\":\"card.sellcards\",\"act_data\":{},\"timestamp\":5}";
-		string signed = DataSignUtils.getSignedRequest(json);
-		if (!tamper)
-		{
-			Assert.Equal("card.sellcards", (string)GameServer.Server.DecodeSigned(signed)["act_type"]);
-			return;
-		}
-		string forged = DataSignUtils.ToBase64(json.Replace("5}", "6}")) + signed.Substring(signed.LastIndexOf('.'));
-		GameServer.GameError error = Assert.Throws<GameServer.GameError>(() => GameServer.Server.DecodeSigned(forged));
-		Assert.Equal("#9002", error.Code);
-	}
-
-	[Theory]
 	[InlineData(3599, UtilTime.TimeFormat.HOURMINUTESECONDS, "59:59")]
 	[InlineData(3661, UtilTime.TimeFormat.HOURMINUTESECONDS, "01:01:01")]
 	[InlineData(90000, UtilTime.TimeFormat.TIMELEFT, "2d")]

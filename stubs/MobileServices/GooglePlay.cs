@@ -13,7 +13,7 @@ public class GooglePlayResult {
 	public GooglePlayResult(bool succeeded) { IsSucceeded = succeeded; }
 }
 
-public enum GPAchievementState { STATE_UNLOCKED, STATE_REVEALED, STATE_HIDDEN }
+public enum GPAchievementState { STATE_UNLOCKED, STATE_REVEALED }
 
 public class GPAchievement {
 	public string Id;

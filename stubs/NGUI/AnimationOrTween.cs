@@ -2,6 +2,6 @@
 namespace AnimationOrTween
 {
 	public enum Trigger { OnClick, OnActivate }
-	public enum EnableCondition { DoNothing = 0, EnableThenPlay, IgnoreDisabledState }
+	public enum EnableCondition { DoNothing = 0, EnableThenPlay }
 	public enum DisableCondition { DisableAfterReverse = -1, DoNotDisable = 0, DisableAfterForward = 1 }
 }

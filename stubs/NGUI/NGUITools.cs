@@ -6,7 +6,6 @@ public static class NGUITools
 	public static float soundVolume = 1f;
 
 	public static AudioSource PlaySound(AudioClip clip) { return null; }
-	public static AudioSource PlaySound(AudioClip clip, float volume) { return null; }
 
 	public static void UpdateWidgetCollider(GameObject go) { }
 	public static void UpdateWidgetCollider(GameObject go, bool considerInactive) { }

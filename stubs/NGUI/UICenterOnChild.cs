@@ -1,4 +1,4 @@
-// Stands in for NGUI: UICenterOnChild, which centres a scroll view on a child; here it records the child and reports it.
+// Stands in for NGUI: UICenterOnChild, which centres a scroll view on a child; here it reports the child.
 using UnityEngine;
 
 public class UICenterOnChild : MonoBehaviour
@@ -7,14 +7,8 @@ public class UICenterOnChild : MonoBehaviour
 
 	public OnCenterCallback onCenter;
 
-	GameObject mCenteredObject;
-
-	public GameObject centeredObject { get { return mCenteredObject; } }
-
 	public void CenterOn(Transform target)
 	{
-		if (target == null) return;
-		mCenteredObject = target.gameObject;
-		if (onCenter != null) onCenter(mCenteredObject);
+		if (target != null && onCenter != null) onCenter(target.gameObject);
 	}
 }

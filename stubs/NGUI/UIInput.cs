@@ -1,4 +1,4 @@
-// Stands in for NGUI: UIInput, a text field; typed text passes onValidate and characterLimit, Submit runs onSubmit.
+// Stands in for NGUI: UIInput, a text field that keeps its value; Submit runs onSubmit.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -17,16 +17,6 @@ public class UIInput : MonoBehaviour
 	[SerializeField] string mValue = "";
 
 	public string value { get { return mValue; } set { mValue = value ?? ""; } }
-
-	public void Insert(string text)
-	{
-		foreach (char ch in text)
-		{
-			if (characterLimit > 0 && mValue.Length >= characterLimit) break;
-			char c = onValidate != null ? onValidate(mValue, mValue.Length, ch) : ch;
-			if (c != 0) mValue += c;
-		}
-	}
 
 	public void Submit() { EventDelegate.Execute(onSubmit); }
 }

@@ -1,12 +1,10 @@
 // Stands in for NGUI: UIPlayAnimation. Play starts clipName on the Animation of its object and, once the engine
-// reports the clip no longer playing, runs onFinished with current set.
+// reports the clip no longer playing, runs onFinished.
 using System.Collections.Generic;
 using UnityEngine;
 
 public class UIPlayAnimation : MonoBehaviour
 {
-	public static UIPlayAnimation current;
-
 	public string clipName;
 	public List<EventDelegate> onFinished = new List<EventDelegate>();
 
@@ -38,9 +36,6 @@ public class UIPlayAnimation : MonoBehaviour
 	{
 		if (mPlaying == null || animation.IsPlaying(mPlaying)) return;
 		mPlaying = null;
-		UIPlayAnimation prev = current;
-		current = this;
 		EventDelegate.Execute(onFinished);
-		current = prev;
 	}
 }

@@ -1,4 +1,4 @@
-// Stands in for NGUI: UIPlayTween. Play runs the tweens of its group on the target (its own object unless set);
+// Stands in for NGUI: UIPlayTween. Play runs the tweens of its group on its own object;
 // when they have all finished (at once if there are none) it runs onFinished and applies disableWhenFinished.
 using System.Collections.Generic;
 using AnimationOrTween;
@@ -6,10 +6,6 @@ using UnityEngine;
 
 public class UIPlayTween : MonoBehaviour
 {
-	public static UIPlayTween current;
-
-	// Set by code only: a scene would leave it empty to mean this object, so it gets no placeholder.
-	[System.NonSerialized] public GameObject tweenTarget;
 	public int tweenGroup;
 	public Trigger trigger = Trigger.OnClick;
 	public EnableCondition ifDisabledOnPlay = EnableCondition.DoNothing;
@@ -27,11 +23,11 @@ public class UIPlayTween : MonoBehaviour
 
 	public void Play(bool forward)
 	{
-		GameObject go = tweenTarget == null ? gameObject : tweenTarget;
+		GameObject go = gameObject;
 		if (!go.activeInHierarchy)
 		{
-			if (ifDisabledOnPlay == EnableCondition.EnableThenPlay) go.SetActive(true);
-			else if (ifDisabledOnPlay != EnableCondition.IgnoreDisabledState) return;
+			if (ifDisabledOnPlay != EnableCondition.EnableThenPlay) return;
+			go.SetActive(true);
 		}
 		mTarget = go;
 		mForward = forward;
@@ -53,10 +49,7 @@ public class UIPlayTween : MonoBehaviour
 
 	void Finish()
 	{
-		UIPlayTween prev = current;
-		current = this;
 		EventDelegate.Execute(onFinished);
-		current = prev;
 		if (disableWhenFinished != DisableCondition.DoNotDisable && (int)disableWhenFinished == (mForward ? 1 : -1) && mTarget != null)
 			mTarget.SetActive(false);
 	}

@@ -1,31 +1,19 @@
 // Stands in for NGUI: UITweener, the base of tweens; on the frame loop it runs from 0 to 1 (or back) over its
-// duration after its delay, sets the end value, switches itself off and runs onFinished with current set.
+// duration, sets the end value, switches itself off and runs onFinished.
 using System.Collections.Generic;
 using UnityEngine;
 
 public abstract class UITweener : MonoBehaviour
 {
-	public static UITweener current;
-
-	public float delay;
 	public float duration = 1f;
 	public int tweenGroup;
 	public List<EventDelegate> onFinished = new List<EventDelegate>();
 
-	bool mStarted;
-	float mDelayLeft, mFactor, mAmountPerDelta = 1f;
+	float mFactor, mAmountPerDelta = 1f;
 
 	void Update()
 	{
-		float delta = Time.deltaTime;
-		if (!mStarted) { mStarted = true; mDelayLeft = delay; }
-		if (mDelayLeft > 0f)
-		{
-			mDelayLeft -= delta;
-			if (mDelayLeft > 0f) return;
-			delta = -mDelayLeft;
-		}
-		mFactor += duration > 0f ? mAmountPerDelta * delta / duration : mAmountPerDelta;
+		mFactor += duration > 0f ? mAmountPerDelta * Time.deltaTime / duration : mAmountPerDelta;
 		bool done = duration <= 0f || (mAmountPerDelta > 0f ? mFactor >= 1f : mFactor <= 0f);
 		if (!done)
 		{
@@ -35,10 +23,7 @@ public abstract class UITweener : MonoBehaviour
 		mFactor = Mathf.Clamp01(mFactor);
 		Sample(mFactor, true);
 		enabled = false;
-		UITweener prev = current;
-		current = this;
 		EventDelegate.Execute(onFinished);
-		current = prev;
 	}
 
 	public void Sample(float factor, bool isFinished) { OnUpdate(Mathf.Clamp01(factor), isFinished); }
@@ -48,7 +33,6 @@ public abstract class UITweener : MonoBehaviour
 	public void Play(bool forward)
 	{
 		mAmountPerDelta = forward ? 1f : -1f;
-		mStarted = false;
 		enabled = true;
 	}
 
@@ -58,14 +42,7 @@ public abstract class UITweener : MonoBehaviour
 	public static T Begin<T>(GameObject go, float duration) where T : UITweener
 	{
 		T comp = go.GetComponent<T>();
-		if (comp != null && comp.tweenGroup != 0)
-		{
-			comp = null;
-			foreach (T t in go.GetComponents<T>())
-				if (t.tweenGroup == 0) { comp = t; break; }
-		}
 		if (comp == null) comp = go.AddComponent<T>();
-		comp.mStarted = false;
 		comp.duration = duration;
 		comp.mFactor = 0f;
 		comp.mAmountPerDelta = 1f;

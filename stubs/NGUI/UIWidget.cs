@@ -6,16 +6,7 @@ public class UIWidget : MonoBehaviour
 	[System.Serializable]
 	public class AnchorPoint
 	{
-		public Transform target;
-		public float relative;
-		public int absolute;
-
-		public void Set(Transform parent, float relative, float absolute)
-		{
-			target = parent;
-			this.relative = relative;
-			this.absolute = Mathf.FloorToInt(absolute + 0.5f);
-		}
+		public void Set(Transform parent, float relative, float absolute) { }
 	}
 
 	public AnchorPoint leftAnchor = new AnchorPoint();

@@ -14,13 +14,12 @@ namespace UnityEngine
 			set { dataPath = value; PlayerPrefs.data = null; }
 		}
 		public static bool isEditor { get { return false; } }
-		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
 		public static string loadedLevelName { get { return Engine.loadedLevel; } }
 
 		public static void LoadLevel(string name) { Engine.LoadLevel(name); }
 		public static AsyncOperation LoadLevelAsync(string name) { return Engine.LoadLevel(name); }
-		public static void Quit() { Engine.quitRequested = true; }
 		public static void OpenURL(string url) { Console.Out.WriteLine("OpenURL: " + url); }
+		public static void Quit() { Engine.quitRequested = true; }
 	}
 
 	public enum RuntimePlatform { Android = 11 }
@@ -55,8 +54,8 @@ namespace UnityEngine
 
 	public enum KeyCode
 	{
-		None = 0, Escape = 27,
-		Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
-		A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z
+		Escape = 27,
+		Alpha1 = 49, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
+		A = 97, C = 99, D = 100, S = 115, W = 119, X = 120, Z = 122
 	}
 }

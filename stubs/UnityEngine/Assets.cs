@@ -4,34 +4,19 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public class Texture : Object
-	{
-		public int width, height;
-	}
+	public class Texture : Object { }
 
 	public class Texture2D : Texture
 	{
-		internal byte[] data;
-		public Texture2D(int width, int height) { this.width = width; this.height = height; }
-		public Texture2D(int width, int height, TextureFormat format, bool mipmap) : this(width, height) { }
-		internal Texture2D() : this(4, 4) { }
-
-		public bool LoadImage(byte[] bytes)
-		{
-			data = bytes;
-			if (bytes.Length >= 24 && bytes[1] == 'P' && bytes[2] == 'N' && bytes[3] == 'G')
-			{
-				width = bytes[16] << 24 | bytes[17] << 16 | bytes[18] << 8 | bytes[19];
-				height = bytes[20] << 24 | bytes[21] << 16 | bytes[22] << 8 | bytes[23];
-			}
-			return true;
-		}
+		public Texture2D(int width, int height) { }
+		public Texture2D(int width, int height, TextureFormat format, bool mipmap) { }
+		internal Texture2D() { }
+		public bool LoadImage(byte[] bytes) { return true; }
 	}
 
 	public class RenderTexture : Texture
 	{
-		public int depth;
-		public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; this.depth = depth; }
+		public RenderTexture(int width, int height, int depth) { }
 		internal RenderTexture() { }
 	}
 
@@ -44,12 +29,10 @@ namespace UnityEngine
 
 	public class Material : Object
 	{
-		readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
-		public Shader shader;
 		public Texture mainTexture;
-		public Material(Shader shader) { this.shader = shader; }
+		public Material(Shader shader) { }
 		internal Material() { }
-		public void SetColor(string propertyName, Color value) { colors[propertyName] = value; }
+		public void SetColor(string propertyName, Color value) { }
 	}
 
 	public class Mesh : Object { }
@@ -70,11 +53,10 @@ namespace UnityEngine
 		public float length;
 	}
 
-	public enum WrapMode { Default = 0, Once = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
+	public enum WrapMode { Default = 0, Loop = 2, ClampForever = 8 }
 
 	public class ScriptableObject : Object
 	{
-		public static T CreateInstance<T>() where T : ScriptableObject { return (T)CreateInstance(typeof(T)); }
 		public static ScriptableObject CreateInstance(Type type)
 		{
 			ScriptableObject o = (ScriptableObject)Activator.CreateInstance(type, true);
@@ -98,7 +80,6 @@ namespace UnityEngine
 			if (!cache.TryGetValue(key, out o) || o == null) cache[key] = o = Engine.Prefab(systemTypeInstance, path);
 			return o;
 		}
-		public static T[] FindObjectsOfTypeAll<T>() where T : Object { return Array.ConvertAll(FindObjectsOfTypeAll(typeof(T)), o => (T)o); }
-		public static Object[] FindObjectsOfTypeAll(Type type) { return Engine.FindAll(type, true).ToArray(); }
+		public static T[] FindObjectsOfTypeAll<T>() where T : Object { return Engine.FindAll(typeof(T), true).ConvertAll(o => (T)o).ToArray(); }
 	}
 }

@@ -8,7 +8,7 @@ namespace UnityEngine
 		public float depth;
 		public int cullingMask = -1;
 		public RenderTexture targetTexture;
-		public Ray ScreenPointToRay(Vector3 position) { return new Ray(position, new Vector3(0, 0, 1)); }
+		public Ray ScreenPointToRay(Vector3 position) { return new Ray(); }
 		public Vector3 ViewportToWorldPoint(Vector3 position) { return position; }
 		public Vector3 WorldToViewportPoint(Vector3 position) { return position; }
 	}
@@ -16,7 +16,6 @@ namespace UnityEngine
 	public class Renderer : Component
 	{
 		[SerializeField] Material mat;
-		public bool enabled = true;
 		public Material material { get { return mat ?? (mat = new Material()); } set { mat = value; } }
 	}
 
@@ -63,14 +62,13 @@ namespace UnityEngine
 		public WrapMode wrapMode;
 		public float length { get { return clip == null ? 0f : clip.length; } }
 		public float time { get { return playing ? (Time.realtimeSinceStartup - startedAt) * speed : 0f; } }
-		internal bool running { get { return playing && (wrapMode == WrapMode.Loop || wrapMode == WrapMode.PingPong || wrapMode == WrapMode.ClampForever || time < length); } }
+		internal bool running { get { return playing && (wrapMode == WrapMode.Loop || wrapMode == WrapMode.ClampForever || time < length); } }
 	}
 
 	public class Animation : Behaviour
 	{
 		readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
 		public AnimationClip clip;
-		public WrapMode wrapMode;
 
 		public AnimationState this[string name]
 		{
@@ -78,19 +76,16 @@ namespace UnityEngine
 			{
 				AnimationState s;
 				if (!states.TryGetValue(name, out s))
-					states[name] = s = new AnimationState { name = name, wrapMode = wrapMode, clip = new AnimationClip { name = name } };
+					states[name] = s = new AnimationState { name = name, clip = new AnimationClip { name = name } };
 				return s;
 			}
 		}
 
-		public bool isPlaying { get { foreach (AnimationState s in states.Values) if (s.running) return true; return false; } }
-
 		public void AddClip(AnimationClip clip, string newName)
 		{
-			states[newName] = new AnimationState { name = newName, clip = clip, wrapMode = clip.wrapMode == WrapMode.Default ? wrapMode : clip.wrapMode };
+			states[newName] = new AnimationState { name = newName, clip = clip, wrapMode = clip.wrapMode };
 		}
 
-		public bool Play() { return clip != null && Play(clip.name); }
 		public bool Play(string animation)
 		{
 			foreach (AnimationState s in states.Values) s.playing = false;
@@ -109,16 +104,11 @@ namespace UnityEngine
 		public bool enabled = true;
 	}
 
-	public class BoxCollider : Collider
-	{
-		public Vector3 center;
-		public Vector3 size = Vector3.one;
-	}
+	public class BoxCollider : Collider { }
 
 	public class Rigidbody : Component
 	{
-		public Vector3 velocity;
-		public void AddRelativeForce(float x, float y, float z) { velocity += new Vector3(x, y, z); }
+		public void AddRelativeForce(float x, float y, float z) { }
 	}
 
 	public static class Physics

@@ -23,8 +23,8 @@ namespace UnityEngine
 		static string pendingLevel;
 		static readonly List<AsyncOperation> pendingOps = new List<AsyncOperation>();
 		internal static string loadedLevel = "";
-		internal static bool quitRequested;
 		internal static bool building;
+		internal static bool quitRequested;
 		static int suspended;
 
 		public static void RegisterScene(string name, params Type[] rootScripts) { scenes[name] = rootScripts; }
@@ -44,7 +44,7 @@ namespace UnityEngine
 				{
 					b.started = true;
 					IEnumerator routine = CallMessage(b, "Start", null, false) as IEnumerator;
-					if (routine != null) StartCoroutine(b, routine, null);
+					if (routine != null) StartCoroutine(b, routine);
 				}
 			Each(all, "Update");
 			RunInvokes();
@@ -74,13 +74,13 @@ namespace UnityEngine
 			objects.Clear();
 			behaviours.Clear();
 			coroutines.Clear();
+			quitRequested = false;
 			invokes.Clear();
 			doomed.Clear();
 			scenes.Clear();
 			pendingLevel = null;
 			pendingOps.Clear();
 			loadedLevel = "";
-			quitRequested = false;
 			suspended = 0;
 			building = false;
 			Resources.cache.Clear();
@@ -169,8 +169,7 @@ namespace UnityEngine
 			try
 			{
 				foreach (RequireComponent rc in type.GetCustomAttributes(typeof(RequireComponent), true))
-					foreach (Type need in new[] { rc.m_Type0, rc.m_Type1 })
-						if (need != null && Find(go, need) == null) AddComponent(go, need, depth, chain);
+					if (Find(go, rc.m_Type0) == null) AddComponent(go, rc.m_Type0, depth, chain);
 				c = Attach(go, type);
 				List<Type> inner = chain == null ? new List<Type>() : new List<Type>(chain);
 				inner.Add(type);
@@ -448,7 +447,7 @@ namespace UnityEngine
 
 		// ---- coroutines and Invoke ----
 
-		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
+		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
 		{
 			if (routine == null) return null;
 			if (owner.go == null || !owner.go.activeInHierarchy)
@@ -456,7 +455,7 @@ namespace UnityEngine
 				Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
 				return null;
 			}
-			Coroutine c = new Coroutine { owner = owner, routine = routine, methodName = methodName };
+			Coroutine c = new Coroutine { owner = owner, routine = routine };
 			coroutines.Add(c);
 			Step(c);
 			return c;
@@ -471,7 +470,7 @@ namespace UnityEngine
 			object y = c.routine.Current;
 			c.yieldFrame = Time.frameCount;
 			if (y is WaitForSeconds) c.resumeAt = Time.frameTime + ((WaitForSeconds)y).seconds;
-			else if (y is IEnumerator) y = StartCoroutine(c.owner, (IEnumerator)y, null);
+			else if (y is IEnumerator) y = StartCoroutine(c.owner, (IEnumerator)y);
 			c.waitingOn = y;
 		}
 

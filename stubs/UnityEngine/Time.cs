@@ -9,7 +9,6 @@ namespace UnityEngine
 		internal static float frameTime, lastFrameTime;
 		internal static int frameCount;
 		public static float realtimeSinceStartup { get { return (float)clock.Elapsed.TotalSeconds; } }
-		public static float time { get { return frameTime; } }
 		public static float deltaTime { get { return frameTime - lastFrameTime; } }
 	}
 

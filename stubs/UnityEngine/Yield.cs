@@ -10,7 +10,6 @@ namespace UnityEngine
 	{
 		internal MonoBehaviour owner;
 		internal IEnumerator routine;
-		internal string methodName;
 		internal object waitingOn;
 		internal float resumeAt;
 		internal int yieldFrame;

@@ -14,7 +14,6 @@ namespace WellFired {
 		bool playing;
 
 		public bool IsPlaying { get { return playing; } }
-		public float RunningTime { get { return runningTime; } }
 
 		public void Play() { playing = true; }
 		public void Pause() { playing = false; }
