@@ -84,16 +84,7 @@ public class ClubItemLineup : MonoBehaviour {
 		if (mUser == null)
 			return;
 
-		nameLabel.text = mUser.getFullName ();
-		levelLabel.text = string.Format (Localization.Get ("0000 General - Level Gen"), mUser.level, mUser.generation);
-		for (int i = 0; i < recPosSprites.Count; i++) {
-			if (i < mUser.recPos.Count) {
-				recPosSprites [i].gameObject.SetActive (true);
-				recPosSprites [i].spriteName = string.Format ("general_icon_pos_{0}", mUser.recPos [i].ToLower ());
-			} else {
-				recPosSprites [i].gameObject.SetActive (false);
-			}
-		}
+		ClubItemNumber.ShowPlayer (mUser, nameLabel, levelLabel, recPosSprites);
 		condSprite.fillAmount = (float)mUser.condition / (float)SystemConfig.GetInstance ().config.confCondition.max;
 
 		jersey.setJerseyData (ClubItemJersey.JERSEY_TYPE.LINEUP, mRole, mJerseyColor.shirts, mJerseyColor.number,

@@ -31,19 +31,24 @@ public class ClubItemNumber : MonoBehaviour {
 		if (mUser == null)
 			return;
 
-		nameLabel.text = mUser.getFullName ();
-		levelLabel.text = string.Format (Localization.Get ("0000 General - Level Gen"), mUser.level, mUser.generation);
-		for (int i = 0; i < recPosSprites.Count; i++) {
-			if (i < mUser.recPos.Count) {
-				recPosSprites [i].gameObject.SetActive (true);
-				recPosSprites [i].spriteName = string.Format ("general_icon_pos_{0}", mUser.recPos [i].ToLower ());
-			} else {
-				recPosSprites [i].gameObject.SetActive (false);
-			}
-		}
+		ShowPlayer (mUser, nameLabel, levelLabel, recPosSprites);
 
 		jersey.setJerseyData (ClubItemJersey.JERSEY_TYPE.LINEUP, string.Empty, mJerseyColor.shirts, mJerseyColor.number,
 			mShirtNumber, false, false);
 		jersey.refresh ();
+	}
+
+	// name, level and generation, and the icons of the recommended positions, as the club's player rows show them
+	public static void ShowPlayer(BaseUser user, UILabel nameLabel, UILabel levelLabel, List<UISprite> recPosSprites){
+		nameLabel.text = user.getFullName ();
+		levelLabel.text = string.Format (Localization.Get ("0000 General - Level Gen"), user.level, user.generation);
+		for (int i = 0; i < recPosSprites.Count; i++) {
+			if (i < user.recPos.Count) {
+				recPosSprites [i].gameObject.SetActive (true);
+				recPosSprites [i].spriteName = string.Format ("general_icon_pos_{0}", user.recPos [i].ToLower ());
+			} else {
+				recPosSprites [i].gameObject.SetActive (false);
+			}
+		}
 	}
 }
