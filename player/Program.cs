@@ -13,7 +13,7 @@ using System.Globalization;
 using System.IO;
 using UnityEngine;
 
-public static class Program
+public static partial class Program
 {
 	public static int Main(string[] args)
 	{
@@ -38,13 +38,13 @@ public static class Program
 
 	public static void RegisterScenes()
 	{
-		Engine.RegisterScene(ConstScene.SPLASH, typeof(MainLoader), typeof(GeneralTransition), typeof(SplashScreen));
+		Engine.RegisterScene(ConstScene.SPLASH, typeof(MainLoader), typeof(GeneralTransition), typeof(SplashScreen), typeof(BGMControl));
 		Engine.RegisterScene(ConstScene.LOGIN);
 		Engine.RegisterScene(ConstScene.LOADING, typeof(LoadingScreen));
 		Engine.RegisterScene(ConstScene.CREATEAVATAR);
 		Engine.RegisterScene(ConstScene.TRANSITION, typeof(SceneTransition));
 		Engine.RegisterScene(ConstScene.DOWNLOADING, typeof(DiskAssetsDownloadScreen));
-		Engine.RegisterScene(ConstScene.HOME, typeof(HomeScreen));
+		Engine.RegisterScene(ConstScene.HOME, typeof(HomeScreen), typeof(HomeHeaderNavi), typeof(CompactMenu));
 		Engine.RegisterScene(ConstScene.CONTRACT, typeof(ContractScreen));
 		Engine.RegisterScene(ConstScene.CLUB, typeof(ClubScreen));
 		Engine.RegisterScene(ConstScene.MATCH, typeof(MatchController));
@@ -67,6 +67,7 @@ public static class Program
 		Engine.RegisterScene(ConstScene.INTRO_LEVELUP);
 		Engine.RegisterScene(ConstScene.INTRO_CUTSCENE, typeof(IntroCutsceneControl));
 		Engine.RegisterScene("0014 Debug Match Viewer", typeof(DebugMatchViewer));
-		Engine.RegisterScene("0015 Custom Match Viewer", typeof(CustomMatchViewer));
+		Engine.RegisterScene("0015 Custom Match Viewer", typeof(CustomMatchViewer), typeof(MatchController));
+		LayoutScenes();
 	}
 }

@@ -6,7 +6,7 @@ using Xunit;
 
 // The game on the engine stand-in against the server stand-in, fresh for each test:
 //   new GameTestHost(login)  server on a free loopback port, ConfigUrl pointed at it, engine and game singletons reset,
-//                            temp persistentDataPath, a MainLoader; with login, a new user (LoginCreateNewUser) and the
+//                            the player's scene and prefab tables, temp persistentDataPath, a MainLoader; with login, a new user (LoginCreateNewUser) and the
 //                            loading scene's system tables and user data (LoadingScreen, sent on by DebugRedirect)
 //   Server / Loader / DataPath  the server stand-in, the MainLoader (popup widgets), the temp data folder
 //   Wait(done)               runs frames until done, fails after 10 s
@@ -25,6 +25,7 @@ public sealed class GameTestHost : IDisposable
 		Server = GameServer.Server.Start(0);
 		ConfigUrl.SetServerURL("http://127.0.0.1:" + Server.Port + "/");
 		Engine.Reset();
+		Program.RegisterScenes();
 		DataPath = Path.Combine(Path.GetTempPath(), "gametest-" + Guid.NewGuid().ToString("N"));
 		Application.persistentDataPath = DataPath;
 		SplashScreen.FlagRelogin = false;
@@ -40,7 +41,6 @@ public sealed class GameTestHost : IDisposable
 		LoginRequestHandler.LoginCreateNewUser((type, data, err) => error = err);
 		Wait(() => error != null);
 		Assert.Equal("#0", error);
-		Engine.RegisterScene(ConstScene.LOADING, typeof(LoadingScreen));
 		DebugRedirect.SetRedirect(() => true, TestScene);
 		Application.LoadLevel(ConstScene.LOADING);
 		Wait(() => Application.loadedLevelName == TestScene);

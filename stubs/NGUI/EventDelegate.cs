@@ -13,6 +13,18 @@ public class EventDelegate
 
 	public MonoBehaviour target { get { return mCallback == null ? null : mCallback.Target as MonoBehaviour; } }
 
+	// A copy for an instantiated widget: a callback on an object of the original calls the same method on its copy.
+	internal EventDelegate Copy(System.Func<object, object> map)
+	{
+		Callback call = mCallback;
+		if (call != null && call.Target != null && !call.Method.IsStatic)
+		{
+			object target = map(call.Target);
+			if (target != call.Target) call = (Callback)System.Delegate.CreateDelegate(typeof(Callback), target, call.Method);
+		}
+		return new EventDelegate(call) { oneShot = oneShot };
+	}
+
 	public bool Execute()
 	{
 		if (mCallback == null) return false;

@@ -14,6 +14,7 @@ namespace UnityEngine
 		class Invocation { public MonoBehaviour owner; public string method; public float due; }
 
 		static readonly Dictionary<string, Type[]> scenes = new Dictionary<string, Type[]>();
+		static readonly Dictionary<string, Action> sceneLayouts = new Dictionary<string, Action>();
 		static readonly List<GameObject> objects = new List<GameObject>();
 		static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
 		static readonly List<Coroutine> coroutines = new List<Coroutine>();
@@ -28,6 +29,8 @@ namespace UnityEngine
 		static int suspended;
 
 		public static void RegisterScene(string name, params Type[] rootScripts) { scenes[name] = rootScripts; }
+		// What else the scene file holds: run once its root scripts and their placeholders are built, before anything awakes.
+		public static void LayoutScene(string name, Action layout) { sceneLayouts[name] = layout; }
 
 		public static void Tick()
 		{
@@ -46,6 +49,7 @@ namespace UnityEngine
 					IEnumerator routine = CallMessage(b, "Start", null, false) as IEnumerator;
 					if (routine != null) StartCoroutine(b, routine);
 				}
+			Each(all, "FixedUpdate");
 			Each(all, "Update");
 			RunInvokes();
 			ResumeCoroutines(false);
@@ -78,6 +82,10 @@ namespace UnityEngine
 			invokes.Clear();
 			doomed.Clear();
 			scenes.Clear();
+			sceneLayouts.Clear();
+			prefabs.Clear();
+			prefabLayouts.Clear();
+			slots.Clear();
 			pendingLevel = null;
 			pendingOps.Clear();
 			loadedLevel = "";
@@ -116,7 +124,6 @@ namespace UnityEngine
 			Type[] scripts;
 			if (scenes.TryGetValue(name, out scripts))
 			{
-				List<GameObject> roots = new List<GameObject>();
 				suspended++;
 				try
 				{
@@ -125,11 +132,12 @@ namespace UnityEngine
 						GameObject go = new GameObject(t.Name);
 						go.isPlaceholder = true;
 						AddComponent(go, t, 0, null);
-						roots.Add(go);
 					}
+					Action layout;
+					if (sceneLayouts.TryGetValue(name, out layout)) layout();
 				}
 				finally { suspended--; }
-				foreach (GameObject go in roots) Awaken(go);
+				foreach (GameObject go in Objects()) if (go.transform.parent == null && !go.keepOnLoad) Awaken(go);
 			}
 			foreach (AsyncOperation op in pendingOps) op.isDone = true;
 			pendingOps.Clear();

@@ -14,6 +14,15 @@ namespace UnityEngine
 		// A scene's script and the views it holds get arrays of as many blank slots as its screens lay out (a lineup of 16); deeper ones get one.
 		const int ArraySlots = 16;
 		static readonly Dictionary<Type, FieldInfo[]> serialized = new Dictionary<Type, FieldInfo[]>();
+		static readonly Dictionary<string, Type[]> prefabs = new Dictionary<string, Type[]>();
+		static readonly Dictionary<string, Action<GameObject>> prefabLayouts = new Dictionary<string, Action<GameObject>>();
+		static readonly Dictionary<string, int> slots = new Dictionary<string, int>();
+
+		// The prefab table: the root script(s) that the prefab at a Resources path holds, and what else its file lays out.
+		public static void RegisterPrefab(string path, params Type[] rootScripts) { prefabs[path] = rootScripts; }
+		public static void LayoutPrefab(string path, Action<GameObject> layout) { prefabLayouts[path] = layout; }
+		// How many slots a script's array or list of widgets holds in its scene or prefab, where the 16 blank ones don't fit.
+		public static void SetSlots(Type owner, string field, int count) { slots[owner.FullName + "." + field] = count; }
 
 		internal static FieldInfo[] SerializedFields(Type type)
 		{
@@ -47,7 +56,9 @@ namespace UnityEngine
 				}
 				else if (e != null && typeof(Object).IsAssignableFrom(e) && (cur == null || ((ICollection)cur).Count == 0))
 				{
-					int count = depth <= 2 ? ArraySlots : 1;
+					int count;
+					if (!slots.TryGetValue(f.DeclaringType.FullName + "." + f.Name, out count)) count = depth <= 2 ? ArraySlots : 1;
+					if (count == 0) { f.SetValue(c, Blank(t, 0)); continue; }
 					object item = Placeholder(e, c.gameObject, f.Name, depth, chain);
 					if (item == null) { if (cur == null) f.SetValue(c, Blank(t, 0)); continue; }
 					IList list = t.IsArray ? (IList)Array.CreateInstance(e, count) : (IList)Activator.CreateInstance(t);
@@ -62,10 +73,11 @@ namespace UnityEngine
 			}
 		}
 
-		// A reference back up the hierarchy (a menu's screen) points at the component the scene already holds there.
+		// A reference back up the hierarchy (a menu's screen) points at the game's script the scene already holds there;
+		// an engine or NGUI type (a Transform container, a label) never does.
 		static Component Ancestor(Component c, Type t)
 		{
-			if (!typeof(Component).IsAssignableFrom(t)) return null;
+			if (!typeof(Component).IsAssignableFrom(t) || t.Assembly == typeof(Engine).Assembly) return null;
 			for (Transform p = c.transform.parent; p != null; p = p.parent)
 			{
 				Component found = Find(p.gameObject, t);
@@ -143,7 +155,12 @@ namespace UnityEngine
 			if (t != typeof(GameObject) && !typeof(Component).IsAssignableFrom(t)) return BlankAsset(t, name);
 			GameObject go = NewObject(name, false);
 			go.isPlaceholder = true;
-			return t == typeof(GameObject) ? go : AddComponent(go, t, 0, null);
+			Type[] scripts;
+			if (prefabs.TryGetValue(path, out scripts))
+				foreach (Type script in scripts) AddComponent(go, script, 0, null);
+			Action<GameObject> layout;
+			if (prefabLayouts.TryGetValue(path, out layout)) layout(go);
+			return t == typeof(GameObject) ? go : Find(go, t) ?? AddComponent(go, t, 0, null);
 		}
 
 		// ---- Instantiate ----
@@ -196,7 +213,7 @@ namespace UnityEngine
 
 		static bool Copyable(Type t)
 		{
-			if (t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(Object).IsAssignableFrom(t)) return true;
+			if (t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(Object).IsAssignableFrom(t) || t == typeof(EventDelegate)) return true;
 			if (typeof(Delegate).IsAssignableFrom(t) || t.IsInterface || t == typeof(object)) return false;
 			Type e = ElementType(t);
 			if (e != null) return Copyable(e);
@@ -208,6 +225,7 @@ namespace UnityEngine
 			if (v == null || v is string || v.GetType().IsPrimitive || v.GetType().IsEnum) return v;
 			object mapped;
 			if (v is Object) return map.TryGetValue(v, out mapped) ? mapped : v;
+			if (v is EventDelegate) return ((EventDelegate)v).Copy(target => map.TryGetValue(target, out mapped) ? mapped : target);
 			Type t = v.GetType();
 			if (t.IsValueType) return v;
 			if (depth > 7) return null;
