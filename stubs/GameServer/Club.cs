@@ -96,7 +96,8 @@ namespace GameServer
 				Score(table[(string)f["club_away"]], (int)f["goals_away"], (int)f["goals_home"]);
 			}
 			var ranked = table.OrderByDescending(p => (int)p.Value["point"]).ThenByDescending(p => (int)p.Value["goal_diff"]).ThenByDescending(p => (int)p.Value["goal"]).ThenBy(p => p.Key).ToList();
-			for (int i = 0; i < ranked.Count; i++) { ranked[i].Value["rank"] = i + 1; ranked[i].Value["last_rank"] = i + 1; }
+			// the client's ranks count from 0 (it indexes its standing rows with them and shows rank + 1)
+			for (int i = 0; i < ranked.Count; i++) { ranked[i].Value["rank"] = i; ranked[i].Value["last_rank"] = i; }
 			return new JObject(ranked.Select(p => new JProperty(p.Key, p.Value)));
 		}
 
@@ -113,12 +114,12 @@ namespace GameServer
 
 		public static int Rank(Store s, string clubId, int now)
 		{
-			JObject comp = Of(s, clubId).FirstOrDefault();
+			JObject comp = Of(s, clubId).FirstOrDefault(x => (string)x["comp_type"] != "CUP");
 			return comp == null ? -1 : (int)Standing(s, comp, now)[clubId]["rank"];
 		}
 
 		// BaseCompetitionData
-		public static JObject View(Store s, JObject comp, int now)
+		public static JObject View(Store s, JObject comp, int now, string clubId)
 		{
 			var clubs = ((JArray)comp["clubs"]).Select(t => (string)t).ToList();
 			var fixtures = ((JArray)comp["fixtures"]).OfType<JObject>().ToList();
@@ -140,7 +141,7 @@ namespace GameServer
 			return new JObject
 			{
 				["name"] = comp["name"], ["comp_type"] = comp["comp_type"], ["comp_id"] = comp["comp_id"], ["group_id"] = comp["group_id"],
-				["rank"] = 1, ["match_total"] = 2 * (clubs.Count - 1),
+				["rank"] = (int?)Standing(s, comp, now)[clubId ?? string.Empty]?["rank"] ?? -1, ["match_total"] = 2 * (clubs.Count - 1),
 				["club_name"] = new JObject(clubs.Select(id => new JProperty(id, s.Club(id)["name"]))),
 				["fixtures"] = new JArray(fixtures.Select(f => FixtureView(s, f, now))),
 				["club_standing"] = Standing(s, comp, now), ["player_standing"] = players,
@@ -521,7 +522,7 @@ namespace GameServer
 				var groups = (c.D["groupids"] as JArray ?? new JArray()).Select(x => (string)x).ToList();
 				string mine = (string)c.Char["club_details"]["club_id"];
 				var comps = c.Int("reqtype") == 1 ? c.S.Comps.Where(x => groups.Contains((string)x["group_id"])) : (mine == null ? c.S.Comps : Competition.Of(c.S, mine));
-				return new JObject { ["complist"] = new JArray(comps.Select(x => Competition.View(c.S, x, c.Now))) };
+				return new JObject { ["complist"] = new JArray(comps.Select(x => Competition.View(c.S, x, c.Now, mine))) };
 			};
 
 			t["competition.getinterviewdata"] = c => new JObject { ["interviewdata"] = Competition.Interview(c.S, c.Str("match_id")) };

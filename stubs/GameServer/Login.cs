@@ -46,10 +46,11 @@ namespace GameServer
 			catch (Exception e) { return Actions.Failure(e, type); }
 		}
 
+		// An unknown or used code is ConstError.DATA_NOT_FOUND, which PopupInputTransferCode shows as an invalid code.
 		static JObject ByCode(Store s, string code)
 		{
 			JObject user = string.IsNullOrEmpty(code) ? null : s.UserBy(u => (string)u["account"]["transfer_code"] == code.Trim().ToUpperInvariant());
-			if (user == null) throw new GameError("#5001");
+			if (user == null) throw new GameError("#3002");
 			return user;
 		}
 
