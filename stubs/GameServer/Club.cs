@@ -15,6 +15,7 @@ namespace GameServer
 		// A league from its seed: a double round robin of its clubs, one round each interval from "first".
 		public static JObject Build(Store s, JObject seed)
 		{
+			if ((string)seed["comp_type"] == "CUP") return BuildCup(seed);
 			var clubs = ((JArray)seed["clubs"]).Select(t => (string)t).ToList();
 			int n = clubs.Count, first = (int)seed["first"], interval = (int)seed["interval"];
 			var fixtures = new JArray();
@@ -47,6 +48,49 @@ namespace GameServer
 				club["season_id"] = seed["season_id"];
 			}
 			return seed;
+		}
+
+		// A cup from its seed: a knock-out of its clubs paired in order, one round each interval from "first";
+		// the winners meet in the next round (a level score goes to the home side).
+		static JObject BuildCup(JObject seed)
+		{
+			var clubs = ((JArray)seed["clubs"]).Select(t => (string)t).ToList();
+			int first = (int)seed["first"], interval = (int)seed["interval"];
+			var fixtures = new JArray();
+			for (int round = 0; clubs.Count > 1; round++)
+			{
+				var winners = new List<string>();
+				for (int i = 0; i + 1 < clubs.Count; i += 2)
+				{
+					string id = (string)seed["comp_id"] + "R" + (round + 1).ToString("00") + "M" + (i / 2 + 1);
+					int h = Store.Hash(id) % 997, home = h % 4, away = (h / 4) % 3;
+					if (home == away) home++;
+					fixtures.Add(new JObject
+					{
+						["hash_id"] = "H" + id, ["match_id"] = id, ["comp_id"] = seed["comp_id"], ["group_id"] = seed["group_id"],
+						["club_home"] = clubs[i], ["club_away"] = clubs[i + 1], ["timestamp"] = first + round * interval,
+						["goals_home"] = home, ["goals_away"] = away, ["round"] = round
+					});
+					winners.Add(home > away ? clubs[i] : clubs[i + 1]);
+				}
+				clubs = winners;
+			}
+			seed["fixtures"] = fixtures;
+			return seed;
+		}
+
+		// BaseCompetitionData.ClubState: a league's, or the cup round a club plays next, the round it went
+		// out in, or the winner.
+		public static JObject State(Store s, JObject comp, string clubId, int now)
+		{
+			if ((string)comp["comp_type"] != "CUP") return new JObject { ["eliminated"] = false, ["state"] = "league" };
+			var mine = ((JArray)comp["fixtures"]).OfType<JObject>().Where(f => (string)f["club_home"] == clubId || (string)f["club_away"] == clubId).OrderBy(f => (int)f["round"]).ToList();
+			JObject next = mine.FirstOrDefault(f => Live(s, f, now) < 1);
+			if (mine.Count == 0 || next != null) return new JObject { ["eliminated"] = false, ["state"] = comp["round_name"][next == null ? 0 : (int)next["round"]] };
+			JObject last = mine.Last();
+			bool won = ((int)last["goals_home"] > (int)last["goals_away"]) == ((string)last["club_home"] == clubId);
+			bool final = (int)last["round"] == comp["round_name"].Count() - 1;
+			return new JObject { ["eliminated"] = !won, ["state"] = won && final ? "CompRound Winner" : comp["round_name"][(int)last["round"]] };
 		}
 
 		public static IEnumerable<JObject> Of(Store s, string clubId)
@@ -82,6 +126,13 @@ namespace GameServer
 				["club_home"] = f["club_home"], ["club_away"] = f["club_away"], ["live"] = live, ["timestamp"] = f["timestamp"],
 				["score_home"] = live == 1 ? f["goals_home"] : 0, ["score_away"] = live == 1 ? f["goals_away"] : 0, ["penalty_winner"] = -1
 			};
+		}
+
+		// BaseCompetitionData.CupRecord
+		static JObject CupRecord(Store s, JObject f, int now)
+		{
+			JObject v = FixtureView(s, f, now);
+			return new JObject { ["club_home"] = v["club_home"], ["club_away"] = v["club_away"], ["score_home"] = v["score_home"], ["score_away"] = v["score_away"], ["penalty_winner"] = v["penalty_winner"], ["live"] = v["live"] };
 		}
 
 		public static JObject Standing(Store s, JObject comp, int now)
@@ -138,20 +189,23 @@ namespace GameServer
 				}));
 			}
 			int played = fixtures.Where(f => Live(s, f, now) == 1).Select(f => (int)f["round"] + 1).DefaultIfEmpty(0).Max();
+			int rounds = fixtures.Select(f => (int)f["round"]).Distinct().Count();
+			bool cup = (string)comp["comp_type"] == "CUP";
 			return new JObject
 			{
 				["name"] = comp["name"], ["comp_type"] = comp["comp_type"], ["comp_id"] = comp["comp_id"], ["group_id"] = comp["group_id"],
-				["rank"] = (int?)Standing(s, comp, now)[clubId ?? string.Empty]?["rank"] ?? -1, ["match_total"] = 2 * (clubs.Count - 1),
+				["rank"] = (int?)Standing(s, comp, now)[clubId ?? string.Empty]?["rank"] ?? -1, ["match_total"] = rounds,
 				["club_name"] = new JObject(clubs.Select(id => new JProperty(id, s.Club(id)["name"]))),
 				["fixtures"] = new JArray(fixtures.Select(f => FixtureView(s, f, now))),
 				["club_standing"] = Standing(s, comp, now), ["player_standing"] = players,
 				["promotion_count"] = comp["promotion_count"], ["relegation_count"] = comp["relegation_count"],
 				["qualified_data"] = new JArray(), ["sub_group"] = new JArray(),
 				["prize_list"] = comp["prize_list"], ["best_player"] = comp["best_player"],
-				["club_state"] = new JObject { ["eliminated"] = false, ["state"] = "league" },
-				["cup_record"] = new JArray(), ["current_round"] = played,
-				["round_name"] = new JArray(Enumerable.Range(1, 2 * (clubs.Count - 1)).Select(r => "Round " + r)),
-				["final_dates"] = new JArray(fixtures.Max(f => (int)f["timestamp"])),
+				["club_state"] = State(s, comp, clubId, now),
+				["cup_record"] = !cup ? new JArray() : new JArray(Enumerable.Range(0, rounds).Select(r => new JArray(fixtures.Where(f => (int)f["round"] == r).Select(f => CupRecord(s, f, now))))),
+				["current_round"] = cup ? Math.Min(played, rounds - 1) : played,
+				["round_name"] = cup ? comp["round_name"] : new JArray(Enumerable.Range(1, rounds).Select(r => "Round " + r)),
+				["final_dates"] = cup ? new JArray(Enumerable.Range(0, rounds).Select(r => fixtures.Where(f => (int)f["round"] == r).Min(f => (int)f["timestamp"]))) : new JArray(fixtures.Max(f => (int)f["timestamp"])),
 				["color_comp"] = comp["color_comp"], ["base_rule"] = comp["base_rule"], ["cup_qualification"] = new JArray()
 			};
 		}
@@ -245,7 +299,11 @@ namespace GameServer
 				foreach (string k in new[] { "win", "lose", "draw", "conceded", "goal" }) season[k] = (int)season[k] + (int)row[k];
 			}
 			view["history_season"] = season;
-			view["competitions"] = new JArray(Competition.Of(s, id).Select(x => new JObject { ["comp_id"] = x["comp_id"], ["comp_fullname"] = x["name"], ["state"] = "league", ["eliminated"] = false }));
+			view["competitions"] = new JArray(Competition.Of(s, id).Select(x =>
+			{
+				JObject state = Competition.State(s, x, id, now);
+				return new JObject { ["comp_id"] = x["comp_id"], ["comp_fullname"] = x["name"], ["state"] = state["state"], ["eliminated"] = state["eliminated"] };
+			}));
 			if (memberData) view["member_data"] = new JObject(members.Select(m => new JProperty(m, s.Public(m))));
 			return view;
 		}

@@ -1,5 +1,6 @@
 // Stands in for the game's server: match files in the line format MatchData.parseFSM reads, a stored
-// file from data/matches/ when there is one, otherwise built from the fixture (clubs, lineups, score).
+// file from data/matches/ when there is one, otherwise built from the fixture, the intro match or a
+// test match of the seed (clubs, lineups, score).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -35,6 +36,13 @@ namespace GameServer
 				fixture["goals_home"] = intro["goals_home"];
 				fixture["goals_away"] = intro["goals_away"];
 				fixture["timestamp"] = now;
+			}
+			else if (s.World["testmatches"]?[id] is JObject test)
+			{
+				// the debug match viewer's test matches (DebugMatchViewer: "AOTEST_AB00" + index)
+				fixture = (JObject)test.DeepClone();
+				fixture["match_id"] = id;
+				comp = s.Comps.First(x => (string)x["comp_id"] == (string)test["comp_id"]);
 			}
 			else
 			{
