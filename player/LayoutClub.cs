@@ -1,0 +1,44 @@
+// Scene data of the club and contract scenes: each screen's sub-menu header over its main sub-menu, each sub-menu's
+// title, the sub-menu it opens from and its footer action (the screen method it calls), the other sub-menus hidden,
+// and the header blocks shown with the club's sub-menus.
+using UnityEngine;
+
+public static partial class Program
+{
+	static void LayoutClub()
+	{
+		Engine.SetSlots(typeof(ClubMenuFixture), "pool", 1);
+		Engine.LayoutScene(ConstScene.CONTRACT, () =>
+		{
+			ContractScreen s = Find<ContractScreen>();
+			SubMenuItem offer = Menu(s.menuOffer, "1401 Offer - Title", null, "1401 Offer - Action Name", "showContract");
+			Header(offer,
+				Menu(s.menuContract, "1401 Contract - Title", offer, "1401 Contract - Action Name", "doSignContract"),
+				Menu(s.menuSummary, "1401 Summary - Title", offer));
+		});
+		Engine.LayoutScene(ConstScene.CLUB, () =>
+		{
+			ClubScreen s = Find<ClubScreen>();
+			SubMenuItem main = Menu(s.menuMain, "1101 Main - Title");
+			SubMenuItem offer = Menu(s.menuOffer, "1401 Offer - Title", main, "1401 Offer - Action Name", "showContract");
+			SubMenuItem fixture = Menu(s.menuFixture, "1101 Fixture - Title", main, "1101 Fixture - Action Name", "watchMatch");
+			SubMenuItem office = Menu(s.menuOffice, "1101 Office - Title", main);
+			SubMenuItem trophy = Menu(s.menuTrophy, "1101 Trophy - Title", main);
+			SubMenuItem suggest = Menu(s.menuSuggest, "1101 Suggest - Title", main, "1101 Suggest - Action Name", "doSuggest");
+			SubMenuItem formation = Menu(s.menuFormation, "1101 Formation - Title", main);
+			SubMenuItem season = Menu(s.menuSeason, "1101 Season Stats - Title", main);
+			SubMenuItem number = Menu(s.menuNumber, "1101 Number - Title", main, "1101 Number - Action Name", "setShirtNumberSelf");
+			Header(main, offer, fixture, office, trophy, suggest, formation, season, number,
+				Menu(s.menuContract, "1401 Contract - Title", offer, "1401 Contract - Action Name", "doSignContract"),
+				Menu(s.menuSummary, "1401 Summary - Title", main));
+			s.submenuExtendInfo.subMenus = new System.Collections.Generic.List<SubMenuItem> { main, fixture, office, trophy, season, number };
+			s.submenuExtendFormation.subMenus = new System.Collections.Generic.List<SubMenuItem> { suggest, formation };
+			// a fixture row (the template of the fixture list) selects its fixture; the shirt menu's model lies outside it, hidden
+			GameObject row = s.menuFixture.pool[0];
+			row.AddComponent<ClubItemFixture>();
+			EventDelegate.Set(row.AddComponent<UIToggle>().onChange, s.menuFixture.onToggleChange);
+			s.menuNumber.modelPlayer.transform.parent = null;
+			s.menuNumber.modelPlayer.gameObject.SetActive(false);
+		});
+	}
+}
