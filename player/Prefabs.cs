@@ -1,0 +1,124 @@
+// The prefab table: the root script(s) that each prefab opened by path in src/ holds (UtilGeneral.ShowPrefab,
+// Resources.Load then Instantiate), and what else a prefab file lays out (a popup's own menus). Prefab data, as
+// Unity's prefab files would hold it; prefabs whose scripts the code adds itself, or that hold none (the quest city
+// contents, the loading popup, the reward particle, the mannequin base), are not listed.
+using UnityEngine;
+
+public static partial class Program
+{
+	const string HelpPages = "00 Prefab/Help Contents/Help Content - ";
+
+	static void RegisterPrefabs()
+	{
+		// blocks and items
+		Engine.RegisterPrefab(ConstPrefab.CLUB_PLAYERSTATS, typeof(ClubItemPlayerStats));
+		Engine.RegisterPrefab(ConstPrefab.TODO_CONTENT, typeof(TodoContent), typeof(UIToggle));
+		Engine.RegisterPrefab(ConstPrefab.HELP_BUTTON, typeof(ChangeHelpMenu));
+		Engine.RegisterPrefab(ConstPrefab.CARD_TOOLTIP, typeof(SkillCardPopupTooltip));
+		Engine.RegisterPrefab(ConstPrefab.EQUIP_TOOLTIP, typeof(EquipmentPopupTooltip));
+		Engine.RegisterPrefab(ConstPrefab.BLOCK_EQUIP, typeof(EquipmentDetailMedium));
+		Engine.RegisterPrefab(ConstPrefab.BLOCK_CARD, typeof(SkillCardDetailMedium));
+		Engine.RegisterPrefab(ConstPrefab.BLOCK_CARD_LARGE, typeof(SkillCardDetailLarge));
+		Engine.RegisterPrefab(ConstPrefab.BLOCK_GOODS, typeof(GoodsDetailMedium));
+		Engine.RegisterPrefab(ConstPrefab.BLOCK_EQUIP_LARGE, typeof(EquipmentDetailLarge));
+		Engine.RegisterPrefab(ConstPrefab.TEXTURE_NAME, typeof(UtilTextureLabel));
+		Engine.RegisterPrefab(ConstPrefab.TEXTURE_NUMBER, typeof(UtilTextureLabel));
+		Engine.RegisterPrefab(ConstPrefab.MODEL_SHIRTNAME, typeof(SkinnedMeshRenderer));
+		Engine.RegisterPrefab(ConstPrefab.MODEL_SHIRTNUMBER, typeof(SkinnedMeshRenderer));
+		Engine.RegisterPrefab(ConstPrefab.MANNEQUIN_MODEL, typeof(MannequinModel));
+		Engine.RegisterPrefab(ConstPrefab.CURRENCY_MINUS, typeof(CurrencyAnimation));
+		Engine.RegisterPrefab(ConstPrefab.CURRENCY_PLUS, typeof(CurrencyAnimation));
+
+		// popups
+		Engine.RegisterPrefab(ConstPrefab.CLUB_MINI, typeof(ClubMiniPopup));
+		Engine.RegisterPrefab(ConstPrefab.CONFIRMATION, typeof(GeneralPopupConfirmation));
+		Engine.RegisterPrefab(ConstPrefab.COST_NOT_ENOUGH, typeof(GeneralPopupCostNotEnough));
+		Engine.RegisterPrefab(ConstPrefab.REGENERATION, typeof(RegenerationPopup));
+		Engine.RegisterPrefab(ConstPrefab.CONTRACT_INVITE, typeof(PopupContractInvite));
+		Engine.RegisterPrefab(ConstPrefab.NEWSPAPER, typeof(NewspaperPopup));
+		Engine.RegisterPrefab(ConstPrefab.HOME_DAILY_LOGIN, typeof(DailyRewardPopup), typeof(PopupDestroy));
+		Engine.RegisterPrefab(ConstPrefab.HOME_DAILY_SALARY, typeof(DailySalaryPopup), typeof(PopupDestroy));
+		Engine.RegisterPrefab(ConstPrefab.FEATURE_UNLOCK, typeof(UnlockPopup));
+		Engine.RegisterPrefab(ConstPrefab.HELP, typeof(HelpPopup));
+		Engine.RegisterPrefab(ConstPrefab.TODO, typeof(TodoPopup));
+		Engine.RegisterPrefab(ConstPrefab.LEVEL_UP, typeof(LevelUpPopup));
+		Engine.RegisterPrefab(ConstPrefab.FAME_LEVEL_UP, typeof(PopupFameLevelUp));
+		Engine.RegisterPrefab(ConstPrefab.MAIL, typeof(PopupDestroy));
+		Engine.RegisterPrefab(ConstPrefab.OPTION, typeof(PopupOptionsMain));
+		Engine.RegisterPrefab(ConstPrefab.PROFILE, typeof(ProfilePopup));
+		Engine.RegisterPrefab(ConstPrefab.HOME_RECOVERY, typeof(PopupRecovery));
+		Engine.RegisterPrefab(ConstPrefab.ROUTINE_RESULT, typeof(PopupRoutineQuest));
+		Engine.RegisterPrefab(ConstPrefab.SHOP_RESTOCK, typeof(PopupShopRestock));
+		Engine.RegisterPrefab(ConstPrefab.SIDEJOB_RESULT, typeof(PopupSidejob));
+		Engine.RegisterPrefab(ConstPrefab.SPIRIT_INFO, typeof(PopupSpiritInfo));
+		Engine.RegisterPrefab(ConstPrefab.HOME_TUTORIAL, typeof(PopupDestroy));
+		Engine.RegisterPrefab(ConstPrefab.LOAD_EXISTING_BIND_ACCOUNT, typeof(PopupConfirmLoadExistingAccount));
+		Engine.RegisterPrefab(ConstPrefab.GENERATE_TRANSFER_CODE, typeof(PopupGenerateTransferCode));
+		Engine.RegisterPrefab(ConstPrefab.INPUT_TRANSFER_CODE, typeof(PopupInputTransferCode));
+
+		// the options popup: a tab (toggle) for each of its menus, the options menu first
+		Engine.LayoutPrefab(ConstPrefab.OPTION, go =>
+		{
+			PopupOptionsMain options = go.GetComponent<PopupOptionsMain>();
+			options.menuOption.AddComponent<PopupOptionsMenuOption>();
+			options.menuAbout.AddComponent<PopupOptionsMenuAbout>();
+			foreach (UIToggle toggle in options.listToggles)
+			{
+				toggle.group = 1;
+				toggle.onChange.Add(new EventDelegate(options.onToggleChange));
+			}
+			options.listToggles[0].value = true;
+		});
+		Engine.SetSlots(typeof(PopupOptionsMain), "listToggles", 3);
+
+		// the help popup: its text, its own header over the navigation tree and the chain of pages it opens
+		Engine.RegisterPrefab(ConstPrefab.HELP_NAVIGATION, typeof(HelpNavigation));
+		foreach (string page in new[] { "Career", "Club", "Match", "Items" }) Engine.RegisterPrefab(HelpPages + page, typeof(HelpContent));
+		Engine.LayoutPrefab(ConstPrefab.HELP_BUTTON, go =>
+		{
+			ChangeHelpMenu button = go.GetComponent<ChangeHelpMenu>();
+			button.changeToSubMenu = Drop(button, button.changeToSubMenu, null);
+			button.subMenuMain = Drop(button, button.subMenuMain, null);
+		});
+		Engine.LayoutPrefab(ConstPrefab.HELP, go =>
+		{
+			HelpPopup help = go.GetComponent<HelpPopup>();
+			help.helpText.text = "[" + HelpTopic("Career", 1) + "," + HelpTopic("Club", 2) + "," + HelpTopic("Match", 3) + "," + HelpTopic("Items", 1) + "]";
+			SubMenuItem prev = HelpPage(help.menuNavigation, "Help", null, help.subMenuMain);
+			help.subMenuMain.mainSubMenu = Drop(help.subMenuMain, help.subMenuMain.mainSubMenu, prev);
+			HelpMenu menu = help.menuNavigation;
+			for (int level = 1; level <= 3; level++)
+			{
+				GameObject page = go.transform.Find("Menu Page " + level).gameObject;
+				HelpMenu next = page.AddComponent<HelpMenu>();
+				menu.subMenuNext = Drop(menu, menu.subMenuNext, HelpPage(next, "", prev, help.subMenuMain));
+				page.SetActive(false);
+				prev = menu.subMenuNext;
+				menu = next;
+			}
+			menu.subMenuNext = Drop(menu, menu.subMenuNext, null);
+		});
+	}
+
+	// A help menu as the prefab stores it: its sub-menu (title, the one it opens from) under the popup's header.
+	static SubMenuItem HelpPage(HelpMenu menu, string name, SubMenuItem prev, SubMenuMain header)
+	{
+		SubMenuItem item = menu.GetComponent<SubMenuItem>();
+		item.subMenuName = name;
+		item.prevSubMenu = Drop(item, item.prevSubMenu, prev);
+		menu.subMenuMain = Drop(menu, menu.subMenuMain, header);
+		return item;
+	}
+
+	static string HelpTopic(string page, int level)
+	{
+		return "{\"name\":\"" + page + "\",\"level\":" + level + ",\"title\":\"Help - " + page + "\",\"prefab\":\"Help Content - " + page + "\"}";
+	}
+
+	// A reference the prefab file points elsewhere: the blank placeholder made for it is taken out of the prefab.
+	static T Drop<T>(Component owner, T placeholder, T reference) where T : Component
+	{
+		if (placeholder != null && placeholder.transform.parent == owner.transform) placeholder.transform.parent = null;
+		return reference;
+	}
+}

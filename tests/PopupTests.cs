@@ -1,0 +1,83 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// Popups opened by their prefab path, from the widgets of the home screen that open them.
+[Collection("Game")]
+public class PopupTests : IDisposable
+{
+	readonly GameTestHost host = new GameTestHost(false);
+	readonly StringWriter errors = new StringWriter();
+	readonly TextWriter stderr = Console.Error;
+
+	public void Dispose() { Console.SetError(stderr); host.Dispose(); }
+
+	HomeHeaderNavi Home()
+	{
+		Application.LoadLevel(ConstScene.SPLASH);
+		host.Wait(() => Application.loadedLevelName == ConstScene.HOME && !GeneralTransition.GetInstance().gameObject.activeSelf);
+		Engine.Tick();
+		Console.SetError(errors);
+		return UnityEngine.Object.FindObjectOfType<HomeHeaderNavi>();
+	}
+
+	static T Opened<T>() where T : UnityEngine.Object
+	{
+		Engine.Tick();
+		Engine.Tick();
+		T popup = UnityEngine.Object.FindObjectOfType<T>();
+		Assert.NotNull(popup);
+		return popup;
+	}
+
+	static void Click(Component widget) { UICamera.Notify(widget.gameObject, "OnClick", null); }
+
+	[Fact]
+	public void Options_OpenFromTheHeaderAndGenerateATransferCode()
+	{
+		Click(Home().btnOption);
+		PopupOptionsMain options = Opened<PopupOptionsMain>();
+		PopupOptionsMenuOption menu = options.menuOption.GetComponent<PopupOptionsMenuOption>();
+		Assert.True(menu.gameObject.activeInHierarchy);
+		Assert.False(options.menuAbout.activeSelf);
+		options.listToggles[1].value = true;
+		Engine.Tick();
+		Assert.True(options.menuAbout.activeSelf);
+		Assert.Equal(Localization.Get("0000 Game - Title"), options.menuAbout.GetComponent<PopupOptionsMenuAbout>().labelGameTitle.text);
+		options.listToggles[0].value = true;
+
+		Click(menu.btnTransfer);
+		PopupGenerateTransferCode popup = Opened<PopupGenerateTransferCode>();
+		Assert.Equal(UserSelf.GetInstance().getFullName(), popup.labelNameContent.text);
+		Click(popup.btnGenerateCode);
+		host.Wait(() => popup.menuResultCode.activeSelf);
+
+		Assert.NotEqual("", popup.labelCode.text);
+		Assert.Equal("", errors.ToString());
+	}
+
+	[Fact]
+	public void Help_OpensFromTheHeaderAndLeadsFromATopicToItsSubTopic()
+	{
+		Click(Home().btnHelp);
+		HelpPopup help = Opened<HelpPopup>();
+		HelpNavigation tree = Opened<HelpNavigation>();
+		UIToggle career = tree.GetComponentsInChildren<UIToggle>().First(t => t.GetComponentInChildren<UILabel>().text == "Career");
+		career.value = true;
+		Click(help.viewButton);
+		HelpContent page = Opened<HelpContent>();
+		Assert.False(page is HelpNavigation);
+		ChangeHelpMenu club = page.GetComponentInChildren<ChangeHelpMenu>();
+		Assert.Equal("Club", club.transform.Find("Label Help").GetComponent<UILabel>().text);
+		Engine.Tick();
+		club.Go();
+
+		Assert.Equal(new[] { "Help", "Help - Career", "Help - Club" }, help.subMenuMain.indicatorLabels.Where(l => l.gameObject.activeSelf).Select(l => l.text));
+		Assert.Equal("", errors.ToString());
+		help.close();
+		Engine.Tick();
+		Assert.Null(SubMenuMain.GetThis());
+	}
+}
