@@ -11,6 +11,7 @@ public class EquipmentPopupConfirmation : BaseMultiPopupControl {
 	public EquipmentPopupSell popupSell;
 	public EquipmentPopupRepair popupRepair;
 	public EquipmentPopupRepairResult popupRepairResult;
+	public EquipmentPopupFuseConfirmation popupFuseConfirmation;
 	
 	// Use this for initialization
 	void Awake () {
@@ -19,6 +20,7 @@ public class EquipmentPopupConfirmation : BaseMultiPopupControl {
 		registerPopup (popupSell.gameObject);
 		registerPopup (popupRepair.gameObject);
 		registerPopup (popupRepairResult.gameObject);
+		registerPopup (popupFuseConfirmation.gameObject);
 	}
 
 	public ActionRequest.RequestCallback showProgressionFuse(ActionRequest.RequestCallback onFinish){
@@ -57,6 +59,13 @@ public class EquipmentPopupConfirmation : BaseMultiPopupControl {
 		popupRepair.setEquip (equipment);
 	}
 	
+	public void showFuseConfirmation(BaseUserSelf.UserEquipment equipment){
+		show (popupFuseConfirmation.gameObject);
+		bgTransparant.SetActive (true);
+		bgColor.SetActive (false);
+		popupFuseConfirmation.setEquip (equipment);
+	}
+
 	public void showRepairResult(BaseUserSelf.UserEquipment equipment){
 		show (popupRepairResult.gameObject);
 		bgTransparant.SetActive (true);

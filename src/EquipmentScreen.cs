@@ -100,6 +100,23 @@ public class EquipmentScreen : MonoBehaviour {
 	}
 
 	public void fuseEquipment() {
-		menuFuseSummary.fuseEquipment();
+		popupConfirmation.showFuseConfirmation(menuFuseSummary.getFuseEquipment());
+	}
+
+	// buttons of the submenus and popups
+	public void repairEquipment() {
+		popupConfirmation.showRepair(menuMain.getSelectedEquipment());
+	}
+
+	public void repairEquipmentFromDetail() {
+		popupConfirmation.showRepair(menuDetail.getSelectedEquipment());
+	}
+
+	public void repairFuseEquipment() {
+		popupConfirmation.showRepair(menuFuseSummary.getFuseEquipment());
+	}
+
+	public void sellEquipmentFromDetail() {
+		popupConfirmation.showSell(menuDetail.getSelectedEquipment());
 	}
 }

@@ -10,9 +10,12 @@ public class SkillCardScreen : MonoBehaviour {
 	public GeneralFooter footer;
 	public SkillCardMainMenu mainMenu;
 	public SkillCardMainMenuDetail detailMenu;
+	public SkillCardPlaystyleMenu playstyleMenu;
 	public SkillCardPopupConfirmation popupConfirmation;
-	public SubMenuItem menuLevelUpCard;
-	public SubMenuItem menuEvolveCardSummary;
+	public SkillCardPopupProgression popupProgression;
+	public SkillCardPopupResult popupResult;
+	public SkillCardMenuLevelup menuLevelUpCard;
+	public SkillCardMenuEvolveSummary menuEvolveCardSummary;
 
 	[System.NonSerialized]
 	public SubMenuManager submenuManager;
@@ -49,19 +52,26 @@ public class SkillCardScreen : MonoBehaviour {
 	}
 
 	public void showMenuLevelUpCard(BaseUserSelf.UserCard card) {
-		showCardMenu(card, menuLevelUpCard);
-	}
-
-	public void showMenuEvolveCardSummary(BaseUserSelf.UserCard card) {
-		showCardMenu(card, menuEvolveCardSummary);
-	}
-
-	private void showCardMenu(BaseUserSelf.UserCard card, SubMenuItem submenu) {
 		if (card == null) {
 			return;
 		}
-		submenuManager.activeSubMenu(submenu);
+		menuLevelUpCard.setCard(card);
+		submenuManager.activeSubMenu(menuLevelUpCard, subMenuMain);
+	}
+
+	public void showMenuEvolveCardSummary(BaseUserSelf.UserCard card) {
+		if (card == null) {
+			return;
+		}
+		menuEvolveCardSummary.setCard(card);
+		submenuManager.activeSubMenu(menuEvolveCardSummary, subMenuMain);
+	}
+
+	// back to the card list once a level-up or evolve is done
+	public void showMenuMain() {
+		submenuManager.gotoSubMenuLevel(1);
 		subMenuMain.adjustSubMenuIndicator();
+		footer.updateFooter();
 	}
 
 	// footer actions named by the submenus
@@ -75,5 +85,18 @@ public class SkillCardScreen : MonoBehaviour {
 
 	public void sellCards() {
 		popupConfirmation.showSell(mainMenu.getSellCards());
+	}
+
+	public void levelupCard() {
+		menuLevelUpCard.levelupCard();
+	}
+
+	public void evolveCard() {
+		menuEvolveCardSummary.evolveCard();
+	}
+
+	// the detail's sell button: the card shown
+	public void sellCardFromDetail() {
+		popupConfirmation.showSell(detailMenu.getSelectedCard());
 	}
 }

@@ -1,0 +1,35 @@
+// The skill card scene's layout: its sub-menu header, each sub-menu's title, the sub-menu it opens from and its
+// footer action, which sub-menus and popups start hidden, the slots it lays out and the buttons' targets.
+// Scene data, as the scene file holds it.
+using UnityEngine;
+
+public static partial class Program
+{
+	static void LayoutCard()
+	{
+		Engine.SetSlots(typeof(SkillCardMainMenu), "activeCardDetails", 4);
+		Engine.SetSlots(typeof(SkillCardPlaystyleMenu), "pospatotbObject", 27);
+		Engine.SetSlots(typeof(SkillCardMenuLevelup), "materialDetails", 5);
+		Engine.SetSlots(typeof(SkillCardMenuEvolveSummary), "materialDetails", 5);
+		Engine.LayoutScene(ConstScene.CARD, () =>
+		{
+			SkillCardScreen screen = Find<SkillCardScreen>();
+			SkillCardMainMenu main = screen.mainMenu;
+			SkillCardMainMenuDetail detail = screen.detailMenu;
+			SubMenuItem mainItem = Menu(main, "0801 Main - Title", null, "0801 Main - Action Name Activate", "useSkillCard");
+			Header(mainItem,
+				Menu(detail, "0801 Detail - Title", mainItem, "0801 Main - Action Name Activate", "useSkillCardFromDetail"),
+				Menu(screen.playstyleMenu, "0801 Playstyle - Title", mainItem),
+				Menu(screen.menuLevelUpCard, "0801 Levelup - Title", mainItem, "0801 Levelup - Action Name", "levelupCard"),
+				Menu(screen.menuEvolveCardSummary, "0801 Evolve - Title", mainItem, "0801 Evolve - Action Name", "evolveCard"));
+			screen.popupProgression.gameObject.SetActive(false);
+			screen.popupResult.gameObject.SetActive(false);
+
+			EventDelegate.Set(main.levelupButton.onClick, main.showLevelupCard);
+			EventDelegate.Set(main.evolveButton.onClick, main.showEvolveSummary);
+			EventDelegate.Set(detail.levelupButton.onClick, detail.showLevelupCard);
+			EventDelegate.Set(detail.evolveButton.onClick, detail.showEvolveSummary);
+			EventDelegate.Set(detail.sellButton.onClick, screen.sellCardFromDetail);
+		});
+	}
+}

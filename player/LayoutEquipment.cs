@@ -1,0 +1,35 @@
+// The equipment scene's layout: its sub-menu header, each sub-menu's title, the sub-menu it opens from and its
+// footer action, which sub-menus and popups start hidden and the buttons' targets. Scene data, as the scene file
+// holds it.
+using UnityEngine;
+
+public static partial class Program
+{
+	static void LayoutEquipment()
+	{
+		Engine.LayoutScene(ConstScene.EQUIPMENT, () =>
+		{
+			EquipmentScreen screen = Find<EquipmentScreen>();
+			EquipmentPopupFuseConfirmation fuseConfirmation = screen.popupConfirmation.popupFuseConfirmation;
+			SubMenuItem main = Menu(screen.menuMain, "0701 Main - Title", null, "0701 Main - Action Name Equip", "useEquipment");
+			SubMenuItem fuse = Menu(screen.menuFuse, "0701 Fuse - Title", main, "0701 Fuse - Action Name Select", "selectFuseCard");
+			SubMenuItem summary = Menu(screen.menuFuseSummary, "0701 Fuse Summary - Title", fuse, "0701 Fuse Summary - Action Name Fuse", "fuseEquipment");
+			Header(main,
+				Menu(screen.menuDetail, "0701 Detail - Title", main, "0701 Main - Action Name Equip", "useEquipmentFromDetail"),
+				fuse, summary,
+				Menu(screen.menuMaterial, "0701 Material - Title", summary, "0701 Material - Action Name Select", "selectMaterials"));
+			screen.popupResult.gameObject.SetActive(false);
+
+			EventDelegate.Set(screen.menuMain.repairButton.onClick, screen.repairEquipment);
+			EventDelegate.Set(screen.menuMain.fuseButton.onClick, screen.menuMain.showMenuFuse);
+			EventDelegate.Set(screen.menuDetail.repairButton.onClick, screen.repairEquipmentFromDetail);
+			EventDelegate.Set(screen.menuDetail.fuseButton.onClick, screen.menuDetail.showMenuFuse);
+			EventDelegate.Set(screen.menuDetail.sellButton.onClick, screen.sellEquipmentFromDetail);
+			EventDelegate.Set(screen.menuFuseSummary.materialAddButton.onClick, screen.menuFuseSummary.showMenuFuseAddMaterials);
+			EventDelegate.Set(fuseConfirmation.repairButton.onClick, screen.repairFuseEquipment);
+			UIButton fuseButton = new GameObject("Button Fuse").AddComponent<UIButton>();
+			fuseButton.transform.parent = fuseConfirmation.transform;
+			EventDelegate.Set(fuseButton.onClick, screen.menuFuseSummary.fuseEquipment);
+		});
+	}
+}
