@@ -33,5 +33,7 @@ public static partial class Program
 		LayoutClub();
 		LayoutHome();
 		RegisterPrefabs();
+		LayoutCard();
+		LayoutEquipment();
 	}
 }
