@@ -30,5 +30,13 @@ public static partial class Program
 	static void LayoutScenes()
 	{
 		Engine.LayoutScene(ConstScene.SIDEJOB, () => Header(Menu(Find<SidejobScreen>().menuMain, "1501 Main - Title")));
+
+		// The goods, gift box, premium and shop rows and the cost popup; a large equipment block has a sprite per element.
+		Engine.RegisterPrefab(ConstPrefab.BLOCK_GOODS, typeof(GoodsDetailMedium), typeof(UIButton));
+		Engine.RegisterPrefab(ConstPrefab.GIFT, typeof(UIButton));
+		Engine.RegisterPrefab(ConstPrefab.PREMIUM_ITEM, typeof(UIButton));
+		Engine.RegisterPrefab(ConstPrefab.BLOCK_EQUIP_LARGE, typeof(EquipmentDetailLarge));
+		Engine.SetSlots(typeof(EquipmentDetailLarge), "elementSprites", 6);
+		Engine.RegisterPrefab(ConstPrefab.COST_NOT_ENOUGH, typeof(GeneralPopupCostNotEnough));
 	}
 }

@@ -55,12 +55,12 @@ public static partial class Program
 		Engine.RegisterScene(ConstScene.TRAINING);
 		Engine.RegisterScene(ConstScene.CHALLENGE);
 		Engine.RegisterScene(ConstScene.CARD, typeof(SkillCardScreen));
-		Engine.RegisterScene(ConstScene.LOTTERY);
+		Engine.RegisterScene(ConstScene.LOTTERY, typeof(LotteryScreen));
 		Engine.RegisterScene(ConstScene.EQUIPMENT, typeof(EquipmentScreen));
-		Engine.RegisterScene(ConstScene.CONSUMABLES);
-		Engine.RegisterScene(ConstScene.GIFTBOX);
-		Engine.RegisterScene(ConstScene.PREMIUM);
-		Engine.RegisterScene(ConstScene.SHOP_EQUIP);
+		Engine.RegisterScene(ConstScene.CONSUMABLES, typeof(GoodsScreen));
+		Engine.RegisterScene(ConstScene.GIFTBOX, typeof(GiftBoxScreen));
+		Engine.RegisterScene(ConstScene.PREMIUM, typeof(PremiumScreen));
+		Engine.RegisterScene(ConstScene.SHOP_EQUIP, typeof(ShopEquipmentScreen));
 		Engine.RegisterScene(ConstScene.SIDEJOB, typeof(SidejobScreen));
 		Engine.RegisterScene(ConstScene.FAME, typeof(FameScreen));
 		Engine.RegisterScene(ConstScene.INTRO_COMICPANELS, typeof(IntroComicSignal));

@@ -35,6 +35,7 @@ public class BaseShopEquipmentsData
 	}
 
 	private string _contentID;
+	public List<ItemData> items = new List<ItemData>();
 
 	// json parse
 	public string content_id		{ set { _contentID = value; } }

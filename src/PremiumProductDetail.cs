@@ -2,4 +2,5 @@
 // fields of their store. It only describes a product: buying one goes through the store and the server.
 public class PremiumProductDetail
 {
+	public string skuID;
 }

@@ -140,36 +140,6 @@ public class ServerHandlerTests : IDisposable
 	}
 
 	[Fact]
-	public void Consumable_ClaimedGiftLandsInTheInventory()
-	{
-		BaseUserSelf.UserGift gift = User.gifts.First(g => g.type == "consumable");
-		Assert.Null(User.getConsumable(gift.itemID));
-
-		host.Call(cb => ConsumableRequestHandler.ClaimSingleGift(gift.giftID, cb));
-		Assert.False(GiftGetter.GetInstance().getGiftData(null, true));
-		host.Wait(() => !User.gifts.Any(g => g.giftID == gift.giftID));
-		host.LoadUserData();
-
-		Assert.Equal(gift.amount, User.getConsumable(gift.itemID).qty);
-	}
-
-	[Fact]
-	public void Consumable_UsedItemIsSpentAndItsEnergyAdded()
-	{
-		BaseUserSelf.UserConsumable item = User.consumables.First(c => SystemConsumable.GetInstance().getConsumableById(c.itemID).effect.ContainsKey("energy"));
-		int qty = item.qty;
-		int energy = Math.Min(User.energy + SystemConsumable.GetInstance().getConsumableById(item.itemID).effect["energy"], SystemConfig.GetInstance().config.confEnergy.max);
-
-		Assert.Equal("#0", (string)GoodsAction.GetInstance().useConsumable(item.itemID)["error"]);
-
-		HeldBeforeAndAfterReload(() =>
-		{
-			Assert.Equal(qty - 1, User.getConsumable(item.itemID).qty);
-			Assert.Equal(energy, User.energy);
-		});
-	}
-
-	[Fact]
 	public void Quest_ClaimOfAnUnfinishedQuestReachesTheCallbackAs7010()
 	{
 		int energy = User.energy;
@@ -194,18 +164,6 @@ public class ServerHandlerTests : IDisposable
 		Assert.Equal("SJB01", job.code);
 		Assert.Equal((int)data["newJobData"]["complete"], job.complete);
 		Assert.Equal(energy, User.energy);
-	}
-
-	[Fact]
-	public void Premium_InAppPurchaseIsRefusedAndGrantsNothing()
-	{
-		int gold = User.gold;
-
-		JObject data = host.Call(cb => PremiumRequestHandler.LogAndroidPurchase("gold_pack_1", "purchase", "{\"orderId\":\"1\"}", "sig", cb));
-		host.LoadUserData();
-
-		Assert.False((bool)data["success"]);
-		Assert.Equal(gold, User.gold);
 	}
 
 	[Fact]

@@ -387,7 +387,7 @@ namespace GameServer
 				JToken effect = c.S.SysById("consumables", "item_id", id)["effect"];
 				if (effect["energy"] != null) Modify(c, "energy", "regen_energy", (int)effect["energy"], (int)c.Conf["confEnergy"]["max"]);
 				if (effect["condition"] != null) Modify(c, "condition", "regen_cond", (int)effect["condition"], (int)c.Conf["confCondition"]["max"]);
-				return new JObject { ["energy"] = c.Char["energy"], ["condition"] = c.Char["condition"], ["userconsumables"] = c.U["consumables"].DeepClone() };
+				return new JObject(); // a background action: the client has applied it already and reads no answer
 			};
 
 			t["consumable.claimsinglegift"] = c =>
@@ -435,7 +435,8 @@ namespace GameServer
 						(type == "all" || (type == "cash" && !premium) || (type == "gold" && premium) || (type == "specific" && (string)d["item_id"] == itemId)))
 					{ discount = (int)d["disc_val"]; break; }
 				}
-				int price = (int)sys["buy_price"] * (100 - discount) / 100;
+				int total = ((int?)entry["grade"] ?? 1) * (int)sys["buy_price"];
+				int price = (total * (100 - discount) + 99) / 100; // the client's UtilGeneral.GetDiscountedPrice rounds up
 				Actions.Pay(c, premium ? "gold" : "cash", price);
 				JObject item = NewEquipment(c, itemId, (int?)entry["grade"] ?? 1);
 				return new JObject { ["premium"] = premium, ["totalPrice"] = price, ["newequipment"] = item.DeepClone(), ["currcash"] = c.Char["cash"], ["currgold"] = c.Char["gold"] };
@@ -453,11 +454,18 @@ namespace GameServer
 					AddGoods(c, "consumables", "tokens", token, -(int)machine["cost_qty"]);
 				}
 				else Actions.Pay(c, "gold", (int)machine["cost_qty"]);
+				// One item of the machine's category (ConstLotteryMachine): equipments, consumables or cards.
 				var reward = new JObject();
-				if ((string)machine["category"] == "equipment")
+				string category = (string)machine["category"];
+				if (category == "equipments")
 				{
 					var pool = ((JArray)c.S.Sys["equipments"]).Where(e => !(bool)e["premium"]).ToList();
 					reward["equipments"] = new JArray(new JObject { ["item_id"] = pool[c.S.Rng.Next(pool.Count)]["item_id"], ["grade"] = 1 });
+				}
+				else if (category == "consumables")
+				{
+					var pool = (JArray)c.S.Sys["consumables"];
+					reward["consumables"] = new JArray(new JObject { ["item_id"] = pool[c.S.Rng.Next(pool.Count)]["item_id"], ["amount"] = 1 });
 				}
 				else
 				{
@@ -465,15 +473,15 @@ namespace GameServer
 					reward["cards"] = new JArray(new JObject { ["item_id"] = pool[c.S.Rng.Next(pool.Count)]["item_id"], ["level"] = 1 });
 				}
 				JObject got = Actions.Give(c, reward);
-				got["machine"] = machine["machine"];
+				got.Remove("levelincr");
 				got["rewards"] = reward;
 				got["currgold"] = c.Char["gold"];
-				got["usertokens"] = c.U["consumables"]["tokens"].DeepClone();
+				got["userconsumables"] = c.U["consumables"].DeepClone();
 				return got;
 			};
 
-			// Billing stand-in: no store is asked, so no receipt is ever paid and nothing is granted.
-			Handler unpaid = c => new JObject { ["success"] = false, ["status"] = "unpaid", ["currgold"] = c.Char["gold"] };
+			// No store is here to verify a receipt against, so no purchase is ever paid and nothing is granted.
+			Handler unpaid = c => new JObject { ["currgold"] = c.Char["gold"] };
 			t["premium.androidiap"] = unpaid;
 			t["premium.iosiap"] = unpaid;
 		}
@@ -508,13 +516,8 @@ namespace GameServer
 				foreach (JToken x in (JArray)one["newequipments"]) ((JArray)got["newequipments"]).Add(x);
 				gift.Remove();
 			}
-			got["claimed"] = new JArray(gifts);
-			got["gifts"] = c.U["consumables"]["gifts"].DeepClone();
+			got["chardata"] = c.Char.DeepClone();
 			got["userconsumables"] = c.U["consumables"].DeepClone();
-			got["usercards"] = c.U["cards"].DeepClone();
-			got["userequipments"] = c.U["equipments"].DeepClone();
-			got["currcash"] = c.Char["cash"];
-			got["currgold"] = c.Char["gold"];
 			return got;
 		}
 	}
