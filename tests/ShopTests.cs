@@ -15,11 +15,12 @@ public class ShopTests : IDisposable
 
 	JObject Stored(string key) { return (JObject)host.Server.Store.UserById(User.userID)[key]; }
 
+	// The way the home screen and its popups go there: ChangeScene through the transition.
 	T Open<T>(string scene) where T : Component
 	{
-		Program.RegisterScenes();
-		Application.LoadLevel(scene);
-		host.Wait(() => Application.loadedLevelName == scene);
+		if (GeneralTransition.GetInstance() == null) new GameObject("Transition").AddComponent<GeneralTransition>();
+		ChangeScene.Go(scene);
+		host.Wait(() => Application.loadedLevelName == scene && !GeneralTransition.GetInstance().gameObject.activeSelf);
 		Engine.Tick();
 		return UnityEngine.Object.FindObjectOfType<T>();
 	}

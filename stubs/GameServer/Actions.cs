@@ -183,7 +183,7 @@ namespace GameServer
 			AddReputation(c, (int?)reward["reputation"] ?? 0);
 			c.Char["cash"] = (int)c.Char["cash"] + ((int?)reward["cash"] ?? 0);
 			c.Char["gold"] = (int)c.Char["gold"] + ((int?)reward["gold"] ?? 0);
-			foreach (JToken t in (JArray)reward["tokens"] ?? new JArray()) Items.AddGoods(c, "tokens", "tokens", Id(t), (int)t["amount"]);
+			foreach (JToken t in (JArray)reward["tokens"] ?? new JArray()) Items.AddGoods(c, "consumables", "tokens", Id(t), (int)t["amount"]);
 			foreach (JToken t in (JArray)reward["consumables"] ?? new JArray()) Items.AddGoods(c, "consumables", "consumables", Id(t), (int)t["amount"]);
 			foreach (JToken t in (JArray)reward["cards"] ?? new JArray())
 				((JArray)got["newcards"]).Add(Items.NewCard(c, Id(t), Math.Max(1, (int?)t["level"] ?? 1)));
