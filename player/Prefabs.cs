@@ -19,8 +19,11 @@ public static partial class Program
 		Engine.RegisterPrefab(ConstPrefab.BLOCK_EQUIP, typeof(EquipmentDetailMedium));
 		Engine.RegisterPrefab(ConstPrefab.BLOCK_CARD, typeof(SkillCardDetailMedium));
 		Engine.RegisterPrefab(ConstPrefab.BLOCK_CARD_LARGE, typeof(SkillCardDetailLarge));
-		Engine.RegisterPrefab(ConstPrefab.BLOCK_GOODS, typeof(GoodsDetailMedium));
+		Engine.RegisterPrefab(ConstPrefab.BLOCK_GOODS, typeof(GoodsDetailMedium), typeof(UIButton));
 		Engine.RegisterPrefab(ConstPrefab.BLOCK_EQUIP_LARGE, typeof(EquipmentDetailLarge));
+		Engine.SetSlots(typeof(EquipmentDetailLarge), "elementSprites", 6);
+		Engine.RegisterPrefab(ConstPrefab.GIFT, typeof(UIButton));
+		Engine.RegisterPrefab(ConstPrefab.PREMIUM_ITEM, typeof(UIButton));
 		Engine.RegisterPrefab(ConstPrefab.TEXTURE_NAME, typeof(UtilTextureLabel));
 		Engine.RegisterPrefab(ConstPrefab.TEXTURE_NUMBER, typeof(UtilTextureLabel));
 		Engine.RegisterPrefab(ConstPrefab.MODEL_SHIRTNAME, typeof(SkinnedMeshRenderer));
