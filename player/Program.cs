@@ -52,8 +52,8 @@ public static class Program
 		Engine.RegisterScene(ConstScene.PREVIEW, typeof(PreviewScreen));
 		Engine.RegisterScene(ConstScene.PRESS_CONFERENCE, typeof(PressConferenceScreen));
 		Engine.RegisterScene(ConstScene.QUEST, typeof(QuestScreen));
-		Engine.RegisterScene(ConstScene.TRAINING);
-		Engine.RegisterScene(ConstScene.CHALLENGE);
+		Engine.RegisterScene(ConstScene.TRAINING, typeof(TrainingScreen));
+		Engine.RegisterScene(ConstScene.CHALLENGE, typeof(ChallengeSceneLayout), typeof(ChallengeScreen));
 		Engine.RegisterScene(ConstScene.CARD, typeof(SkillCardScreen));
 		Engine.RegisterScene(ConstScene.LOTTERY);
 		Engine.RegisterScene(ConstScene.EQUIPMENT, typeof(EquipmentScreen));

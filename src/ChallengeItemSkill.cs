@@ -25,11 +25,12 @@ public class ChallengeItemSkill : MonoBehaviour
 
 	public bool isEnabled()
 	{
-		return vsData.skills.Contains(skill);
+		return skill != null && vsData.skills.Contains(skill);
 	}
 
 	public void refresh()
 	{
+		if (skill == null) return;
 		iconSprite.spriteName = "icon_ability_" + skill.code;
 		levelLabel.text = UtilTextFormat.FormatNumber((long)skill.level);
 		iconSprite.color = isEnabled() ? Color.white : COLOR_USED;

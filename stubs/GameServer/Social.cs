@@ -66,7 +66,8 @@ namespace GameServer
 				var conf = c.Conf["confActivity"]["challenge"];
 				if ((int)c.Char["energy"] < (int)conf["cost_energy"]) throw new GameError("#1002");
 				c.Char["energy"] = (int)c.Char["energy"] - (int)conf["cost_energy"];
-				bool win = Quest.Wins(c, opp);
+				JToken seeds = c.U["account"]["seeds"];
+				bool win = ChallengeRules.Decide(c, opp, (int?)seeds?[oppId] ?? 0, c.D["turn_actions"] as JArray);
 				var gains = (JObject)c.S.World["challengegains"][win ? "win" : "lose"];
 				Actions.AddExp(c, (int)gains["exp"]);
 				Actions.AddReputation(c, (int)gains["reputation"]);
