@@ -53,7 +53,7 @@ public static class Program
 		Engine.RegisterScene(ConstScene.PRESS_CONFERENCE, typeof(PressConferenceScreen));
 		Engine.RegisterScene(ConstScene.QUEST, typeof(QuestScreen));
 		Engine.RegisterScene(ConstScene.TRAINING, typeof(TrainingScreen));
-		Engine.RegisterScene(ConstScene.CHALLENGE, typeof(ChallengeSceneLayout), typeof(ChallengeScreen));
+		Engine.RegisterScene(ConstScene.CHALLENGE, typeof(ChallengeSceneLayout), typeof(ChallengeScreen), typeof(ChallengeCompactProfile));
 		Engine.RegisterScene(ConstScene.CARD, typeof(SkillCardScreen));
 		Engine.RegisterScene(ConstScene.LOTTERY);
 		Engine.RegisterScene(ConstScene.EQUIPMENT, typeof(EquipmentScreen));
