@@ -31,7 +31,7 @@ public class ChallengeTrainingTests : IDisposable
 		host.Wait(() => screen.opponentNameLabels[0].text.Length > 0);
 		ChallengeMenuMatch match = screen.menuMatch;
 		UIButton action = match.actionButtonList[0].GetComponent<UIButton>();
-		EventDelegate.Set(action.onClick, match.prepareAction);
+		EventDelegate.Set(action.onClick, match.prepareAction); // the wiring the scene file holds
 		// the turns play fast; the end (7) plays as long as the server's answer may take
 		foreach (USSequencer sequence in match.dataHolder.animationSequence.Take(7)) sequence.PlaybackRate = 20;
 
