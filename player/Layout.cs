@@ -35,5 +35,6 @@ public static partial class Program
 		RegisterPrefabs();
 		LayoutCard();
 		LayoutEquipment();
+		LayoutChallenge();
 	}
 }
