@@ -56,6 +56,15 @@ public static partial class Program
 		Engine.RegisterPrefab(ConstPrefab.GENERATE_TRANSFER_CODE, typeof(PopupGenerateTransferCode));
 		Engine.RegisterPrefab(ConstPrefab.INPUT_TRANSFER_CODE, typeof(PopupInputTransferCode));
 
+		// a popup closed by its PopupDestroy closes itself
+		foreach (string path in new[] { ConstPrefab.HOME_DAILY_LOGIN, ConstPrefab.HOME_DAILY_SALARY, ConstPrefab.MAIL, ConstPrefab.HOME_TUTORIAL })
+			Engine.LayoutPrefab(path, go =>
+			{
+				PopupDestroy destroy = go.GetComponent<PopupDestroy>();
+				Drop(destroy, destroy.popup.transform, null);
+				destroy.popup = null;
+			});
+
 		// the options popup: a tab (toggle) for each of its menus, the options menu first
 		Engine.LayoutPrefab(ConstPrefab.OPTION, go =>
 		{

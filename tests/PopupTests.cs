@@ -80,4 +80,44 @@ public class PopupTests : IDisposable
 		Engine.Tick();
 		Assert.Null(SubMenuMain.GetThis());
 	}
+
+	[Fact]
+	public void Home_ShowsTheTutorialAndOpensTheTodoListAndMailFromItsFooter()
+	{
+		Home();
+		Assert.Single(Opened<PopupDestroy>().gameObject.GetComponents<PopupDestroy>());
+		HomeFooterContent footer = Opened<HomeFooterContent>();
+		footer.showPopupTodo();
+		TodoPopup todo = Opened<TodoPopup>();
+		Assert.Equal(new[] { "0000 ToDo - Header Routine", "0000 ToDo - Header Match", "0000 ToDo - Header Quest" },
+			new[] { todo.labelRoutine.text, todo.labelMatch.text, todo.labelQuest.text });
+
+		footer.showPopupMail();
+		Engine.Tick();
+		GameObject mail = GameObject.Find("Popup Mail(Clone)");
+		mail.GetComponents<PopupDestroy>().Single().Hide();
+		Engine.Tick();
+		Assert.Null(GameObject.Find("Popup Mail(Clone)"));
+		Assert.Equal("", errors.ToString());
+	}
+
+	[Theory]
+	[InlineData(ConstPrefab.INPUT_TRANSFER_CODE, typeof(PopupInputTransferCode))]
+	[InlineData(ConstPrefab.LOAD_EXISTING_BIND_ACCOUNT, typeof(PopupConfirmLoadExistingAccount))]
+	[InlineData(ConstPrefab.SPIRIT_INFO, typeof(PopupSpiritInfo))]
+	[InlineData(ConstPrefab.SHOP_RESTOCK, typeof(PopupShopRestock))]
+	[InlineData(ConstPrefab.CONTRACT_INVITE, typeof(PopupContractInvite))]
+	[InlineData(ConstPrefab.PROFILE, typeof(ProfilePopup))]
+	[InlineData(ConstPrefab.REGENERATION, typeof(RegenerationPopup))]
+	[InlineData(ConstPrefab.HOME_RECOVERY, typeof(PopupRecovery))]
+	public void Popup_OpensFromItsPathWithItsScript(string path, Type script)
+	{
+		Home();
+		GameObject popup = UtilGeneral.ShowPrefab(path);
+		Engine.Tick();
+		Engine.Tick();
+
+		Assert.Single(popup.GetComponents(script));
+		Assert.Equal("", errors.ToString());
+	}
 }
