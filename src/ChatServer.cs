@@ -1,10 +1,14 @@
 using UnityEngine;
+using System.Collections;
 using System.Collections.Generic;
 using Newtonsoft.Json.Linq;
 
-// The chat connection. No chat server runs beside the game server, so connecting only marks the
-// rooms connected and no message ever arrives.
+// The chat connection to the chat server (ConfigUrl.ChatURL): connecting joins the global room and the
+// club's room; a message is sent to a room; what the rooms hand this member is polled on the frame loop
+// and kept in the message queue, and pushed to the chat panel.
 public class ChatServer {
+
+	private const float POLL_DELAY = 1f;
 
 	public class MessageData {
 		public string type;
@@ -16,6 +20,8 @@ public class ChatServer {
 	private List<MessageData> messageQueue;
 	private bool globalConnected;
 	private bool clubConnected;
+	private bool processing;
+	private string memberID;
 
 	public ChatServer() {
 		messageQueue = new List<MessageData>();
@@ -41,9 +47,8 @@ public class ChatServer {
 		return messageQueue;
 	}
 
-	// connecting is immediate, so nothing is ever in progress
 	public bool isProcessing() {
-		return false;
+		return processing;
 	}
 
 	public bool isConnected() {
@@ -60,22 +65,87 @@ public class ChatServer {
 
 	// the club room needs a club ("-" is a free agent)
 	public void serverConnect(string name, int generation, string clubID) {
-		Debug.Log("Chat connect: " + name + " gen " + generation + " club " + clubID);
-		globalConnected = true;
-		clubConnected = !string.IsNullOrEmpty(clubID) && clubID != "-";
+		bool hasClub = !string.IsNullOrEmpty(clubID) && clubID != "-";
+		JObject req = new JObject();
+		req["name"] = name;
+		req["generation"] = generation.ToString();
+		req["club"] = hasClub ? clubID : "-";
+
+		serverDisconnect();
+		processing = true;
+		MainLoader.StartSystemCoroutine(connect(req, hasClub));
 	}
 
 	public void serverDisconnect() {
 		globalConnected = false;
 		clubConnected = false;
+		memberID = null;
 		messageQueue.Clear();
 	}
 
 	public void chatGlobal(string message) {
-		Debug.Log("Chat global: " + message);
+		send("global", message);
 	}
 
 	public void chatClub(string message) {
-		Debug.Log("Chat club: " + message);
+		send("club", message);
+	}
+
+	private void send(string room, string message) {
+		JObject req = new JObject();
+		req["member"] = memberID;
+		req["room"] = room;
+		req["message"] = message;
+		MainLoader.StartSystemCoroutine(request("send", req, null));
+	}
+
+	private IEnumerator connect(JObject req, bool hasClub) {
+		JToken reply = null;
+		yield return request("connect", req, data => reply = data);
+		processing = false;
+		if (reply == null) {
+			yield break;
+		}
+
+		string member = (string)reply["member"];
+		memberID = member;
+		globalConnected = true;
+		clubConnected = hasClub;
+
+		JObject poll = new JObject();
+		poll["member"] = member;
+		while (memberID == member) {
+			reply = null;
+			yield return request("poll", poll, data => reply = data);
+			if (memberID != member) {
+				yield break;
+			}
+			if (reply == null) {
+				serverDisconnect();
+				yield break;
+			}
+			foreach (JObject msg in (JArray)reply) {
+				MessageData msgData = new MessageData();
+				msgData.type = (string)msg["type"];
+				msgData.data = (JArray)msg["data"];
+				messageQueue.Add(msgData);
+				CompactMenuChat.Push(msgData);
+			}
+			yield return new WaitForSeconds(POLL_DELAY);
+		}
+	}
+
+	// onReply gets the chat server's answer; a failed request only logs
+	private IEnumerator request(string route, JObject req, System.Action<JToken> onReply) {
+		WWWForm form = new WWWForm();
+		form.AddField("chatrequest", req.ToString(Newtonsoft.Json.Formatting.None));
+		using (WWW connection = new WWW(ConfigUrl.ChatURL + route, form)) {
+			yield return connection;
+			if (!string.IsNullOrEmpty(connection.error)) {
+				Debug.LogWarning("Chat " + route + " failed: " + connection.error);
+			} else if (onReply != null) {
+				onReply(JToken.Parse(connection.text));
+			}
+		}
 	}
 }

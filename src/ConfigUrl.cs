@@ -2,7 +2,7 @@ using System;
 
 public class ConfigUrl {
 
-	// The game server's base address, from the GAME_SERVER_URL setting (environment variable).
+	// The game server's base address (the chat server's too), from the GAME_SERVER_URL setting (environment variable).
 	public static string ServerURL = GetServerSetting();
 	public static string MatchURL = ServerURL + "matchfiles/";
 
@@ -10,6 +10,7 @@ public class ConfigUrl {
 	public static string LoginURL	{ get { return ServerURL + "code_v12/loginrequest.php"; } }
 	public static string AssetURL	{ get { return ServerURL + "assets/"; } }
 	public static string AboutURL	{ get { return ServerURL + "about/"; } }
+	public static string ChatURL	{ get { return ServerURL + "chat/"; } }
 
 	static string GetServerSetting() {
 		string url = Environment.GetEnvironmentVariable("GAME_SERVER_URL");

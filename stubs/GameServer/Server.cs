@@ -1,5 +1,5 @@
 // Stands in for the game's server: the HTTP listener and the routes of the client<->server protocol
-// (actions, login, system tables, asset images, match files, about pages).
+// (actions, login, system tables, asset images, match files, about pages), and the chat server stand-in's routes.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -22,6 +22,7 @@ namespace GameServer
 	{
 		public int Port;
 		public Store Store;
+		public Chat Chat = new Chat();
 		HttpListener listener;
 		Thread loop;
 
@@ -84,6 +85,11 @@ namespace GameServer
 					lock (Store.Gate) { text = Match.File(Store, Uri.UnescapeDataString(path.Substring("/matchfiles/".Length))); }
 					if (text == null) Reply(ctx, 404, "text/plain", Encoding.UTF8.GetBytes("no such match"));
 					else Reply(ctx, 200, "text/plain", Encoding.UTF8.GetBytes(text));
+				}
+				else if (path.StartsWith("/chat/"))
+				{
+					JObject req = JObject.Parse(Form(ctx.Request, "chatrequest") ?? "{}");
+					Reply(ctx, 200, "application/json", Encoding.UTF8.GetBytes(Chat.Handle(path.Substring("/chat/".Length), req).ToString(Newtonsoft.Json.Formatting.None)));
 				}
 				else if (path.StartsWith("/about/"))
 				{
