@@ -101,23 +101,22 @@ public class PopupTests : IDisposable
 		Assert.Equal("", errors.ToString());
 	}
 
-	[Theory]
-	[InlineData(ConstPrefab.INPUT_TRANSFER_CODE, typeof(PopupInputTransferCode))]
-	[InlineData(ConstPrefab.LOAD_EXISTING_BIND_ACCOUNT, typeof(PopupConfirmLoadExistingAccount))]
-	[InlineData(ConstPrefab.SPIRIT_INFO, typeof(PopupSpiritInfo))]
-	[InlineData(ConstPrefab.SHOP_RESTOCK, typeof(PopupShopRestock))]
-	[InlineData(ConstPrefab.CONTRACT_INVITE, typeof(PopupContractInvite))]
-	[InlineData(ConstPrefab.PROFILE, typeof(ProfilePopup))]
-	[InlineData(ConstPrefab.REGENERATION, typeof(RegenerationPopup))]
-	[InlineData(ConstPrefab.HOME_RECOVERY, typeof(PopupRecovery))]
-	public void Popup_OpensFromItsPathWithItsScript(string path, Type script)
+	[Fact]
+	public void Popups_OpenFromTheirPathsWithTheirScripts()
 	{
 		Home();
-		GameObject popup = UtilGeneral.ShowPrefab(path);
-		Engine.Tick();
-		Engine.Tick();
-
-		Assert.Single(popup.GetComponents(script));
+		foreach (var (path, script) in new[] {
+			(ConstPrefab.INPUT_TRANSFER_CODE, typeof(PopupInputTransferCode)), (ConstPrefab.LOAD_EXISTING_BIND_ACCOUNT, typeof(PopupConfirmLoadExistingAccount)),
+			(ConstPrefab.SPIRIT_INFO, typeof(PopupSpiritInfo)), (ConstPrefab.SHOP_RESTOCK, typeof(PopupShopRestock)),
+			(ConstPrefab.CONTRACT_INVITE, typeof(PopupContractInvite)), (ConstPrefab.PROFILE, typeof(ProfilePopup)),
+			(ConstPrefab.REGENERATION, typeof(RegenerationPopup)), (ConstPrefab.HOME_RECOVERY, typeof(PopupRecovery)) })
+		{
+			GameObject popup = UtilGeneral.ShowPrefab(path);
+			Engine.Tick();
+			Engine.Tick();
+			Assert.Single(popup.GetComponents(script));
+			UnityEngine.Object.Destroy(popup);
+		}
 		Assert.Equal("", errors.ToString());
 	}
 }
