@@ -80,4 +80,43 @@ public class PopupTests : IDisposable
 		Engine.Tick();
 		Assert.Null(SubMenuMain.GetThis());
 	}
+
+	[Fact]
+	public void Home_ShowsTheTutorialAndOpensTheTodoListAndMailFromItsFooter()
+	{
+		Home();
+		Assert.Single(Opened<PopupDestroy>().gameObject.GetComponents<PopupDestroy>());
+		HomeFooterContent footer = Opened<HomeFooterContent>();
+		footer.showPopupTodo();
+		TodoPopup todo = Opened<TodoPopup>();
+		Assert.Equal(new[] { "0000 ToDo - Header Routine", "0000 ToDo - Header Match", "0000 ToDo - Header Quest" },
+			new[] { todo.labelRoutine.text, todo.labelMatch.text, todo.labelQuest.text });
+
+		footer.showPopupMail();
+		Engine.Tick();
+		GameObject mail = GameObject.Find("Popup Mail(Clone)");
+		mail.GetComponents<PopupDestroy>().Single().Hide();
+		Engine.Tick();
+		Assert.Null(GameObject.Find("Popup Mail(Clone)"));
+		Assert.Equal("", errors.ToString());
+	}
+
+	[Fact]
+	public void Popups_OpenFromTheirPathsWithTheirScripts()
+	{
+		Home();
+		foreach (var (path, script) in new[] {
+			(ConstPrefab.INPUT_TRANSFER_CODE, typeof(PopupInputTransferCode)), (ConstPrefab.LOAD_EXISTING_BIND_ACCOUNT, typeof(PopupConfirmLoadExistingAccount)),
+			(ConstPrefab.SPIRIT_INFO, typeof(PopupSpiritInfo)), (ConstPrefab.SHOP_RESTOCK, typeof(PopupShopRestock)),
+			(ConstPrefab.CONTRACT_INVITE, typeof(PopupContractInvite)), (ConstPrefab.PROFILE, typeof(ProfilePopup)),
+			(ConstPrefab.REGENERATION, typeof(RegenerationPopup)), (ConstPrefab.HOME_RECOVERY, typeof(PopupRecovery)) })
+		{
+			GameObject popup = UtilGeneral.ShowPrefab(path);
+			Engine.Tick();
+			Engine.Tick();
+			Assert.Single(popup.GetComponents(script));
+			UnityEngine.Object.Destroy(popup);
+		}
+		Assert.Equal("", errors.ToString());
+	}
 }
