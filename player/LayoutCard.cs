@@ -8,9 +8,10 @@ public static partial class Program
 	static void LayoutCard()
 	{
 		Engine.SetSlots(typeof(SkillCardMainMenu), "activeCardDetails", 4);
+		Engine.SetSlots(typeof(SkillCardInventory), "pool", 1);
 		Engine.SetSlots(typeof(SkillCardPlaystyleMenu), "pospatotbObject", 27);
 		Engine.SetSlots(typeof(SkillCardMenuLevelup), "materialDetails", 5);
-		Engine.SetSlots(typeof(SkillCardMenuEvolveSummary), "materialDetails", 5);
+		Engine.SetSlots(typeof(SkillCardMenuEvolveSummary), "materialDetails", 3);
 		Engine.LayoutScene(ConstScene.CARD, () =>
 		{
 			SkillCardScreen screen = Find<SkillCardScreen>();

@@ -7,6 +7,10 @@ public static partial class Program
 {
 	static void LayoutEquipment()
 	{
+		Engine.SetSlots(typeof(EquipmentMenuMain), "pool", 1);
+		Engine.SetSlots(typeof(EquipmentMenuMain), "categoryToggles", EquipmentAction.CategoryList.Length);
+		Engine.SetSlots(typeof(EquipmentMenuFuse), "elementSprites", EquipmentAction.ElementList.Length);
+		Engine.SetSlots(typeof(EquipmentMenuMaterial), "selectedMaterialDetails", 5);
 		Engine.LayoutScene(ConstScene.EQUIPMENT, () =>
 		{
 			EquipmentScreen screen = Find<EquipmentScreen>();
@@ -26,6 +30,7 @@ public static partial class Program
 			EventDelegate.Set(screen.menuDetail.fuseButton.onClick, screen.menuDetail.showMenuFuse);
 			EventDelegate.Set(screen.menuDetail.sellButton.onClick, screen.sellEquipmentFromDetail);
 			EventDelegate.Set(screen.menuFuseSummary.materialAddButton.onClick, screen.menuFuseSummary.showMenuFuseAddMaterials);
+			EventDelegate.Set(screen.popupConfirmation.popupRepair.repairButton.onClick, screen.popupConfirmation.popupRepair.repairEquipment);
 			EventDelegate.Set(fuseConfirmation.repairButton.onClick, screen.repairFuseEquipment);
 			UIButton fuseButton = new GameObject("Button Fuse").AddComponent<UIButton>();
 			fuseButton.transform.parent = fuseConfirmation.transform;

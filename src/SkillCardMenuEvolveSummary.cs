@@ -73,7 +73,7 @@ public class SkillCardMenuEvolveSummary : MonoBehaviour
 	private void onCardsChange(bool value, BaseUserSelf.UserCard card) {
 		if (value) {
 			if (!materials.Contains(card)) {
-				if (materials.Count < materialDetails.Count) {
+				if (materials.Count < SystemConfig.GetInstance().config.confSkillCards.maxEvolveMat) {
 					materials.Add(card);
 				} else {
 					cardInventory.setSelectedCards(materials);

@@ -81,7 +81,7 @@ public class SkillCardMenuLevelup : MonoBehaviour
 	private void onCardsChange(bool value, BaseUserSelf.UserCard card) {
 		if (value) {
 			if (!materials.Contains(card)) {
-				if (materials.Count < materialDetails.Count) {
+				if (materials.Count < SystemConfig.GetInstance().config.confSkillCards.maxExpMat) {
 					materials.Add(card);
 				} else {
 					cardInventory.setSelectedCards(materials);

@@ -259,8 +259,8 @@ namespace GameServer
 				SetCardLevel(c, card, level);
 				return new JObject
 				{
-					["maxlevel"] = level == max, ["lvlup"] = level - before, ["addexp"] = exp, ["card"] = card.DeepClone(),
-					["usercards"] = c.U["cards"].DeepClone(), ["spiritincr"] = Actions.Spirit(c, c.Type)
+					["maxlevel"] = level == max, ["lvlup"] = level - before, ["usercards"] = c.U["cards"].DeepClone(),
+					["spiritincr"] = Actions.Spirit(c, c.Type)
 				};
 			};
 
@@ -282,13 +282,11 @@ namespace GameServer
 					if (row != null) chance += (double)row[2];
 				}
 				bool success = c.S.Rng.NextDouble() < chance;
-				var ret = new JObject { ["success"] = success, ["chance"] = chance };
+				var ret = new JObject { ["success"] = success };
 				if (success)
 				{
 					card.Remove();
-					JObject made = NewCard(c, next, 1);
-					ret["newcard"] = made.DeepClone();
-					ret["oldcard"] = card;
+					ret["newcard"] = NewCard(c, next, 1).DeepClone();
 				}
 				ret["usercards"] = c.U["cards"].DeepClone();
 				ret["currcash"] = c.Char["cash"];

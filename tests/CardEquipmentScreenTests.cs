@@ -1,0 +1,187 @@
+using System;
+using System.IO;
+using System.Linq;
+using Newtonsoft.Json.Linq;
+using UnityEngine;
+using Xunit;
+
+// The skill card and equipment screens driven from their scenes: a card levelled up and evolved, equipment
+// repaired and fused, the client holding what the server holds after each.
+[Collection("Game")]
+public class CardEquipmentScreenTests : IDisposable
+{
+	readonly GameTestHost host = new GameTestHost();
+	readonly TextWriter stderr = Console.Error;
+	readonly StringWriter log = new StringWriter();
+	UserSelf User { get { return UserSelf.GetInstance(); } }
+	JObject Stored { get { return host.Server.Store.UserById(User.userID); } }
+
+	public CardEquipmentScreenTests() { Console.SetError(log); }
+
+	public void Dispose()
+	{
+		Console.SetError(stderr);
+		host.Dispose();
+	}
+
+	void NoExceptionLogged() { Assert.DoesNotContain("Exception", log.ToString()); }
+
+	T Load<T>(string scene) where T : UnityEngine.Object
+	{
+		Application.LoadLevel(scene);
+		host.Wait(() => Application.loadedLevelName == scene);
+		Engine.Tick();
+		return UnityEngine.Object.FindObjectOfType<T>();
+	}
+
+	static void Click(GameObject go)
+	{
+		UICamera.Notify(go, "OnClick", null);
+		Engine.Tick();
+	}
+
+	static void Tap(Component block)
+	{
+		UICamera.Notify(block.gameObject, "OnPress", true);
+		UICamera.Notify(block.gameObject, "OnPress", false);
+	}
+
+	static void TapCard(SkillCardInventory inventory, BaseUserSelf.UserCard card)
+	{
+		Tap(inventory.GetComponentsInChildren<SkillCardDetailMedium>().First(d => d.uidx == card.uidx));
+	}
+
+	void ClientHoldsTheServersCards()
+	{
+		Assert.Equal(Stored["cards"]["cards"].Select(c => (string)c["item_id"] + (string)c["uidx"] + ":" + (int)c["level"] + ":" + (int)c["experience"]),
+			User.cards.Select(c => c.itemID + c.uidx + ":" + c.level + ":" + c.experience));
+	}
+
+	[Theory]
+	[InlineData(ConstScene.CARD)]
+	[InlineData(ConstScene.EQUIPMENT)]
+	public void Scene_LoadsWithItsHeaderAtTheMainSubMenuAndLogsNoException(string scene)
+	{
+		Load<SubMenuMain>(scene);
+		for (int i = 0; i < 10; i++) Engine.Tick();
+
+		SubMenuMain header = SubMenuMain.GetThis();
+		Assert.NotNull(header);
+		Assert.Same(header.mainSubMenu, SubMenuManager.GetInstance().getCurrentSubMenu());
+		Assert.True(header.mainSubMenu.gameObject.activeInHierarchy);
+		NoExceptionLogged();
+	}
+
+	[Fact]
+	public void Card_LevelledUpFromTheCardScreenByFeedingItTheOtherCards()
+	{
+		SkillCardScreen screen = Load<SkillCardScreen>(ConstScene.CARD);
+		BaseUserSelf.UserCard card = User.cards.First(c => c.itemID == "CRD0001");
+		TapCard(screen.mainMenu.cardInventory, card);
+		Click(screen.mainMenu.levelupButton.gameObject);
+		foreach (BaseUserSelf.UserCard feed in User.cards.Where(c => c != card).ToList()) TapCard(screen.menuLevelUpCard.cardInventory, feed);
+
+		Click(screen.footer.nextObject);
+		Click(screen.popupConfirmation.popupLevelup.acceptButton.gameObject);
+		host.Wait(() => screen.popupProgression.gameObject.activeSelf);
+		screen.popupProgression.finish();
+
+		BaseUserSelf.UserCard levelled = User.cards.Single();
+		Assert.Equal(card.uidx, levelled.uidx);
+		Assert.True(levelled.level > card.level);
+		Assert.Equal(string.Format(Localization.Get("0000 General - Level"), levelled.level), screen.popupResult.popupLevelup.currLevelLabel.text);
+		Assert.True(screen.mainMenu.gameObject.activeSelf);
+		ClientHoldsTheServersCards();
+		NoExceptionLogged();
+	}
+
+	[Fact]
+	public void Card_EvolvedFromTheCardScreenAtItsMaxLevel()
+	{
+		foreach (JObject stored in Stored["cards"]["cards"])
+			stored["level"] = (string)stored["item_id"] == "CRD0001" ? 5 : 11;
+		host.LoadUserData();
+		SkillCardScreen screen = Load<SkillCardScreen>(ConstScene.CARD);
+		BaseUserSelf.UserCard card = User.cards.First(c => c.itemID == "CRD0001");
+		int cash = User.cash - SkillCardAction.GetInstance().getEvolveCost(card);
+		TapCard(screen.mainMenu.cardInventory, card);
+		Click(screen.mainMenu.evolveButton.gameObject);
+		foreach (BaseUserSelf.UserCard feed in User.cards.Where(c => c != card).Take(3).ToList()) TapCard(screen.menuEvolveCardSummary.cardInventory, feed);
+
+		Click(screen.footer.nextObject);
+		Click(screen.popupConfirmation.popupEvolve.acceptButton.gameObject);
+		host.Wait(() => screen.popupProgression.gameObject.activeSelf);
+		screen.popupProgression.finish();
+
+		Assert.Equal(new[] { "CRD0002" }, User.cards.Select(c => c.itemID));
+		Assert.Equal("Quicker Feet", screen.popupResult.popupEvolve.currNameLabel.text);
+		Assert.Equal(card.name, screen.popupResult.popupEvolve.prevNameLabel.text);
+		Assert.Equal(cash, User.cash);
+		Assert.Equal(cash, (int)Stored["chardata"]["cash"]);
+		ClientHoldsTheServersCards();
+		NoExceptionLogged();
+	}
+
+	static void TapEquipment(EquipmentMenuMain menu, BaseUserSelf.UserEquipment equipment)
+	{
+		Tap(menu.GetComponentsInChildren<EquipmentDetailMedium>().First(d => d.uidx == equipment.uidx));
+	}
+
+	[Fact]
+	public void Equipment_RepairedFromItsScreen()
+	{
+		JObject stored = (JObject)Stored["equipments"]["head"][0];
+		stored["durability"] = (int)stored["max_durr"] - 5;
+		host.LoadUserData();
+		EquipmentScreen screen = Load<EquipmentScreen>(ConstScene.EQUIPMENT);
+		int gold = User.gold - 5 * SystemConfig.GetInstance().config.confEquipments.costRepair;
+		TapEquipment(screen.menuMain, User.equipments["head"][0]);
+		Click(screen.menuMain.repairButton.gameObject);
+		Click(screen.popupConfirmation.popupRepair.repairButton.gameObject);
+		host.Wait(() => screen.popupConfirmation.popupRepairResult.gameObject.activeSelf && (int)stored["durability"] == (int)stored["max_durr"]);
+
+		Assert.Equal((int)stored["max_durr"], User.equipments["head"][0].durability);
+		Assert.Equal(gold, User.gold);
+		Assert.Equal(gold, (int)Stored["chardata"]["gold"]);
+		NoExceptionLogged();
+	}
+
+	[Fact]
+	public void Equipment_FusedFromItsScreenWithACardOfItsElementAndMaterials()
+	{
+		foreach (JObject stored in Stored["cards"]["cards"].Where(c => (string)c["element"] != "composure"))
+		{
+			stored["rank"] = 5;
+			stored["level"] = 6;
+		}
+		host.LoadUserData();
+		EquipmentScreen screen = Load<EquipmentScreen>(ConstScene.EQUIPMENT);
+		BaseUserSelf.UserEquipment head = User.equipments["head"][0];
+		BaseUserSelf.UserCard card = User.cards.First(c => c.element == "composure");
+		int cash = User.cash - EquipmentAction.GetInstance().getFuseCost(1, head.equipLvl, head.grade);
+		TapEquipment(screen.menuMain, head);
+		Click(screen.menuMain.fuseButton.gameObject);
+		TapCard(screen.menuFuse.cardInventory, card);
+		Click(screen.footer.nextObject);
+		Click(screen.menuFuseSummary.materialAddButton.gameObject);
+		foreach (BaseUserSelf.UserCard material in User.cards.Where(c => c != card).Take(2).ToList()) TapCard(screen.menuMaterial.cardInventory, material);
+		Click(screen.footer.nextObject);
+		Click(screen.footer.nextObject);
+		EquipmentPopupFuseConfirmation confirmation = screen.popupConfirmation.popupFuseConfirmation;
+		Assert.True(confirmation.gameObject.activeInHierarchy);
+		Click(confirmation.transform.Find("Button Fuse").gameObject);
+		host.Wait(() => screen.popupResult.gameObject.activeSelf);
+
+		JObject fused = (JObject)Stored["equipments"]["head"][0];
+		Assert.True(screen.popupResult.popupUpgrade.activeSelf);
+		Assert.Equal((string)fused["slot_details"][0]["stat"], screen.popupResult.bonusStatLabel.text);
+		Assert.Equal(card.name, screen.popupResult.fuseCardLabel.text);
+		Assert.Equal(1, User.equipments["head"][0].numUsedSlot);
+		Assert.Equal((int)fused["total_stats"][(string)fused["slot_details"][0]["stat"]], User.equipments["head"][0].totalStats[(string)fused["slot_details"][0]["stat"]]);
+		Assert.Single(User.cards);
+		ClientHoldsTheServersCards();
+		Assert.Equal(cash, User.cash);
+		Assert.Equal(cash, (int)Stored["chardata"]["cash"]);
+		NoExceptionLogged();
+	}
+}
