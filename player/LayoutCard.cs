@@ -18,14 +18,18 @@ public static partial class Program
 			SkillCardMainMenu main = screen.mainMenu;
 			SkillCardMainMenuDetail detail = screen.detailMenu;
 			SubMenuItem mainItem = Menu(main, "0801 Main - Title", null, "0801 Main - Action Name Activate", "useSkillCard");
-			Header(mainItem,
-				Menu(detail, "0801 Detail - Title", mainItem, "0801 Main - Action Name Activate", "useSkillCardFromDetail"),
+			SubMenuItem detailItem = Menu(detail, "0801 Detail - Title", mainItem, "0801 Main - Action Name Activate", "useSkillCardFromDetail");
+			Header(mainItem, detailItem,
 				Menu(screen.playstyleMenu, "0801 Playstyle - Title", mainItem),
 				Menu(screen.menuLevelUpCard, "0801 Levelup - Title", mainItem, "0801 Levelup - Action Name", "levelupCard"),
 				Menu(screen.menuEvolveCardSummary, "0801 Evolve - Title", mainItem, "0801 Evolve - Action Name", "evolveCard"));
 			screen.popupProgression.gameObject.SetActive(false);
 			screen.popupResult.gameObject.SetActive(false);
+			EventDelegate.Set(screen.popupProgression.gameObject.AddComponent<UIButton>().onClick, screen.popupProgression.finish);
+			EventDelegate.Set(screen.popupResult.gameObject.AddComponent<UIButton>().onClick, screen.popupResult.hide);
 
+			EventDelegate.Set(main.detailButton.onClick, main.setDetailCard);
+			EventDelegate.Add(main.detailButton.onClick, () => ChangeSubMenu.Go(detailItem));
 			EventDelegate.Set(main.levelupButton.onClick, main.showLevelupCard);
 			EventDelegate.Set(main.evolveButton.onClick, main.showEvolveSummary);
 			EventDelegate.Set(detail.levelupButton.onClick, detail.showLevelupCard);

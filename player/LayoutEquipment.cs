@@ -18,12 +18,13 @@ public static partial class Program
 			SubMenuItem main = Menu(screen.menuMain, "0701 Main - Title", null, "0701 Main - Action Name Equip", "useEquipment");
 			SubMenuItem fuse = Menu(screen.menuFuse, "0701 Fuse - Title", main, "0701 Fuse - Action Name Select", "selectFuseCard");
 			SubMenuItem summary = Menu(screen.menuFuseSummary, "0701 Fuse Summary - Title", fuse, "0701 Fuse Summary - Action Name Fuse", "fuseEquipment");
-			Header(main,
-				Menu(screen.menuDetail, "0701 Detail - Title", main, "0701 Main - Action Name Equip", "useEquipmentFromDetail"),
-				fuse, summary,
+			SubMenuItem detail = Menu(screen.menuDetail, "0701 Detail - Title", main, "0701 Main - Action Name Equip", "useEquipmentFromDetail");
+			Header(main, detail, fuse, summary,
 				Menu(screen.menuMaterial, "0701 Material - Title", summary, "0701 Material - Action Name Select", "selectMaterials"));
 			screen.popupResult.gameObject.SetActive(false);
 
+			EventDelegate.Set(screen.menuMain.detailButton.onClick, screen.menuMain.setDetailEquipment);
+			EventDelegate.Add(screen.menuMain.detailButton.onClick, () => ChangeSubMenu.Go(detail));
 			EventDelegate.Set(screen.menuMain.repairButton.onClick, screen.repairEquipment);
 			EventDelegate.Set(screen.menuMain.fuseButton.onClick, screen.menuMain.showMenuFuse);
 			EventDelegate.Set(screen.menuDetail.repairButton.onClick, screen.repairEquipmentFromDetail);

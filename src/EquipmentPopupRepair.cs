@@ -64,6 +64,8 @@ public class EquipmentPopupRepair : MonoBehaviour {
 
 		if (screen.menuDetail.gameObject.activeInHierarchy) {
 			screen.menuDetail.refresh ();
+		} else if (screen.menuFuseSummary.gameObject.activeInHierarchy) {
+			screen.menuFuseSummary.refresh ();
 		} else {
 			screen.menuMain.refreshSeleted ();
 		}

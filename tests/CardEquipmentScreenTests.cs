@@ -53,8 +53,8 @@ public class CardEquipmentScreenTests : IDisposable
 
 	void ClientHoldsTheServersCards()
 	{
-		Assert.Equal(Stored["cards"]["cards"].Select(c => (string)c["item_id"] + (string)c["uidx"] + ":" + (int)c["level"] + ":" + (int)c["experience"]),
-			User.cards.Select(c => c.itemID + c.uidx + ":" + c.level + ":" + c.experience));
+		Assert.Equal(Stored["cards"]["cards"].Select(c => (string)c["item_id"] + (string)c["uidx"] + ":" + (int)c["level"] + ":" + (int)c["experience"]).OrderBy(c => c),
+			User.cards.Select(c => c.itemID + c.uidx + ":" + c.level + ":" + c.experience).OrderBy(c => c));
 	}
 
 	[Theory]
@@ -84,7 +84,7 @@ public class CardEquipmentScreenTests : IDisposable
 		Click(screen.footer.nextObject);
 		Click(screen.popupConfirmation.popupLevelup.acceptButton.gameObject);
 		host.Wait(() => screen.popupProgression.gameObject.activeSelf);
-		screen.popupProgression.finish();
+		Click(screen.popupProgression.gameObject);
 
 		BaseUserSelf.UserCard levelled = User.cards.Single();
 		Assert.Equal(card.uidx, levelled.uidx);
@@ -111,7 +111,7 @@ public class CardEquipmentScreenTests : IDisposable
 		Click(screen.footer.nextObject);
 		Click(screen.popupConfirmation.popupEvolve.acceptButton.gameObject);
 		host.Wait(() => screen.popupProgression.gameObject.activeSelf);
-		screen.popupProgression.finish();
+		Click(screen.popupProgression.gameObject);
 
 		Assert.Equal(new[] { "CRD0002" }, User.cards.Select(c => c.itemID));
 		Assert.Equal("Quicker Feet", screen.popupResult.popupEvolve.currNameLabel.text);
@@ -119,6 +119,27 @@ public class CardEquipmentScreenTests : IDisposable
 		Assert.Equal(cash, User.cash);
 		Assert.Equal(cash, (int)Stored["chardata"]["cash"]);
 		ClientHoldsTheServersCards();
+		NoExceptionLogged();
+	}
+
+	[Fact]
+	public void Card_SoldAloneFromTheCardDetail()
+	{
+		SkillCardScreen screen = Load<SkillCardScreen>(ConstScene.CARD);
+		BaseUserSelf.UserCard card = User.cards.First(c => c.itemID == "CRD0003");
+		int cash = User.cash + SkillCardAction.GetInstance().getSellPrice(card);
+		TapCard(screen.mainMenu.cardInventory, card);
+		Click(screen.mainMenu.detailButton.gameObject);
+		Assert.Same(card, screen.detailMenu.getSelectedCard());
+		Click(screen.detailMenu.sellButton.gameObject);
+		Assert.Equal(UtilTextFormat.FormatNumber(cash - User.cash), screen.popupConfirmation.popupSell.sellPriceLabel.text);
+		screen.popupConfirmation.popupSell.sellCards();
+		host.Wait(() => Stored["cards"]["cards"].Count() == 3);
+
+		Assert.DoesNotContain(card, User.cards);
+		ClientHoldsTheServersCards();
+		Assert.Equal(cash, User.cash);
+		Assert.Equal(cash, (int)Stored["chardata"]["cash"]);
 		NoExceptionLogged();
 	}
 
