@@ -19,8 +19,8 @@ public static partial class Program
 			SkillCardMainMenuDetail detail = screen.detailMenu;
 			SubMenuItem mainItem = Menu(main, "0801 Main - Title", null, "0801 Main - Action Name Activate", "useSkillCard");
 			SubMenuItem detailItem = Menu(detail, "0801 Detail - Title", mainItem, "0801 Main - Action Name Activate", "useSkillCardFromDetail");
-			Header(mainItem, detailItem,
-				Menu(screen.playstyleMenu, "0801 Playstyle - Title", mainItem),
+			SubMenuItem playstyleItem = Menu(screen.playstyleMenu, "0801 Playstyle - Title", mainItem);
+			Header(mainItem, detailItem, playstyleItem,
 				Menu(screen.menuLevelUpCard, "0801 Levelup - Title", mainItem, "0801 Levelup - Action Name", "levelupCard"),
 				Menu(screen.menuEvolveCardSummary, "0801 Evolve - Title", mainItem, "0801 Evolve - Action Name", "evolveCard"));
 			screen.popupProgression.gameObject.SetActive(false);
@@ -30,6 +30,9 @@ public static partial class Program
 
 			EventDelegate.Set(main.detailButton.onClick, main.setDetailCard);
 			EventDelegate.Add(main.detailButton.onClick, () => ChangeSubMenu.Go(detailItem));
+			UIButton playstyleButton = new GameObject("Button Playstyle").AddComponent<UIButton>();
+			playstyleButton.transform.parent = main.activeCardObject.transform;
+			EventDelegate.Set(playstyleButton.onClick, () => ChangeSubMenu.Go(playstyleItem));
 			EventDelegate.Set(main.levelupButton.onClick, main.showLevelupCard);
 			EventDelegate.Set(main.evolveButton.onClick, main.showEvolveSummary);
 			EventDelegate.Set(detail.levelupButton.onClick, detail.showLevelupCard);

@@ -69,6 +69,12 @@ public class CardEquipmentScreenTests : IDisposable
 		Assert.NotNull(header);
 		Assert.Same(header.mainSubMenu, SubMenuManager.GetInstance().getCurrentSubMenu());
 		Assert.True(header.mainSubMenu.gameObject.activeInHierarchy);
+		SkillCardScreen cards = UnityEngine.Object.FindObjectOfType<SkillCardScreen>();
+		if (cards != null)
+		{
+			Click(cards.mainMenu.activeCardObject.transform.Find("Button Playstyle").gameObject);
+			Assert.True(cards.playstyleMenu.gameObject.activeInHierarchy);
+		}
 		NoExceptionLogged();
 	}
 
