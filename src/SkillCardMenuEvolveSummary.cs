@@ -92,7 +92,7 @@ public class SkillCardMenuEvolveSummary : MonoBehaviour
 		materials.Clear();
 	}
 
-	public void refresh() {
+	private void refresh() {
 		if (!isInit || mCard == null) {
 			return;
 		}

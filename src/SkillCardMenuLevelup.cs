@@ -100,7 +100,7 @@ public class SkillCardMenuLevelup : MonoBehaviour
 		materials.Clear();
 	}
 
-	public void refresh() {
+	private void refresh() {
 		if (!isInit || mCard == null) {
 			return;
 		}

@@ -5,8 +5,8 @@ using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
 
-// The skill card and equipment screens driven from their scenes: a card levelled up and evolved, equipment
-// repaired and fused, the client holding what the server holds after each.
+// The skill card and equipment screens driven from their scenes: a card levelled up, evolved and sold alone from its
+// detail, equipment repaired and fused, the client holding what the server holds after each.
 [Collection("Game")]
 public class CardEquipmentScreenTests : IDisposable
 {
@@ -200,11 +200,12 @@ public class CardEquipmentScreenTests : IDisposable
 		host.Wait(() => screen.popupResult.gameObject.activeSelf);
 
 		JObject fused = (JObject)Stored["equipments"]["head"][0];
+		string stat = (string)fused["slot_details"][0]["stat"];
 		Assert.True(screen.popupResult.popupUpgrade.activeSelf);
-		Assert.Equal((string)fused["slot_details"][0]["stat"], screen.popupResult.bonusStatLabel.text);
+		Assert.Equal(stat, screen.popupResult.bonusStatLabel.text);
 		Assert.Equal(card.name, screen.popupResult.fuseCardLabel.text);
 		Assert.Equal(1, User.equipments["head"][0].numUsedSlot);
-		Assert.Equal((int)fused["total_stats"][(string)fused["slot_details"][0]["stat"]], User.equipments["head"][0].totalStats[(string)fused["slot_details"][0]["stat"]]);
+		Assert.Equal((int)fused["total_stats"][stat], User.equipments["head"][0].totalStats[stat]);
 		Assert.Single(User.cards);
 		ClientHoldsTheServersCards();
 		Assert.Equal(cash, User.cash);
