@@ -8,23 +8,31 @@ public static partial class Program
 	static void LayoutCard()
 	{
 		Engine.SetSlots(typeof(SkillCardMainMenu), "activeCardDetails", 4);
+		Engine.SetSlots(typeof(SkillCardInventory), "pool", 1);
 		Engine.SetSlots(typeof(SkillCardPlaystyleMenu), "pospatotbObject", 27);
 		Engine.SetSlots(typeof(SkillCardMenuLevelup), "materialDetails", 5);
-		Engine.SetSlots(typeof(SkillCardMenuEvolveSummary), "materialDetails", 5);
+		Engine.SetSlots(typeof(SkillCardMenuEvolveSummary), "materialDetails", 3);
 		Engine.LayoutScene(ConstScene.CARD, () =>
 		{
 			SkillCardScreen screen = Find<SkillCardScreen>();
 			SkillCardMainMenu main = screen.mainMenu;
 			SkillCardMainMenuDetail detail = screen.detailMenu;
 			SubMenuItem mainItem = Menu(main, "0801 Main - Title", null, "0801 Main - Action Name Activate", "useSkillCard");
-			Header(mainItem,
-				Menu(detail, "0801 Detail - Title", mainItem, "0801 Main - Action Name Activate", "useSkillCardFromDetail"),
-				Menu(screen.playstyleMenu, "0801 Playstyle - Title", mainItem),
+			SubMenuItem detailItem = Menu(detail, "0801 Detail - Title", mainItem, "0801 Main - Action Name Activate", "useSkillCardFromDetail");
+			SubMenuItem playstyleItem = Menu(screen.playstyleMenu, "0801 Playstyle - Title", mainItem);
+			Header(mainItem, detailItem, playstyleItem,
 				Menu(screen.menuLevelUpCard, "0801 Levelup - Title", mainItem, "0801 Levelup - Action Name", "levelupCard"),
 				Menu(screen.menuEvolveCardSummary, "0801 Evolve - Title", mainItem, "0801 Evolve - Action Name", "evolveCard"));
 			screen.popupProgression.gameObject.SetActive(false);
 			screen.popupResult.gameObject.SetActive(false);
+			EventDelegate.Set(screen.popupProgression.gameObject.AddComponent<UIButton>().onClick, screen.popupProgression.finish);
+			EventDelegate.Set(screen.popupResult.gameObject.AddComponent<UIButton>().onClick, screen.popupResult.hide);
 
+			EventDelegate.Set(main.detailButton.onClick, main.setDetailCard);
+			EventDelegate.Add(main.detailButton.onClick, () => ChangeSubMenu.Go(detailItem));
+			UIButton playstyleButton = new GameObject("Button Playstyle").AddComponent<UIButton>();
+			playstyleButton.transform.parent = main.activeCardObject.transform;
+			EventDelegate.Set(playstyleButton.onClick, () => ChangeSubMenu.Go(playstyleItem));
 			EventDelegate.Set(main.levelupButton.onClick, main.showLevelupCard);
 			EventDelegate.Set(main.evolveButton.onClick, main.showEvolveSummary);
 			EventDelegate.Set(detail.levelupButton.onClick, detail.showLevelupCard);
