@@ -30,5 +30,6 @@ public static partial class Program
 	static void LayoutScenes()
 	{
 		Engine.LayoutScene(ConstScene.SIDEJOB, () => Header(Menu(Find<SidejobScreen>().menuMain, "1501 Main - Title")));
+		LayoutLogin();
 	}
 }

@@ -39,9 +39,9 @@ public static partial class Program
 	public static void RegisterScenes()
 	{
 		Engine.RegisterScene(ConstScene.SPLASH, typeof(MainLoader), typeof(GeneralTransition), typeof(SplashScreen), typeof(BGMControl));
-		Engine.RegisterScene(ConstScene.LOGIN);
+		Engine.RegisterScene(ConstScene.LOGIN, typeof(LoginScreen));
 		Engine.RegisterScene(ConstScene.LOADING, typeof(LoadingScreen));
-		Engine.RegisterScene(ConstScene.CREATEAVATAR);
+		Engine.RegisterScene(ConstScene.CREATEAVATAR, typeof(RegistrationScreen));
 		Engine.RegisterScene(ConstScene.TRANSITION, typeof(SceneTransition));
 		Engine.RegisterScene(ConstScene.DOWNLOADING, typeof(DiskAssetsDownloadScreen));
 		Engine.RegisterScene(ConstScene.HOME, typeof(HomeScreen), typeof(HomeHeaderNavi), typeof(CompactMenu));

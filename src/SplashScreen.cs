@@ -3,10 +3,10 @@ using Newtonsoft.Json.Linq;
 
 /*
  * First scene of the game (with MainLoader). Resets the game's shared state (after a relogin it
- * drops the old singletons first), then logs the device in: a device with no saved user creates
- * one, otherwise it logs in with the saved user id. On "#5001" the handler has made a new guid and
- * the login is tried again, as a new user when the saved user was refused. Then the loading screen
- * follows.
+ * drops the old singletons first), then logs the device in: a device with no saved user goes to the
+ * login screen (a new user or a transfer code), otherwise it logs in with the saved user id. On
+ * "#5001" the handler has made a new guid and the login is tried again; a refused saved user goes
+ * to the login screen. Then the loading screen follows.
  */
 public class SplashScreen : MonoBehaviour {
 
@@ -29,7 +29,7 @@ public class SplashScreen : MonoBehaviour {
 		infoLabel.text = Localization.Get("0101 Info - Login");
 
 		if (string.IsNullOrEmpty(UserAccount.GetInstance().userID)) {
-			LoginRequestHandler.LoginCreateNewUser(onLoginComplete);
+			SceneManager.GetInstance().gotoScene(ConstScene.LOGIN, false);
 		} else {
 			LoginRequestHandler.LoginStandard(onLoginComplete);
 		}

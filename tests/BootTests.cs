@@ -20,12 +20,54 @@ public class BootTests : IDisposable
 		Application.LoadLevel(ConstScene.SPLASH);
 	}
 
+	T Reach<T>(string scene) where T : UnityEngine.Object
+	{
+		host.Wait(() => Application.loadedLevelName == scene && !GeneralTransition.GetInstance().gameObject.activeSelf);
+		Engine.Tick();
+		return UnityEngine.Object.FindObjectOfType<T>();
+	}
+
 	HomeScreen Boot()
 	{
 		StartPlayer();
-		host.Wait(() => Application.loadedLevelName == ConstScene.HOME && !GeneralTransition.GetInstance().gameObject.activeSelf);
-		Engine.Tick();
-		return UnityEngine.Object.FindObjectOfType<HomeScreen>();
+		return Reach<HomeScreen>(ConstScene.HOME);
+	}
+
+	static void Click(Component widget) { UICamera.Notify(widget.gameObject, "OnClick", null); }
+
+	// taps the cutscene's text on (the method its tap names) until the next scene loads
+	void TapThrough(IntroCutsceneControl cutscene, string next)
+	{
+		host.Wait(() => { if (Application.loadedLevelName == ConstScene.INTRO_CUTSCENE) cutscene.popupCutscene.skipText(); return Application.loadedLevelName == next; });
+	}
+
+	// a first start as the player goes: start on the login screen, the intro comic, name, avatar (the third hair) and
+	// position (FW), the coach's cutscene, the intro match (run fast), its result popups, the cutscene to Brazil, home
+	HomeScreen FirstStart(string first, string last)
+	{
+		StartPlayer();
+		Click(Reach<LoginScreen>(ConstScene.LOGIN).buttonStart);
+		Reach<IntroComicSignal>(ConstScene.INTRO_COMICPANELS);
+		RegistrationScreen reg = Reach<RegistrationScreen>(ConstScene.CREATEAVATAR);
+		reg.inputNameFirst.value = first;
+		reg.inputNameLast.value = last;
+		Click(reg.buttonNext);
+		host.Wait(() => reg.menuAvatar.activeSelf);
+		Click(reg.toggleHair[2]);
+		Click(reg.togglePosition[3]);
+		Click(reg.buttonComplete);
+		TapThrough(Reach<IntroCutsceneControl>(ConstScene.INTRO_CUTSCENE), ConstScene.MATCH);
+
+		MatchController match = Reach<MatchController>(ConstScene.MATCH);
+		UIPlayTween accept = match.popupPerformance.transform.Find("Content Performance Rewards/Button Accept").GetComponent<UIPlayTween>();
+		UIPlayTween bonus = match.popupWinBonus.transform.Find("Content Match Rewards/Button Accept").GetComponent<UIPlayTween>();
+		Time.timeScale = 100;
+		host.Wait(() => accept.onFinished.Count > 0);
+		Time.timeScale = 1;
+		Click(accept);
+		if (bonus.onFinished.Count > 0) Click(bonus);
+		TapThrough(Reach<IntroCutsceneControl>(ConstScene.INTRO_CUTSCENE), ConstScene.HOME);
+		return Reach<HomeScreen>(ConstScene.HOME);
 	}
 
 	void Relaunch()
@@ -43,30 +85,33 @@ public class BootTests : IDisposable
 	}
 
 	[Fact]
-	public void Boot_FirstStartReachesHomeShowingTheNewUsersSeedData()
+	public void Boot_FirstStartRegistersAndPlaysTheIntroToHome()
 	{
-		HomeScreen home = Boot();
+		HomeScreen home = FirstStart("Rui", "Costa");
 		JObject ch = (JObject)Seed("newuser.json")["chardata"];
 		JObject world = Seed("world.json");
+		JObject done = (JObject)Seed("system.json")["configgamepublic"]["confIntroTutorial"]["completion_rewards"];
 		string clubID = (string)ch["club_details"]["club_id"];
 		BaseDailyLogin.DailyRewards daily = UserAccount.GetInstance().loginInfo.dailyrewards;
-		JObject account = (JObject)host.Server.Store.Users.Values.Single()["account"];
+		JObject user = host.Server.Store.Users.Values.Single();
 
-		Assert.Contains((string)ch["name_first"] + " " + (string)ch["name_last"], home.itemLeaderboard.playerNameLabel.Select(l => l.text));
+		Assert.Contains("Rui Costa", home.itemLeaderboard.playerNameLabel.Select(l => l.text));
 		Assert.Equal((string)world["clubs"].First(c => (string)c["club_id"] == clubID)["name"], home.clubNameLabel.text);
 		Assert.Equal((string)world["competitions"].First(c => c["clubs"].Any(id => (string)id == clubID))["name"], home.compFullnameLabel.text);
 		Assert.Equal(UtilTextFormat.FormatNumber((int)ch["level"] + daily.levelincr), home.header.levelLabel.text);
-		Assert.Equal(UtilTextFormat.FormatNumber((int)ch["cash"] + (int)ch["club_details"]["salary"] + daily.slotData.reward.cash), home.header.cashLabel.text);
-		Assert.Equal(UtilTextFormat.FormatNumber((int)ch["gold"] + daily.slotData.reward.gold), home.header.goldLabel.text);
-		Assert.Equal(UtilTextFormat.FormatNumber((int)ch["spirit"]), UnityEngine.Object.FindObjectOfType<HomeCurrencyExt>().LabelSpirit.text);
-		Assert.Equal((string)account["user_id"], UserPersistence.GetUserID());
-		Assert.Equal((string)account["guid"], UserPersistence.GetGUID());
+		Assert.Equal(UtilTextFormat.FormatNumber((int)ch["cash"] + (int)ch["club_details"]["salary"] + daily.slotData.reward.cash + (int)done["cash"]), home.header.cashLabel.text);
+		Assert.Equal(UtilTextFormat.FormatNumber((int)ch["gold"] + daily.slotData.reward.gold + (int)done["gold"]), home.header.goldLabel.text);
+		Assert.Equal(UtilTutorial.PHASE_HOME, (string)user["account"]["intro_phase"]);
+		Assert.Equal(3, UserSelf.GetInstance().avatar.hair);
+		Assert.Equal("FW", (string)user["chardata"]["extra_data"]["start_pos"]);
+		Assert.Equal((string)user["account"]["user_id"], UserPersistence.GetUserID());
+		Assert.Equal((string)user["account"]["guid"], UserPersistence.GetGUID());
 	}
 
 	[Fact]
-	public void Boot_RelaunchLogsInWithTheSavedUser()
+	public void Boot_RelaunchLogsInWithTheSavedUserStraightToHome()
 	{
-		Boot();
+		FirstStart("Rui", "Costa");
 		string id = UserPersistence.GetUserID();
 		Relaunch();
 
@@ -86,9 +131,10 @@ public class BootTests : IDisposable
 		closed.Stop();
 
 		StartPlayer();
+		Click(Reach<LoginScreen>(ConstScene.LOGIN).buttonStart);
 		MainLoader loader = null;
 		host.Wait(() => (loader = UnityEngine.Object.FindObjectOfType<MainLoader>()).titleLabel.text != "");
-		Assert.Equal(ConstScene.SPLASH, Application.loadedLevelName);
+		Assert.Equal(ConstScene.LOGIN, Application.loadedLevelName);
 		Assert.True(loader.systemPopup.activeSelf);
 		Assert.Equal(Localization.Get("0000 Error - Title"), loader.titleLabel.text);
 		Assert.Equal(Localization.Get("0000 Error - Loader Retry"), loader.infoLabel.text);

@@ -79,6 +79,7 @@ namespace UnityEngine
 			behaviours.Clear();
 			coroutines.Clear();
 			quitRequested = false;
+			Time.timeScale = 1f;
 			invokes.Clear();
 			doomed.Clear();
 			scenes.Clear();

@@ -1,4 +1,4 @@
-// Stands in for the Unity engine: Time (the real clock, stamped once a frame) and Debug.
+// Stands in for the Unity engine: Time (the real clock, stamped once a frame; timeScale scales deltaTime only) and Debug.
 using System;
 
 namespace UnityEngine
@@ -9,7 +9,8 @@ namespace UnityEngine
 		internal static float frameTime, lastFrameTime;
 		internal static int frameCount;
 		public static float realtimeSinceStartup { get { return (float)clock.Elapsed.TotalSeconds; } }
-		public static float deltaTime { get { return frameTime - lastFrameTime; } }
+		public static float timeScale = 1f;
+		public static float deltaTime { get { return (frameTime - lastFrameTime) * timeScale; } }
 	}
 
 	public static class Debug
