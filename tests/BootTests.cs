@@ -79,6 +79,22 @@ public class BootTests : IDisposable
 		LoginRequest.Destroy();
 	}
 
+	// no server at the client's address: a request sent brings up the retry popup
+	static void ServerDown()
+	{
+		TcpListener closed = new TcpListener(IPAddress.Loopback, 0);
+		closed.Start();
+		ConfigUrl.SetServerURL("http://127.0.0.1:" + ((IPEndPoint)closed.LocalEndpoint).Port + "/");
+		closed.Stop();
+	}
+
+	PopupInputTransferCode OpenTransferCode()
+	{
+		StartPlayer();
+		Click(Reach<LoginScreen>(ConstScene.LOGIN).buttonTransferCode);
+		return UnityEngine.Object.FindObjectOfType<PopupInputTransferCode>();
+	}
+
 	JObject Seed(string file)
 	{
 		return JObject.Parse(File.ReadAllText(Path.Combine(host.Server.Store.DataDir, file)));
@@ -125,10 +141,7 @@ public class BootTests : IDisposable
 	public void Boot_ServerDownShowsTheRetryPopupThatLogsInOnceItIsBack()
 	{
 		string live = ConfigUrl.ServerURL;
-		TcpListener closed = new TcpListener(IPAddress.Loopback, 0);
-		closed.Start();
-		ConfigUrl.SetServerURL("http://127.0.0.1:" + ((IPEndPoint)closed.LocalEndpoint).Port + "/");
-		closed.Stop();
+		ServerDown();
 
 		StartPlayer();
 		Click(Reach<LoginScreen>(ConstScene.LOGIN).buttonStart);
@@ -145,5 +158,45 @@ public class BootTests : IDisposable
 		host.Wait(() => Application.loadedLevelName == ConstScene.LOADING);
 		Assert.False(loader.systemPopup.activeSelf);
 		Assert.Single(host.Server.Store.Users);
+	}
+
+	[Fact]
+	public void Boot_TransferCodeOnANewDeviceRestoresTheOldAccount()
+	{
+		string error = null;
+		LoginRequestHandler.LoginCreateNewUser((type, data, err) => error = err);
+		host.Wait(() => error != null);
+		string oldID = UserAccount.GetInstance().userID;
+		host.Call(cb => { ProfileRequestHandler.UpdateIntroPhase(UtilTutorial.PHASE_HOME); ProfileRequestHandler.RegisterName("Old", "Hand", cb); });
+		string code = (string)host.Call(cb => ProfileRequestHandler.GenerateTransferCode(cb))["transfer_code"];
+		Relaunch();
+		Application.persistentDataPath = Path.Combine(host.DataPath, "new device");
+
+		PopupInputTransferCode input = OpenTransferCode();
+		input.inputCode.value = code;
+		Click(input.btnLoad);
+		PopupConfirmLoadExistingAccount confirm = null;
+		host.Wait(() => (confirm = UnityEngine.Object.FindObjectOfType<PopupConfirmLoadExistingAccount>()) != null);
+		Click(confirm.btnConfirm);
+		HomeScreen home = Reach<HomeScreen>(ConstScene.HOME);
+
+		Assert.Contains("Old Hand", home.itemLeaderboard.playerNameLabel.Select(l => l.text));
+		Assert.Equal(oldID, UserSelf.GetInstance().userID);
+		Assert.Equal(oldID, UserPersistence.GetUserID());
+		Assert.Equal((string)host.Server.Store.UserById(oldID)["account"]["guid"], UserPersistence.GetGUID());
+		Assert.Single(host.Server.Store.Users);
+	}
+
+	[Fact]
+	public void Boot_EmptyTransferCodeIsNotSent()
+	{
+		PopupInputTransferCode input = OpenTransferCode();
+		ServerDown();
+		Click(input.btnLoad);
+		Engine.Run(() => false, 1);
+
+		Assert.Equal("", UnityEngine.Object.FindObjectOfType<MainLoader>().titleLabel.text);
+		Assert.Null(UnityEngine.Object.FindObjectOfType<PopupConfirmLoadExistingAccount>());
+		Assert.NotNull(UnityEngine.Object.FindObjectOfType<PopupInputTransferCode>());
 	}
 }
