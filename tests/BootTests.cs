@@ -41,9 +41,8 @@ public class BootTests : IDisposable
 		host.Wait(() => { if (Application.loadedLevelName == ConstScene.INTRO_CUTSCENE) cutscene.popupCutscene.skipText(); return Application.loadedLevelName == next; });
 	}
 
-	// a first start as the player goes: start on the login screen, the intro comic, name, avatar (the third hair) and
-	// position (FW), the coach's cutscene, the intro match (run fast), its result popups, the cutscene to Brazil, home
-	HomeScreen FirstStart(string first, string last)
+	// start on the login screen, the intro comic, then a name on the registration screen
+	RegistrationScreen EnterName(string first, string last)
 	{
 		StartPlayer();
 		Click(Reach<LoginScreen>(ConstScene.LOGIN).buttonStart);
@@ -52,6 +51,14 @@ public class BootTests : IDisposable
 		reg.inputNameFirst.value = first;
 		reg.inputNameLast.value = last;
 		Click(reg.buttonNext);
+		return reg;
+	}
+
+	// a first start as the player goes: start on the login screen, the intro comic, name, avatar (the third hair) and
+	// position (FW), the coach's cutscene, the intro match (run fast), its result popups, the cutscene to Brazil, home
+	HomeScreen FirstStart(string first, string last)
+	{
+		RegistrationScreen reg = EnterName(first, last);
 		host.Wait(() => reg.menuAvatar.activeSelf);
 		Click(reg.toggleHair[2]);
 		Click(reg.togglePosition[3]);
@@ -93,6 +100,21 @@ public class BootTests : IDisposable
 		StartPlayer();
 		Click(Reach<LoginScreen>(ConstScene.LOGIN).buttonTransferCode);
 		return UnityEngine.Object.FindObjectOfType<PopupInputTransferCode>();
+	}
+
+	// a player on another device registers a name (and, when done, finishes the intro and makes a transfer code);
+	// then this test goes on as a new device: a fresh start with a data folder of its own
+	string OtherDevice(string first, string last, bool done)
+	{
+		string error = null;
+		LoginRequestHandler.LoginCreateNewUser((type, data, err) => error = err);
+		host.Wait(() => error != null);
+		if (done) ProfileRequestHandler.UpdateIntroPhase(UtilTutorial.PHASE_HOME);
+		host.Call(cb => ProfileRequestHandler.RegisterName(first, last, cb));
+		string code = done ? (string)host.Call(cb => ProfileRequestHandler.GenerateTransferCode(cb))["transfer_code"] : null;
+		Relaunch();
+		Application.persistentDataPath = Path.Combine(host.DataPath, "new device");
+		return code;
 	}
 
 	JObject Seed(string file)
@@ -163,14 +185,8 @@ public class BootTests : IDisposable
 	[Fact]
 	public void Boot_TransferCodeOnANewDeviceRestoresTheOldAccount()
 	{
-		string error = null;
-		LoginRequestHandler.LoginCreateNewUser((type, data, err) => error = err);
-		host.Wait(() => error != null);
-		string oldID = UserAccount.GetInstance().userID;
-		host.Call(cb => { ProfileRequestHandler.UpdateIntroPhase(UtilTutorial.PHASE_HOME); ProfileRequestHandler.RegisterName("Old", "Hand", cb); });
-		string code = (string)host.Call(cb => ProfileRequestHandler.GenerateTransferCode(cb))["transfer_code"];
-		Relaunch();
-		Application.persistentDataPath = Path.Combine(host.DataPath, "new device");
+		string code = OtherDevice("Old", "Hand", true);
+		string oldID = host.Server.Store.Users.Keys.Single();
 
 		PopupInputTransferCode input = OpenTransferCode();
 		input.inputCode.value = code;
@@ -198,5 +214,18 @@ public class BootTests : IDisposable
 		Assert.Equal("", UnityEngine.Object.FindObjectOfType<MainLoader>().titleLabel.text);
 		Assert.Null(UnityEngine.Object.FindObjectOfType<PopupConfirmLoadExistingAccount>());
 		Assert.NotNull(UnityEngine.Object.FindObjectOfType<PopupInputTransferCode>());
+	}
+
+	[Fact]
+	public void Boot_RegistrationRefusesANameAnotherPlayerHas()
+	{
+		OtherDevice("Rui", "Costa", false);
+
+		RegistrationScreen reg = EnterName("rui", "costa");
+		string refused = Localization.Get(ConstLocalization.REGIS_ERROR_NAME);
+		host.Wait(() => UnityEngine.Object.FindObjectsOfType<UILabel>().Any(l => l.text == refused));
+
+		Assert.True(reg.menuName.activeSelf);
+		Assert.False(reg.menuAvatar.activeSelf);
 	}
 }
