@@ -36,5 +36,6 @@ public static partial class Program
 		LayoutCard();
 		LayoutEquipment();
 		LayoutChallenge();
+		LayoutLogin();
 	}
 }

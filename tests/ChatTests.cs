@@ -28,6 +28,7 @@ public class ChatTests : IDisposable
 	[Fact]
 	public void Chat_MessageShowsInItsRoom_AndAClubMessageReachesOnlyTheClubsMembers()
 	{
+		host.ReturningUser();
 		Application.LoadLevel(ConstScene.SPLASH);
 		host.Wait(() => Application.loadedLevelName == ConstScene.HOME && !GeneralTransition.GetInstance().gameObject.activeSelf);
 		CompactMenu menu = UnityEngine.Object.FindObjectOfType<CompactMenu>();

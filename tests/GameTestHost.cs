@@ -9,6 +9,7 @@ using Xunit;
 //                            the player's scene and prefab tables, temp persistentDataPath, a MainLoader; with login, a new user (LoginCreateNewUser) and the
 //                            loading scene's system tables and user data (LoadingScreen, sent on by DebugRedirect)
 //   Server / Loader / DataPath  the server stand-in, the MainLoader (popup widgets), the temp data folder
+//   ReturningUser()          a user of this device who has played the intro (a start from the splash goes home)
 //   Wait(done)               runs frames until done, fails after 10 s
 //   Call(send)               sends a request through a handler with a callback, returns the data the callback got
 //   LoadUserData()           profile.getuserselfalldata round trip into UserSelf (the loading screen's request)
@@ -44,6 +45,15 @@ public sealed class GameTestHost : IDisposable
 		DebugRedirect.SetRedirect(() => true, TestScene);
 		Application.LoadLevel(ConstScene.LOADING);
 		Wait(() => Application.loadedLevelName == TestScene);
+	}
+
+	// A user of this device who has played the intro, so that a start from the splash logs in and goes home.
+	public void ReturningUser()
+	{
+		string error = null;
+		LoginRequestHandler.LoginCreateNewUser((type, data, err) => error = err);
+		Wait(() => error != null);
+		Server.Store.UserById(UserPersistence.GetUserID())["account"]["intro_phase"] = UtilTutorial.PHASE_HOME;
 	}
 
 	public void Wait(Func<bool> done)

@@ -16,6 +16,7 @@ public class PopupTests : IDisposable
 
 	HomeHeaderNavi Home()
 	{
+		host.ReturningUser();
 		Application.LoadLevel(ConstScene.SPLASH);
 		host.Wait(() => Application.loadedLevelName == ConstScene.HOME && !GeneralTransition.GetInstance().gameObject.activeSelf);
 		Engine.Tick();
