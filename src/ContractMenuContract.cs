@@ -4,6 +4,7 @@ using UnityEngine;
 // player's own club for a salary raise) and the terms the player signs with the footer action.
 public class ContractMenuContract : MonoBehaviour {
 
+	public ContractScreen screen;
 	public UtilUITextureSwitcher logoTexture;
 	public UILabel nameLabel;
 	public UILabel compLabel;
@@ -11,6 +12,10 @@ public class ContractMenuContract : MonoBehaviour {
 	public UILabel contentLabel;
 
 	private BaseClubContractOffer offer;
+
+	void OnEnable() {
+		screen.footer.enableAction();
+	}
 
 	public void setOffer(BaseClubContractOffer contractOffer) {
 		offer = contractOffer;

@@ -6,6 +6,7 @@ using UnityEngine;
 // and keeps the one the player picks.
 public class ContractMenuOffer : MonoBehaviour {
 
+	public ContractScreen screen;
 	public List<UIToggle> offerToggles;
 	public List<UILabel> nameLabels;
 	public List<UILabel> compLabels;
@@ -21,6 +22,7 @@ public class ContractMenuOffer : MonoBehaviour {
 	}
 
 	void OnEnable() {
+		screen.footer.enableAction();
 		clearSelected();
 		ClubRequestHandler.GetContractOffers(onGetOffers);
 	}

@@ -6,7 +6,7 @@
  * cutscene it plays the file turn by turn: buttons move, substitutions, cards, injuries and goals
  * are applied as the statistics list reaches them, ratings and conditions are refreshed, the
  * commentary is written and the cutscenes of the scene list are played. At the end (or on skip)
- * every part takes the final data, the match is marked watched and the performance and win bonus
+ * every part takes the final data, the match is marked watched and counted for the watch-match quests, and the performance and win bonus
  * popups are shown. The introduction match (MatchControlSwitcher.IsIntroMatch) is the file
  * "INTRO_<user id>" and leads on to the next intro cutscene.
  */
@@ -58,6 +58,7 @@ public class MatchController : MonoBehaviour
 	private bool isPaused;
 	private bool isWaitingScene;
 	private bool isMatchEnded;
+	private bool isSkipped;
 	private bool animationEnabled = true;
 	private int speedIndex;
 	private int currTurn;
@@ -635,7 +636,10 @@ public class MatchController : MonoBehaviour
 		header.viewNavigation.buttonSkip.isEnabled = false;
 		if (!isIntro)
 		{
-			UserPersistence.GetInstance().matches.addWatchedMatch(UtilTime.GetServerDateTime().Date.Ticks, MatchID);
+			bool firstWatch = UserPersistence.GetInstance().matches.addWatchedMatch(UtilTime.GetServerDateTime().Date.Ticks, MatchID);
+			bool personal = data.personalId != MatchData.NONE_CODE;
+			QuestRequestHandler.DoWatchMatch(personal);
+			AnalyticsRequestHandler.TrackWatchMatchStandard(firstWatch, firstWatch && personal, !animationEnabled, speedIndex != 0, isSkipped);
 		}
 
 		showResults();
@@ -757,6 +761,7 @@ public class MatchController : MonoBehaviour
 	{
 		if (field != null && IsEnded && !isIntro)
 		{
+			isSkipped = true;
 			finishMatch();
 		}
 	}
