@@ -39,6 +39,11 @@ public static partial class Program
 			EventDelegate.Set(row.AddComponent<UIToggle>().onChange, s.menuFixture.onToggleChange);
 			s.menuNumber.modelPlayer.transform.parent = null;
 			s.menuNumber.modelPlayer.gameObject.SetActive(false);
+			// the screen's popups start hidden; the lineup menus show the screen's tooltip
+			s.menuSuggest.tooltip = s.menuFormation.tooltip = s.popupTooltip;
+			s.popupFormation.gameObject.SetActive(false);
+			s.popupConfirmation.gameObject.SetActive(false);
+			s.popupTooltip.gameObject.SetActive(false);
 		});
 	}
 }

@@ -67,9 +67,11 @@ public class SceneTests : IDisposable
 	}
 
 	[Fact]
-	public void Home_ANoticeShowsOnItsPageWhileItsConditionHolds()
+	public void Home_OnceTheTutorialIsSeenAStartCentresOnTheMatchPage_ANoticeShowsWhileItsConditionHolds()
 	{
+		UserPersistence.GetInstance().tutorial.setTutorialViewed(true);
 		HomeScreen home = Go<HomeScreen>(ConstScene.HOME);
+		Assert.Equal("0201 Menu - MATCH", home.pageTitleLabel.text);
 		GameObject othersNotice = home.scrollMenu.GetComponentsInChildren<HomeScrollMenu>(true).Single(p => p.currMenu == HomeScrollMenu.Menu.OTHERS).toggleNotif;
 		Assert.True(home.blockNewShop.activeSelf);
 		Assert.True(othersNotice.activeSelf);
