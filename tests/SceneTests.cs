@@ -55,6 +55,10 @@ public class SceneTests : IDisposable
 		Click(navi.btnOption);
 		Click(navi.btnHelp);
 		CompactMenu compact = UnityEngine.Object.FindObjectOfType<CompactMenu>();
+		compact.toggleProfile();
+		UILabel lastStat = compact.containerProfile.statsList[11].transform.Find("Label Stats Title").GetComponent<UILabel>();
+		Assert.Equal(BaseStats.StatString[11].ToUpper(), lastStat.text);
+		compact.toggleChat();
 		compact.toggleChat();
 		Frames(3);
 
