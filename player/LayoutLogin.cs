@@ -22,7 +22,7 @@ public static partial class Program
 			UIToggle[][] rows = { screen.toggleHead, screen.toggleSkinColor, screen.toggleHair, screen.toggleHairColor, screen.togglePosition };
 			for (int i = 0; i < rows.Length; i++)
 			{
-				foreach (UIToggle toggle in rows[i]) toggle.group = i + 1;
+				foreach (UIToggle toggle in rows[i]) toggle.group = i + 3;
 				rows[i][0].value = true;
 			}
 			screen.menuAvatar.SetActive(false);

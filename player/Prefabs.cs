@@ -76,7 +76,7 @@ public static partial class Program
 			options.menuAbout.AddComponent<PopupOptionsMenuAbout>();
 			foreach (UIToggle toggle in options.listToggles)
 			{
-				toggle.group = 1;
+				toggle.group = 2;
 				toggle.onChange.Add(new EventDelegate(options.onToggleChange));
 			}
 			options.listToggles[0].value = true;

@@ -15,7 +15,11 @@ public class SceneTests : IDisposable
 	readonly TextWriter stderr = Console.Error;
 	UserSelf User { get { return UserSelf.GetInstance(); } }
 
-	public SceneTests() { Console.SetError(errors); }
+	public SceneTests()
+	{
+		Console.SetError(errors);
+		host.ReturningUser();
+	}
 
 	public void Dispose()
 	{
@@ -146,6 +150,7 @@ public class SceneTests : IDisposable
 		Click(match.header.viewNavigation.buttonSkip);
 		Click(match.header.viewNavigation.buttonHome);
 		host.Wait(() => Application.loadedLevelName == ConstScene.HOME);
+		Loaded();
 		host.LoadUserData();
 
 		JObject stored = (JObject)host.Server.Store.UserById(User.userID)["quests"]["routinequests"]["WATCHCLUBMATCH"];
