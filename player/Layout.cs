@@ -30,5 +30,7 @@ public static partial class Program
 	static void LayoutScenes()
 	{
 		Engine.LayoutScene(ConstScene.SIDEJOB, () => Header(Menu(Find<SidejobScreen>().menuMain, "1501 Main - Title")));
+		LayoutCompetition();
+		LayoutQuest();
 	}
 }

@@ -9,7 +9,11 @@ public class CompetitionScreen : MonoBehaviour {
 
 	public GeneralFooter footer;
 	public CompetitionPopup popup;
+	public CompMenuMain menuMain;
 	public CompMenuFixtures menuFixtures;
+	public CompMenuStanding menuStanding;
+	public CompMenuCup menuCup;
+	public CompMenuPlayer menuPlayer;
 	public UIButton prizeButton;
 	public UILabel prizeLabel;
 

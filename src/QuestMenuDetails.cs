@@ -25,6 +25,10 @@ public class QuestMenuDetails : MonoBehaviour {
 		Forwarded = true;
 	}
 
+	public static string GetQuest() {
+		return QuestID;
+	}
+
 	public static bool IsForwarded() {
 		return Forwarded;
 	}

@@ -1,12 +1,41 @@
+using System.Collections.Generic;
+using Newtonsoft.Json.Linq;
 using UnityEngine;
 
-// Root of the quest screen: holds the footer, the button sound attacher for the city spots and the
-// quest popups, and plays a quest's cutscene the first time the player opens the quest.
+// Root of the quest screen: holds the footer, the button sound attacher for the city spots, the
+// quest submenus and popups, and plays a quest's cutscene the first time the player opens the quest.
+// The footer action on a quest's details claims a finished quest or starts its challenge; on the
+// city map it offers the change of city.
 public class QuestScreen : MonoBehaviour {
 
 	public GeneralFooter footer;
 	public ButtonSFXAttacher sfxAttacher;
 	public QuestPopupConfirmation popupConfirmation;
+	public QuestPopupInfo popupInfo;
+	public QuestMenuMain menuMain;
+	public QuestMenuDetails menuDetails;
+
+	private SubMenuItem currSubmenu;
+
+	void Start() {
+		SubMenuManager.GetInstance().setOnSubmenuChangeCallback(this, onSubmenuChange);
+		footer.setActionEvent(doAction);
+	}
+
+	public void onSubmenuChange(SubMenuItem currSubmenu) {
+		this.currSubmenu = currSubmenu;
+		if (string.IsNullOrEmpty(currSubmenu.actionName)) {
+			footer.hideAction();
+		} else {
+			footer.showActionLocalize(currSubmenu.actionName, null);
+		}
+	}
+
+	public void doAction() {
+		if (currSubmenu != null && !string.IsNullOrEmpty(currSubmenu.actionCallback)) {
+			SendMessage(currSubmenu.actionCallback);
+		}
+	}
 
 	public void showCutscene(string cutsceneId, EventDelegate.Callback onFinish) {
 		UserPersistence.UserQuest quest = UserPersistence.GetInstance().quest;
@@ -19,5 +48,87 @@ public class QuestScreen : MonoBehaviour {
 
 		quest.setCutsceneWatched(cutsceneId);
 		popupConfirmation.showCutscene(cutsceneId, onFinish);
+	}
+
+	// details: a finished quest is claimed; a challenge quest asks to spend its energy
+	public void doQuestAction() {
+		string questId = QuestMenuDetails.GetQuest();
+		BaseSystemQuestData quest = SystemQuest.GetInstance().getSystemQuestDataById(questId);
+		UserSelf user = UserSelf.GetInstance();
+		if (user.getQuestState(questId) == 2) {
+			QuestRequestHandler.ClaimRewards(questId, onClaimRewards);
+		} else if (getChallengeIndex(quest) >= 0) {
+			if (user.energy < quest.costEnergy) {
+				popupConfirmation.showEnergyFailed(quest.costEnergy);
+			} else {
+				popupConfirmation.showChallengeConfirmation(quest.costEnergy);
+			}
+		}
+	}
+
+	private int getChallengeIndex(BaseSystemQuestData quest) {
+		return quest.conditions.FindIndex(c => c.category == ConstQuest.CAT_CHALLENGENPC);
+	}
+
+	private void onClaimRewards(string type, JObject data) {
+		if ((string)data["error"] == "#7010") {
+			popupConfirmation.showQuestExpired();
+			return;
+		}
+
+		UserSelf user = UserSelf.GetInstance();
+		BaseReward rewards = data["rewards"].ToObject<BaseReward>();
+		BaseUserSelf.AddExperienceReturnData levelResult, fameResult;
+		user.claimRewards(rewards, data["newcards"].ToObject<BaseUserSelf.UserCard[]>(),
+			data["newequipments"].ToObject<BaseUserSelf.UserEquipment[]>(), out levelResult, out fameResult);
+		user.syncCityProgress(user.currCityID, data["progress"].ToObject<BaseUserSelf.QuestCity>());
+
+		popupConfirmation.popupReward.setReward(rewards);
+		popupConfirmation.showReward();
+		SubMenuManager.GetInstance().gotoSubMenuLevel(1);
+		SubMenuMain.GetThis().adjustSubMenuIndicator();
+	}
+
+	// the challenge confirmation's yes: the quest's challenge is played on the server
+	public void doChallenge() {
+		popupConfirmation.hide();
+		QuestRequestHandler.DoQuestChallenge(QuestMenuDetails.GetQuest(), new List<BaseChallengeSimulator.ActionData>(), onChallengeDone);
+	}
+
+	private void onChallengeDone(string type, JObject data) {
+		UserSelf user = UserSelf.GetInstance();
+		string questId = (string)data["questid"];
+		int condBefore = user.condition;
+		user.energy = (int)data["energy"];
+		user.condition = (int)data["condition"];
+		user.syncCityProgress(user.currCityID, data["progress"].ToObject<BaseUserSelf.QuestCity>());
+		footer.updateFooter();
+
+		string vsName = SystemNPCData.GetInstance().getSystemNPCDataById((string)data["npc_id"]).nameFirst;
+		if ((bool)data["winresult"]) {
+			int index = getChallengeIndex(SystemQuest.GetInstance().getSystemQuestDataById(questId));
+			BaseUserSelf.QuestCondition condition = user.getQuestProgress(questId)[index];
+			popupInfo.showChallengeWin(vsName, condition.current, condition.target, menuDetails.refresh);
+		} else {
+			popupInfo.showChallengeLose(vsName, user.condition < condBefore, condBefore - user.condition, user.condition, menuDetails.refresh);
+		}
+	}
+
+	// city map: the change of city popup, whose city buttons change to their city
+	public void showChangeCity() {
+		popupConfirmation.showChangeCity();
+	}
+
+	public void changeCity(string cityId) {
+		BaseSystemQuestCityData city = SystemQuest.GetInstance().getSystemQuestCityDataById(cityId);
+		UserSelf user = UserSelf.GetInstance();
+		popupConfirmation.hide();
+		user.modifyCash(-city.transferCost);
+		QuestRequestHandler.ChangeCity(cityId);
+		user.currCityID = city.cityID;
+		user.currCityName = city.cityName;
+		footer.updateFooter();
+		popupInfo.showFlightAnimation();
+		menuMain.refresh();
 	}
 }

@@ -96,7 +96,7 @@ namespace GameServer
 				Score(table[(string)f["club_away"]], (int)f["goals_away"], (int)f["goals_home"]);
 			}
 			var ranked = table.OrderByDescending(p => (int)p.Value["point"]).ThenByDescending(p => (int)p.Value["goal_diff"]).ThenByDescending(p => (int)p.Value["goal"]).ThenBy(p => p.Key).ToList();
-			for (int i = 0; i < ranked.Count; i++) { ranked[i].Value["rank"] = i + 1; ranked[i].Value["last_rank"] = i + 1; }
+			for (int i = 0; i < ranked.Count; i++) { ranked[i].Value["rank"] = i; ranked[i].Value["last_rank"] = i; }
 			return new JObject(ranked.Select(p => new JProperty(p.Key, p.Value)));
 		}
 

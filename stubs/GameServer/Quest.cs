@@ -163,10 +163,7 @@ namespace GameServer
 				JObject got = Actions.Give(c, sys["rewards"]);
 				city["spots_data"][(string)active["spot"]][(string)active["type"]] = questId;
 				active.Remove();
-				got["questid"] = questId;
-				got["rewards"] = sys["rewards"].DeepClone();
-				got["progress"] = city.DeepClone();
-				return got;
+				return new JObject { ["rewards"] = sys["rewards"].DeepClone(), ["newcards"] = got["newcards"], ["newequipments"] = got["newequipments"], ["progress"] = city.DeepClone() };
 			};
 
 			t["quest.doquestchallenge"] = c =>
@@ -191,7 +188,11 @@ namespace GameServer
 						if ((string)sys["conditions"][i]["category"] == "doquestchallenge")
 							conds[i]["current"] = Math.Min((int)conds[i]["current"] + 1, (int)conds[i]["target"]);
 				}
-				return new JObject { ["winresult"] = win, ["questid"] = questId, ["npc_id"] = npc["npc_id"], ["energy"] = c.Char["energy"], ["conditions"] = active["conditions"].DeepClone() };
+				return new JObject
+				{
+					["winresult"] = win, ["questid"] = questId, ["npc_id"] = npc["npc_id"], ["energy"] = c.Char["energy"], ["condition"] = c.Char["condition"],
+					["progress"] = City(c, (string)c.U["quests"]["curr_cityid"]).DeepClone()
+				};
 			};
 
 			t["quest.watchmatch"] = c => new JObject();

@@ -1,0 +1,20 @@
+// The quest scene's layout: the header over the city map (QuestMenuMain, whose footer action offers the change of
+// city), the quest details (its footer action claims a finished quest or starts its challenge) starting hidden; the
+// map opens the details through its ChangeSubMenu; the flight animation's popup closes when it ends.
+using UnityEngine;
+
+public static partial class Program
+{
+	static void LayoutQuest()
+	{
+		Engine.LayoutScene(ConstScene.QUEST, () =>
+		{
+			QuestScreen screen = Find<QuestScreen>();
+			SubMenuItem main = Menu(screen.menuMain, "0501 Main - Title", null, "0501 Main - Change City", "showChangeCity");
+			SubMenuItem details = Menu(screen.menuDetails, "0501 Details - Title", main, "0501 Details - Action", "doQuestAction");
+			Header(main, details);
+			screen.menuMain.gameObject.AddComponent<ChangeSubMenu>().changeToSubMenu = details;
+			EventDelegate.Set(screen.popupInfo.popupFlightAnimation.onFinished, screen.popupInfo.hide);
+		});
+	}
+}
