@@ -32,5 +32,6 @@ public static partial class Program
 		Engine.LayoutScene(ConstScene.SIDEJOB, () => Header(Menu(Find<SidejobScreen>().menuMain, "1501 Main - Title")));
 		LayoutCompetition();
 		LayoutQuest();
+		LayoutFame();
 	}
 }
