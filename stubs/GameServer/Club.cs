@@ -15,6 +15,7 @@ namespace GameServer
 		// A league from its seed: a double round robin of its clubs, one round each interval from "first".
 		public static JObject Build(Store s, JObject seed)
 		{
+			if ((string)seed["comp_type"] == "CUP") return BuildCup(seed);
 			var clubs = ((JArray)seed["clubs"]).Select(t => (string)t).ToList();
 			int n = clubs.Count, first = (int)seed["first"], interval = (int)seed["interval"];
 			var fixtures = new JArray();
@@ -47,6 +48,63 @@ namespace GameServer
 				club["season_id"] = seed["season_id"];
 			}
 			return seed;
+		}
+
+		// A cup from its seed: a knockout of its clubs (in pairs as listed, then the winners), one round each interval
+		// from "first"; a draw is won on penalties.
+		static JObject BuildCup(JObject seed)
+		{
+			var clubs = ((JArray)seed["clubs"]).Select(t => (string)t).ToList();
+			int first = (int)seed["first"], interval = (int)seed["interval"];
+			var fixtures = new JArray();
+			for (int round = 0; clubs.Count > 1; round++)
+			{
+				var winners = new List<string>();
+				for (int i = 0; i < clubs.Count / 2; i++)
+				{
+					string id = (string)seed["comp_id"] + "R" + (round + 1).ToString("00") + "M" + (i + 1);
+					int h = Store.Hash(id) % 997, home = h % 4, away = (h / 4) % 3, pen = home != away ? -1 : (h / 12) % 2;
+					fixtures.Add(new JObject
+					{
+						["hash_id"] = "H" + id, ["match_id"] = id, ["comp_id"] = seed["comp_id"], ["group_id"] = seed["group_id"],
+						["club_home"] = clubs[2 * i], ["club_away"] = clubs[2 * i + 1], ["timestamp"] = first + round * interval,
+						["goals_home"] = home, ["goals_away"] = away, ["penalty_winner"] = pen, ["round"] = round
+					});
+					winners.Add(home > away || pen == 0 ? clubs[2 * i] : clubs[2 * i + 1]);
+				}
+				clubs = winners;
+			}
+			seed["fixtures"] = fixtures;
+			return seed;
+		}
+
+		// BaseCompetitionData.CupRecord of each round: a round's clubs show once the round before has ended.
+		static JArray CupRecord(Store s, List<JObject> fixtures, int now)
+		{
+			var rounds = fixtures.GroupBy(f => (int)f["round"]).OrderBy(g => g.Key).ToList();
+			return new JArray(rounds.Select(g => new JArray(g.Select(f =>
+			{
+				bool known = g.Key == 0 || Live(s, rounds[g.Key - 1].First(), now) == 1;
+				int live = Live(s, f, now);
+				return new JObject
+				{
+					["club_home"] = known ? f["club_home"] : "", ["club_away"] = known ? f["club_away"] : "", ["live"] = live,
+					["score_home"] = live == 1 ? f["goals_home"] : 0, ["score_away"] = live == 1 ? f["goals_away"] : 0,
+					["penalty_winner"] = live == 1 ? f["penalty_winner"] : -1
+				};
+			}))));
+		}
+
+		// BaseCompetitionData.ClubState in a cup: the round the club reached, out once it lost an ended match.
+		static JObject CupState(Store s, List<JObject> fixtures, string clubId, int now)
+		{
+			JObject last = fixtures.Where(f => (string)f["club_home"] == clubId || (string)f["club_away"] == clubId).Where(f => Live(s, f, now) >= 0).LastOrDefault();
+			if (last == null) return new JObject { ["eliminated"] = false, ["state"] = "CompRound R1" };
+			bool home = (string)last["club_home"] == clubId;
+			int mine = (int)last[home ? "goals_home" : "goals_away"], theirs = (int)last[home ? "goals_away" : "goals_home"];
+			bool lost = Live(s, last, now) == 1 && (mine < theirs || mine == theirs && (int)last["penalty_winner"] != (home ? 0 : 1));
+			bool won = Live(s, last, now) == 1 && !lost && !fixtures.Any(f => (int)f["round"] > (int)last["round"]);
+			return new JObject { ["eliminated"] = lost, ["state"] = won ? "CompRound Winner" : "CompRound R" + ((int)last["round"] + 1) };
 		}
 
 		public static IEnumerable<JObject> Of(Store s, string clubId)
@@ -118,8 +176,9 @@ namespace GameServer
 		}
 
 		// BaseCompetitionData
-		public static JObject View(Store s, JObject comp, int now)
+		public static JObject View(Store s, JObject comp, int now, string clubId = null)
 		{
+			bool cup = (string)comp["comp_type"] == "CUP";
 			var clubs = ((JArray)comp["clubs"]).Select(t => (string)t).ToList();
 			var fixtures = ((JArray)comp["fixtures"]).OfType<JObject>().ToList();
 			var players = new JObject();
@@ -147,10 +206,11 @@ namespace GameServer
 				["promotion_count"] = comp["promotion_count"], ["relegation_count"] = comp["relegation_count"],
 				["qualified_data"] = new JArray(), ["sub_group"] = new JArray(),
 				["prize_list"] = comp["prize_list"], ["best_player"] = comp["best_player"],
-				["club_state"] = new JObject { ["eliminated"] = false, ["state"] = "league" },
-				["cup_record"] = new JArray(), ["current_round"] = played,
-				["round_name"] = new JArray(Enumerable.Range(1, 2 * (clubs.Count - 1)).Select(r => "Round " + r)),
-				["final_dates"] = new JArray(fixtures.Max(f => (int)f["timestamp"])),
+				["club_state"] = cup ? CupState(s, fixtures, clubId, now) : new JObject { ["eliminated"] = false, ["state"] = "league" },
+				["cup_record"] = cup ? CupRecord(s, fixtures, now) : new JArray(), ["current_round"] = played,
+				["round_name"] = new JArray(cup ? fixtures.Select(f => (int)f["round"]).Distinct().Select(r => "CompRound R" + (r + 1))
+					: Enumerable.Range(1, 2 * (clubs.Count - 1)).Select(r => "Round " + r)),
+				["final_dates"] = cup ? new JArray(fixtures.GroupBy(f => (int)f["round"]).Select(g => (int)g.First()["timestamp"])) : new JArray(fixtures.Max(f => (int)f["timestamp"])),
 				["color_comp"] = comp["color_comp"], ["base_rule"] = comp["base_rule"], ["cup_qualification"] = new JArray()
 			};
 		}
@@ -521,7 +581,7 @@ namespace GameServer
 				var groups = (c.D["groupids"] as JArray ?? new JArray()).Select(x => (string)x).ToList();
 				string mine = (string)c.Char["club_details"]["club_id"];
 				var comps = c.Int("reqtype") == 1 ? c.S.Comps.Where(x => groups.Contains((string)x["group_id"])) : (mine == null ? c.S.Comps : Competition.Of(c.S, mine));
-				return new JObject { ["complist"] = new JArray(comps.Select(x => Competition.View(c.S, x, c.Now))) };
+				return new JObject { ["complist"] = new JArray(comps.Select(x => Competition.View(c.S, x, c.Now, mine))) };
 			};
 
 			t["competition.getinterviewdata"] = c => new JObject { ["interviewdata"] = Competition.Interview(c.S, c.Str("match_id")) };

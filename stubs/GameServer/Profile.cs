@@ -200,7 +200,7 @@ namespace GameServer
 			if (club != null)
 			{
 				ret["clubfixture"] = ClubRules.Fixtures(c.S, club, c.Now);
-				ret["compfixture"] = new JObject { ["complist"] = new JArray(Competition.Of(c.S, (string)club["club_id"]).Select(x => Competition.View(c.S, x, c.Now))) };
+				ret["compfixture"] = new JObject { ["complist"] = new JArray(Competition.Of(c.S, (string)club["club_id"]).Select(x => Competition.View(c.S, x, c.Now, (string)club["club_id"]))) };
 				JObject next = ClubRules.NextMatch(c.S, club, c.Now);
 				ret["interviewdata"] = Competition.Interview(c.S, next == null ? null : (string)next["match_id"]);
 				ret["clubdata"] = ClubRules.View(c.S, club, false, c.Now);

@@ -1,0 +1,138 @@
+using System;
+using System.IO;
+using System.Linq;
+using Newtonsoft.Json.Linq;
+using UnityEngine;
+using Xunit;
+
+// The competition, quest and fame screens, loaded as scenes and driven through their own menus and footer actions.
+[Collection("Game")]
+public class ScreenTests : IDisposable
+{
+	readonly GameTestHost host = new GameTestHost();
+	readonly TextWriter stderr = Console.Error;
+	readonly StringWriter errors = new StringWriter();
+	UserSelf User { get { return UserSelf.GetInstance(); } }
+
+	public ScreenTests() { Console.SetError(errors); }
+
+	public void Dispose() { Console.SetError(stderr); host.Dispose(); }
+
+	T Load<T>(string scene) where T : UnityEngine.Object
+	{
+		Application.LoadLevel(scene);
+		host.Wait(() => Application.loadedLevelName == scene);
+		Frames();
+		return UnityEngine.Object.FindObjectOfType<T>();
+	}
+
+	static void Frames() { for (int i = 0; i < 5; i++) Engine.Tick(); }
+
+	static void Click(Component c) { UICamera.Notify(c.gameObject, "OnClick", null); Frames(); }
+
+	static void Open(Component menu) { ChangeSubMenu.Go(menu.GetComponent<SubMenuItem>()); Frames(); }
+
+	static string Text(GameObject row, string path) { return row.transform.Find(path).GetComponent<UILabel>().text; }
+
+	[Theory]
+	[InlineData(ConstScene.COMPETITION, typeof(CompMenuMain))]
+	[InlineData(ConstScene.QUEST, typeof(QuestMenuMain))]
+	[InlineData(ConstScene.FAME, typeof(SubMenuItem))]
+	public void Scene_LoadsWithItsHeaderOverTheMainSubMenu(string scene, Type mainMenu)
+	{
+		FameScreen.SubmenuNext = 0;
+		Load<MonoBehaviour>(scene);
+
+		SubMenuItem main = SubMenuMain.GetThis().mainSubMenu;
+		Assert.Single(main.gameObject.GetComponents(mainMenu));
+		Assert.True(main.gameObject.activeInHierarchy);
+		Assert.Equal(new[] { main }, SubMenuManager.GetInstance().getSubMenuList());
+		Assert.Equal("", errors.ToString());
+	}
+
+	[Fact]
+	public void Competition_ShowsStandingsCupAndPlayerRanking()
+	{
+		CompetitionScreen screen = Load<CompetitionScreen>(ConstScene.COMPETITION);
+		host.Wait(() => screen.menuMain.baseContent.activeSelf);
+		GameServer.Store store = host.Server.Store;
+		JObject league = store.Comps.First(c => (string)c["comp_type"] == "LEAGUE" && c["clubs"].Any(id => (string)id == User.clubDetails.clubID));
+		JObject cup = store.Comps.First(c => (string)c["comp_type"] == "CUP");
+		JObject view = GameServer.Competition.View(store, league, GameServer.Store.Now());
+		Assert.Equal(new[] { (string)league["name"], (string)cup["name"] }, screen.menuMain.labelName.Take(2).Select(l => l.text));
+
+		Click(screen.menuMain.buttonBlock[0]);
+		Open(screen.menuStanding);
+		string leader = ((JObject)view["club_standing"]).Properties().First(p => (int)p.Value["rank"] == 0).Name;
+		Assert.Equal((string)store.Club(leader)["name"], Text(screen.menuStanding.standingBlock[0], "Content Label/Label Club Name"));
+		Assert.Equal("1", Text(screen.menuStanding.standingBlock[0], "Content Label/Label Position"));
+
+		Open(screen.menuPlayer);
+		Assert.Equal((string)view["player_standing"]["scorer"][0]["name"], screen.menuPlayer.standingItemList[0].playerNameLabel.text);
+
+		SubMenuManager.GetInstance().gotoSubMenuLevel(1);
+		Click(screen.menuMain.buttonBlock[1]);
+		Open(screen.menuCup);
+		CompItemCup shown = UnityEngine.Object.FindObjectsOfType<CompItemCup>().Single(b => b.gameObject.activeSelf);
+		var rounds = ((JArray)cup["fixtures"]).GroupBy(f => (int)f["round"]).Select(r => r.Select(f => (string)store.Club((string)f["club_home"])["name"] + "-" + (string)store.Club((string)f["club_away"])["name"])).ToList();
+		Assert.Equal(rounds[0], shown.blockA.Select(b => b.labelClubName1.text + "-" + b.labelClubName2.text));
+		Assert.Equal(rounds[1], shown.blockB.Select(b => b.labelClubName1.text + "-" + b.labelClubName2.text));
+		Assert.Equal(rounds[2].Single(), shown.blockC.labelClubName1.text + "-" + shown.blockC.labelClubName2.text);
+		Assert.Equal("", errors.ToString());
+	}
+
+	[Fact]
+	public void Quest_FinishedQuestIsClaimedThenTheNextQuestsChallengePlayed()
+	{
+		JObject stored = host.Server.Store.UserById(User.userID);
+		stored["quests"]["progress"]["CTY001"] = new JObject
+		{
+			["active"] = JArray.Parse("[{'quest_id': 'QST0001', 'spot': 'A', 'type': 'linear', 'conditions': [{'current': 2, 'target': 2}]}]"),
+			["spots_data"] = new JObject("ABCDEFG".Select(spot => new JProperty(spot.ToString(), new JObject { ["linear"] = null, ["side"] = null })))
+		};
+		host.LoadUserData();
+		UserPersistence.GetInstance().quest.setCutsceneWatched("CSQ0001");
+		QuestScreen screen = Load<QuestScreen>(ConstScene.QUEST);
+		Transform spotA = screen.menuMain.spotContainer.GetChild(0).Find("Spot A");
+		Action heldAsOnServer = () =>
+		{
+			JObject ch = (JObject)stored["chardata"];
+			Assert.Equal(new[] { (int)ch["cash"], (int)ch["experience"], (int)ch["energy"] }, new[] { User.cash, User.experience, User.energy });
+			Assert.Equal(JObject.FromObject(stored["quests"]["progress"]["CTY001"].ToObject<BaseUserSelf.QuestCity>()).ToString(), JObject.FromObject(User.progress["CTY001"]).ToString());
+		};
+
+		Click(spotA);
+		Assert.Equal("First Steps", screen.menuDetails.titleLabel.text);
+		Click(screen.footer.nextObject.transform);
+		host.Wait(() => screen.popupConfirmation.popupReward.gameObject.activeSelf);
+		heldAsOnServer();
+		Assert.Equal("QST0001", User.progress["CTY001"].spotsData["A"].linear);
+
+		Click(spotA);
+		Assert.Equal("Street Duel", screen.menuDetails.titleLabel.text);
+		Click(screen.footer.nextObject.transform);
+		Assert.True(screen.popupConfirmation.popupChallengeConfirmation.activeSelf);
+		screen.doChallenge();
+		host.Wait(() => screen.popupInfo.popupResultChallenge.activeSelf);
+		heldAsOnServer();
+		bool won = (int)stored["quests"]["progress"]["CTY001"]["active"][0]["conditions"][0]["current"] == 1;
+		Assert.Equal(won, screen.popupInfo.popupResultChallenge.transform.Find("Content Result - Win").gameObject.activeSelf);
+		Assert.Equal("", errors.ToString());
+	}
+
+	[Fact]
+	public void Fame_LeaderboardListsAndPagesRanks()
+	{
+		Load<HomeScreen>(ConstScene.HOME);
+		host.Wait(() => FameLeaderboardGetter.GetInstance().getLeaderboardData().Count > 0);
+		FameScreen.SubmenuNext = 1;
+		FameMenuLeaderboard board = Load<FameScreen>(ConstScene.FAME).menuLeaderboard.GetComponent<FameMenuLeaderboard>();
+		JArray ranks = (JArray)host.Call(cb => ProfileRequestHandler.GetLeaderboardRank(0, 0, 15, cb))["ranklist"];
+
+		Assert.True(board.gameObject.activeInHierarchy);
+		Assert.Equal(ranks.Take(8).Select(r => (string)r["name"]), board.nameLabel.Select(l => l.text));
+		board.nextPage();
+		host.Wait(() => board.nameLabel[0].text == (string)ranks[8]["name"]);
+		Assert.Equal(ranks.Skip(8).Select(r => (string)r["name"]), board.nameLabel.Select(l => l.text));
+	}
+}
