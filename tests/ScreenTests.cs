@@ -34,6 +34,16 @@ public class ScreenTests : IDisposable
 
 	static string Text(GameObject row, string path) { return row.transform.Find(path).GetComponent<UILabel>().text; }
 
+	// A city's quest progress: one finished quest active on its spot.
+	static JObject City(string questId, string spot, int target)
+	{
+		return new JObject
+		{
+			["active"] = new JArray(new JObject { ["quest_id"] = questId, ["spot"] = spot, ["type"] = "linear", ["conditions"] = JArray.Parse("[{'current': " + target + ", 'target': " + target + "}]") }),
+			["spots_data"] = new JObject("ABCDEFG".Select(s => new JProperty(s.ToString(), new JObject { ["linear"] = null, ["side"] = null })))
+		};
+	}
+
 	[Theory]
 	[InlineData(ConstScene.COMPETITION, typeof(CompMenuMain))]
 	[InlineData(ConstScene.QUEST, typeof(QuestMenuMain))]
@@ -85,11 +95,7 @@ public class ScreenTests : IDisposable
 	public void Quest_FinishedQuestIsClaimedThenTheNextQuestsChallengePlayed()
 	{
 		JObject stored = host.Server.Store.UserById(User.userID);
-		stored["quests"]["progress"]["CTY001"] = new JObject
-		{
-			["active"] = JArray.Parse("[{'quest_id': 'QST0001', 'spot': 'A', 'type': 'linear', 'conditions': [{'current': 2, 'target': 2}]}]"),
-			["spots_data"] = new JObject("ABCDEFG".Select(spot => new JProperty(spot.ToString(), new JObject { ["linear"] = null, ["side"] = null })))
-		};
+		stored["quests"]["progress"]["CTY001"] = City("QST0001", "A", 2);
 		host.LoadUserData();
 		UserPersistence.GetInstance().quest.setCutsceneWatched("CSQ0001");
 		QuestScreen screen = Load<QuestScreen>(ConstScene.QUEST);
@@ -134,5 +140,51 @@ public class ScreenTests : IDisposable
 		board.nextPage();
 		host.Wait(() => board.nameLabel[0].text == (string)ranks[8]["name"]);
 		Assert.Equal(ranks.Skip(8).Select(r => (string)r["name"]), board.nameLabel.Select(l => l.text));
+	}
+
+	[Fact]
+	public void Quest_ChangeCityFromTheMapIsPaidAndHeldByTheServer()
+	{
+		QuestScreen screen = Load<QuestScreen>(ConstScene.QUEST);
+		JObject ch = (JObject)host.Server.Store.UserById(User.userID)["chardata"];
+		int cash = User.cash - SystemQuest.GetInstance().getSystemQuestCityDataById("CTY002").transferCost;
+
+		Click(screen.footer.nextObject.transform);
+		Assert.True(screen.popupConfirmation.popupChangeCity.activeSelf);
+		screen.changeCity("CTY002");
+		Assert.True(screen.popupInfo.popupFlightAnimation.gameObject.activeSelf);
+		host.Wait(() => (string)host.Server.Store.UserById(User.userID)["quests"]["curr_cityid"] == "CTY002");
+
+		Assert.Equal(new[] { cash, cash }, new[] { User.cash, (int)ch["cash"] });
+		Assert.Equal("CTY002", User.currCityID);
+		Frames();
+		Assert.Equal(new[] { "Quest City - CTY002" }, screen.menuMain.spotContainer.Cast<Transform>().Select(t => t.name));
+	}
+
+	[Fact]
+	public void Quest_ChallengeWithTooLittleEnergyShowsEnergyFailed()
+	{
+		User.energy = 0;
+		QuestMenuDetails.SetQuest("QST0002");
+		QuestScreen screen = Load<QuestScreen>(ConstScene.QUEST);
+
+		Click(screen.footer.nextObject.transform);
+
+		Assert.True(screen.popupConfirmation.popupEnergyFailed.activeSelf);
+		Assert.False(screen.popupConfirmation.popupChallengeConfirmation.activeSelf);
+	}
+
+	[Fact]
+	public void Quest_ClaimOfAQuestTheServerNoLongerHoldsShowsQuestExpired()
+	{
+		User.progress["CTY001"] = City("QST0003", "B", 1).ToObject<BaseUserSelf.QuestCity>();
+		QuestMenuDetails.SetQuest("QST0003");
+		QuestScreen screen = Load<QuestScreen>(ConstScene.QUEST);
+
+		Click(screen.footer.nextObject.transform);
+		host.Wait(() => screen.popupConfirmation.popupQuestExpired.activeSelf);
+
+		Assert.False(screen.popupConfirmation.popupReward.gameObject.activeSelf);
+		Assert.Equal("", errors.ToString());
 	}
 }
