@@ -37,5 +37,8 @@ public static partial class Program
 		LayoutEquipment();
 		LayoutChallenge();
 		LayoutLogin();
+		LayoutCompetition();
+		LayoutQuest();
+		LayoutFame();
 	}
 }

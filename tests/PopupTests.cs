@@ -79,7 +79,7 @@ public class PopupTests : IDisposable
 		Assert.Equal("", errors.ToString());
 		help.close();
 		Engine.Tick();
-		Assert.Null(SubMenuMain.GetThis());
+		Assert.True(SubMenuMain.GetThis() == null);
 	}
 
 	[Fact]

@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 
 // The server stand-in's answers and seed as the client's screens use them: transfer code, login rewards,
-// standings, the cup, the debug viewer's test match.
+// the debug viewer's test match (standings and the cup: ScreenTests).
 [Collection("Game")]
 public class ServerAnswerTests : IDisposable
 {
@@ -13,37 +13,6 @@ public class ServerAnswerTests : IDisposable
 	UserSelf User { get { return UserSelf.GetInstance(); } }
 
 	public void Dispose() { host.Dispose(); }
-
-	// The competition screen showing a competition of the club, with a sub-menu of type T under it, laid out
-	// as the scene holds it: in a scroll view panel, its container (a child of the menu) set by layout.
-	T CompetitionMenu<T>(string compType, Action<T, Transform> layout) where T : MonoBehaviour
-	{
-		Engine.RegisterScene(ConstScene.COMPETITION, typeof(SubMenuMain), typeof(CompetitionScreen));
-		Application.LoadLevel(ConstScene.COMPETITION);
-		host.Wait(() => Application.loadedLevelName == ConstScene.COMPETITION);
-		Engine.Tick();
-		CompetitionScreen screen = UnityEngine.Object.FindObjectOfType<CompetitionScreen>();
-		int synced = -1;
-		CompFixtureGetter.GetInstance().getCompFixtures(null, t => synced = t);
-		host.Wait(() => synced >= 0);
-		screen.viewFixture(CompFixtureGetter.GetInstance().getClubComp().Values.Single(c => c.compType == compType).groupID);
-
-		GameObject panel = new GameObject("Scroll View");
-		panel.transform.parent = screen.transform;
-		panel.AddComponent<UIPanel>();
-		panel.AddComponent<UIScrollView>();
-		GameObject menu = new GameObject("Menu " + compType);
-		menu.SetActive(false);
-		menu.transform.parent = panel.transform;
-		menu.AddComponent<UIScrollView>();
-		menu.AddComponent<SubMenuItem>();
-		T item = menu.AddComponent<T>();
-		GameObject container = new GameObject("Container");
-		container.transform.parent = menu.transform;
-		layout(item, container.transform);
-		menu.SetActive(true);
-		return item;
-	}
 
 	static UILabel Label(Component block, string path)
 	{
@@ -78,38 +47,8 @@ public class ServerAnswerTests : IDisposable
 	}
 
 	[Fact]
-	public void Competition_StandingShowsTheLeaderFirst()
-	{
-		CompMenuStanding menu = CompetitionMenu<CompMenuStanding>("LEAGUE", (m, c) => m.standingContainer = c);
-		BaseCompetitionData league = CompFixtureGetter.GetInstance().getClubComp().Values.Single(c => c.compType == "LEAGUE");
-		var leader = league.clubStanding.OrderByDescending(p => p.Value.point).ThenByDescending(p => p.Value.goalDiff).ThenByDescending(p => p.Value.goal).First();
-
-		Assert.Equal(UtilTextFormat.FormatNumber(1), Label(menu.standingBlock[0].transform, "Content Label/Label Position").text);
-		Assert.Equal(league.clubName[leader.Key], Label(menu.standingBlock[0].transform, "Content Label/Label Club Name").text);
-		Assert.Equal(UtilTextFormat.FormatNumber(league.clubStanding.Count), Label(menu.standingBlock[league.clubStanding.Count - 1].transform, "Content Label/Label Position").text);
-	}
-
-	[Fact]
-	public void Competition_CupShowsTheClubsWayToTheFinal()
-	{
-		CompMenuCup menu = CompetitionMenu<CompMenuCup>("CUP", (m, c) => { m.finalContainer = c; c.gameObject.AddComponent<UIWidget>(); });
-		BaseCompetitionData cup = CompFixtureGetter.GetInstance().getClubComp().Values.Single(c => c.compType == "CUP");
-		string club = User.clubDetails.clubID;
-		CompBlockCup final = UnityEngine.Object.FindObjectsOfType<CompItemCup>().Single(i => i.name == "Block [0]").blockC;
-
-		Assert.Equal(new[] { 4, 2, 1 }, cup.cupRecord.Select(r => r.Count));
-		Assert.False(cup.clubState.eliminated);
-		Assert.Equal(cup.roundName.Last(), cup.clubState.state);
-		Assert.Equal(cup.clubName[club], final.labelClubName1.text);
-		Assert.Equal(UtilColor.GetInstance().colorClubSelf, final.labelClubName1.color);
-		Assert.Equal(Localization.Get(cup.roundName.Last()), menu.finalRoundLabel[2].text);
-	}
-
-	[Fact]
 	public void Match_DebugViewerPlaysItsFirstTestMatch()
 	{
-		Program.RegisterScenes();
-		Engine.RegisterScene("0015 Custom Match Viewer", typeof(CustomMatchViewer), typeof(MatchController));
 		Application.LoadLevel("0014 Debug Match Viewer");
 		host.Wait(() => Application.loadedLevelName == ConstScene.LOADING);
 		host.Wait(() => Application.loadedLevelName == "0014 Debug Match Viewer");
