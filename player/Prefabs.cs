@@ -10,6 +10,9 @@ public static partial class Program
 
 	static void RegisterPrefabs()
 	{
+		// an animation set holds a clip per pose (the custom set's shirt-number and injury poses go up to 5)
+		Engine.SetSlots(typeof(AnimationHolder), "characterAnimation", 6);
+
 		// blocks and items
 		Engine.RegisterPrefab(ConstPrefab.CLUB_PLAYERSTATS, typeof(ClubItemPlayerStats));
 		Engine.RegisterPrefab(ConstPrefab.TODO_CONTENT, typeof(TodoContent), typeof(UIToggle));

@@ -104,6 +104,8 @@ public class SceneTests : IDisposable
 		Assert.Same(Item(club.menuMain), SubMenuMain.GetThis().mainSubMenu);
 		Assert.Equal(new[] { true, false, false, false, false }, new MonoBehaviour[] { club.menuMain, club.menuFixture, club.menuSuggest, club.menuOffer, club.menuSummary }.Select(m => m.gameObject.activeSelf));
 		Assert.False(club.footer.nextObject.activeSelf);
+		ChangeSubMenu.Go(Item(club.menuNumber));
+		Frames(2);
 		Assert.Equal("", errors.ToString());
 	}
 

@@ -141,9 +141,11 @@ namespace UnityEngine
 					Type e = ElementType(f.FieldType);
 					if (f.FieldType.IsArray && typeof(Object).IsAssignableFrom(e) && !typeof(Component).IsAssignableFrom(e) && e != typeof(GameObject))
 					{
-						Array one = Array.CreateInstance(e, 1);
-						one.SetValue(BlankAsset(e, f.Name), 0);
-						f.SetValue(o, one);
+						int count;
+						if (!slots.TryGetValue(t.FullName + "." + f.Name, out count)) count = 1;
+						Array list = Array.CreateInstance(e, count);
+						for (int i = 0; i < count; i++) list.SetValue(BlankAsset(e, f.Name), i);
+						f.SetValue(o, list);
 					}
 				}
 			return o;
