@@ -5,7 +5,7 @@ using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
 
-// The competition, quest and fame screens, loaded as scenes and driven through their own menus and footer actions.
+// The competition, quest, fame (and side job) screens, loaded as scenes and driven through their own menus and footer actions.
 [Collection("Game")]
 public class ScreenTests : IDisposable
 {
@@ -48,6 +48,7 @@ public class ScreenTests : IDisposable
 	[InlineData(ConstScene.COMPETITION, typeof(CompMenuMain))]
 	[InlineData(ConstScene.QUEST, typeof(QuestMenuMain))]
 	[InlineData(ConstScene.FAME, typeof(SubMenuItem))]
+	[InlineData(ConstScene.SIDEJOB, typeof(SidejobMenuMain))]
 	public void Scene_LoadsWithItsHeaderOverTheMainSubMenu(string scene, Type mainMenu)
 	{
 		FameScreen.SubmenuNext = 0;
