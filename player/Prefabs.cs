@@ -49,7 +49,7 @@ public static partial class Program
 		Engine.RegisterPrefab(ConstPrefab.TODO, typeof(TodoPopup));
 		Engine.RegisterPrefab(ConstPrefab.LEVEL_UP, typeof(LevelUpPopup));
 		Engine.RegisterPrefab(ConstPrefab.FAME_LEVEL_UP, typeof(PopupFameLevelUp));
-		Engine.RegisterPrefab(ConstPrefab.MAIL, typeof(PopupDestroy));
+		Engine.RegisterPrefab(ConstPrefab.MAIL, typeof(PopupMail), typeof(PopupDestroy));
 		Engine.RegisterPrefab(ConstPrefab.OPTION, typeof(PopupOptionsMain));
 		Engine.RegisterPrefab(ConstPrefab.PROFILE, typeof(ProfilePopup));
 		Engine.RegisterPrefab(ConstPrefab.HOME_RECOVERY, typeof(PopupRecovery));
@@ -62,14 +62,24 @@ public static partial class Program
 		Engine.RegisterPrefab(ConstPrefab.GENERATE_TRANSFER_CODE, typeof(PopupGenerateTransferCode));
 		Engine.RegisterPrefab(ConstPrefab.INPUT_TRANSFER_CODE, typeof(PopupInputTransferCode));
 
-		// a popup closed by its PopupDestroy closes itself
-		foreach (string path in new[] { ConstPrefab.HOME_DAILY_LOGIN, ConstPrefab.HOME_DAILY_SALARY, ConstPrefab.MAIL, ConstPrefab.HOME_TUTORIAL })
-			Engine.LayoutPrefab(path, go =>
-			{
-				PopupDestroy destroy = go.GetComponent<PopupDestroy>();
-				Drop(destroy, destroy.popup.transform, null);
-				destroy.popup = null;
-			});
+		// a popup closed by its PopupDestroy closes itself (the mail popup too, below)
+		foreach (string path in new[] { ConstPrefab.HOME_DAILY_LOGIN, ConstPrefab.HOME_DAILY_SALARY, ConstPrefab.HOME_TUTORIAL })
+			Engine.LayoutPrefab(path, go => ClosedByItself(go));
+
+		// the mail popup: the row template in the list's container (a button holding the subject, the content's
+		// first line and the unread mark), the shown mail's labels and its delete button in the detail menu
+		Engine.LayoutPrefab(ConstPrefab.MAIL, go =>
+		{
+			ClosedByItself(go);
+			PopupMail mail = go.GetComponent<PopupMail>();
+			mail.blockMail.transform.parent = mail.container;
+			mail.blockMail.AddComponent<UIButton>();
+			new GameObject("Label Subject").AddComponent<UILabel>().transform.parent = mail.blockMail.transform;
+			new GameObject("Label Content").AddComponent<UILabel>().transform.parent = mail.blockMail.transform;
+			new GameObject("Sprite Unread").AddComponent<UISprite>().transform.parent = mail.blockMail.transform;
+			foreach (Component part in new Component[] { mail.labelSubject, mail.labelContent, mail.btnDelete })
+				part.transform.parent = mail.menuDetail.transform;
+		});
 
 		// the options popup: a tab (toggle) for each of its menus, the options menu first
 		Engine.LayoutPrefab(ConstPrefab.OPTION, go =>
@@ -128,6 +138,14 @@ public static partial class Program
 	static string HelpTopic(string page, int level)
 	{
 		return "{\"name\":\"" + page + "\",\"level\":" + level + ",\"title\":\"Help - " + page + "\",\"prefab\":\"Help Content - " + page + "\"}";
+	}
+
+	// A popup whose PopupDestroy closes the popup itself: the placeholder made for its popup reference is taken out.
+	static void ClosedByItself(GameObject go)
+	{
+		PopupDestroy destroy = go.GetComponent<PopupDestroy>();
+		Drop(destroy, destroy.popup.transform, null);
+		destroy.popup = null;
 	}
 
 	// A reference the prefab file points elsewhere: the blank placeholder made for it is taken out of the prefab.

@@ -93,14 +93,35 @@ public class PopupTests : IDisposable
 		Assert.Equal(new[] { "0000 ToDo - Header Routine", "0000 ToDo - Header Match", "0000 ToDo - Header Quest" },
 			new[] { todo.labelRoutine.text, todo.labelMatch.text, todo.labelQuest.text });
 
+		// the seed's two mails, unread; reading one clears its mark, reading both the footer's notice
 		footer.showPopupMail();
+		PopupMail mail = Opened<PopupMail>();
+		Assert.Equal(new[] { "Welcome", "Training tips" }, MailRows(mail).Select(r => r.transform.Find("Label Subject").GetComponent<UILabel>().text));
+		Click(MailRows(mail)[0]);
 		Engine.Tick();
-		GameObject mail = GameObject.Find("Popup Mail(Clone)");
+		Assert.Equal("Welcome to Rio! Your club is waiting.", mail.labelContent.text);
+		Assert.Equal(new[] { false, true }, MailRows(mail).Select(r => r.transform.Find("Sprite Unread").gameObject.activeSelf));
+		Assert.Equal(1, MailGetter.GetInstance().getUnreadMail());
+		Assert.True(footer.iconNotifMail.activeSelf);
+		Click(MailRows(mail)[1]);
+		Assert.False(footer.iconNotifMail.activeSelf);
+
+		// a deleted mail stays deleted when the list is fetched again from the server
+		Click(mail.btnDelete);
+		Engine.Tick();
+		Assert.Equal(new[] { "Welcome" }, MailRows(mail).Select(r => r.transform.Find("Label Subject").GetComponent<UILabel>().text));
 		mail.GetComponents<PopupDestroy>().Single().Hide();
 		Engine.Tick();
 		Assert.Null(GameObject.Find("Popup Mail(Clone)"));
+		MailGetter.Destroy();
+		footer.showPopupMail();
+		mail = Opened<PopupMail>();
+		host.Wait(() => MailRows(mail).Length > 0);
+		Assert.Equal(new[] { "Welcome" }, MailRows(mail).Select(r => r.transform.Find("Label Subject").GetComponent<UILabel>().text));
 		Assert.Equal("", errors.ToString());
 	}
+
+	static UIButton[] MailRows(PopupMail mail) { return mail.container.GetComponentsInChildren<UIButton>(); }
 
 	[Fact]
 	public void Popups_OpenFromTheirPathsWithTheirScripts()
