@@ -1,7 +1,9 @@
 // The challenge scene's layout: the match starts hidden; an action button per action type (disabled until a turn's
-// choice), six skill buttons a side, a damage label per strength three levels inside the box that the match shows
-// for the turn's strength, and an animation clip for each action code.
+// choice) that plays the turn, six skill buttons a side, a damage label per strength three levels inside the box that the match shows
+// for the turn's strength, an animation clip for each action code, and the end sequence's timeline event that loops
+// its end until the server's result is in.
 using UnityEngine;
+using WellFired;
 
 public static partial class Program
 {
@@ -20,9 +22,19 @@ public static partial class Program
 		{
 			ChallengeMenuMatch match = Find<ChallengeScreen>().menuMatch;
 			match.gameObject.SetActive(false);
-			foreach (ChallengeItemAction action in match.actionButtonList) action.GetComponent<UIButton>().enabled = false;
+			foreach (ChallengeItemAction action in match.actionButtonList)
+			{
+				action.GetComponent<UIButton>().enabled = false;
+				EventDelegate.Set(action.GetComponent<UIButton>().onClick, match.prepareAction);
+			}
 			Boxed(match.playerDamageLabel);
 			Boxed(match.opponentDamageLabel);
+			USSequencer end = match.dataHolder.animationSequence[7];
+			USSendMessageEvent loop = new GameObject("Event End Loop").AddComponent<USSendMessageEvent>();
+			loop.transform.parent = end.transform;
+			loop.FireTime = end.Duration * 0.9f;
+			loop.receiver = match.gameObject;
+			loop.action = "endChallengeLoop";
 		});
 	}
 

@@ -31,9 +31,8 @@ public class ChallengeTrainingTests : IDisposable
 		host.Wait(() => screen.opponentNameLabels[0].text.Length > 0);
 		ChallengeMenuMatch match = screen.menuMatch;
 		UIButton action = match.actionButtonList[0].GetComponent<UIButton>();
-		EventDelegate.Set(action.onClick, match.prepareAction); // the wiring the scene file holds
-		// the turns play fast; the end (7) plays as long as the server's answer may take
-		foreach (USSequencer sequence in match.dataHolder.animationSequence.Take(7)) sequence.PlaybackRate = 20;
+		// the turns and the end play fast; the end loops until the server's answer is in
+		foreach (USSequencer sequence in match.dataHolder.animationSequence) sequence.PlaybackRate = 100;
 
 		UICamera.Notify(screen.opponentButtons[0].gameObject, "OnClick", null);
 		host.Wait(() => match.gameObject.activeSelf);

@@ -1,5 +1,6 @@
 // Stand-in for the uSequencer cutscene sequencer (WellFired): a sequence plays for its Duration on the frame loop,
-// at PlaybackRate, then raises PlaybackFinished. Nothing is drawn.
+// at PlaybackRate, fires the events of its timeline (its children) as playback passes them, then raises
+// PlaybackFinished. Nothing is drawn.
 using UnityEngine;
 
 namespace WellFired {
@@ -27,12 +28,29 @@ namespace WellFired {
 
 		void Update() {
 			if (!playing) { return; }
+			float from = runningTime;
 			runningTime += Time.deltaTime * PlaybackRate;
-			if (runningTime >= Duration) {
+			foreach (USEventBase e in GetComponentsInChildren<USEventBase>(true)) {
+				if (playing && e.FireTime >= from && e.FireTime < runningTime) { e.FireEvent(); }
+			}
+			if (playing && runningTime >= Duration) {
 				playing = false;
 				runningTime = 0f;
 				if (PlaybackFinished != null) { PlaybackFinished(this); }
 			}
 		}
+	}
+
+	// An event on a sequence's timeline, fired once as playback passes its FireTime.
+	public abstract class USEventBase : MonoBehaviour {
+		public float FireTime;
+		public abstract void FireEvent();
+	}
+
+	// A timeline event that sends a message to its receiver.
+	public class USSendMessageEvent : USEventBase {
+		public GameObject receiver;
+		public string action;
+		public override void FireEvent() { receiver.SendMessage(action); }
 	}
 }
