@@ -18,7 +18,6 @@ public class ChallengeTrainingTests : IDisposable
 
 	T Load<T>(string scene) where T : UnityEngine.Object
 	{
-		Program.RegisterScenes();
 		Application.LoadLevel(scene);
 		host.Wait(() => Application.loadedLevelName == scene);
 		return UnityEngine.Object.FindObjectOfType<T>();

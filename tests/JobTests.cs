@@ -30,7 +30,6 @@ public class JobTests : IDisposable
 		host.Wait(() => synced >= 0);
 		BaseCompetitionData.ClubFixturesData fixture = ClubFixtureGetter.GetInstance().getFixtures().Last(f => f.live == 1);
 
-		Engine.RegisterScene(ConstScene.MATCH, typeof(MatchController));
 		MatchController.SetUpMatch(User.userID, fixture.hashID, true);
 		Application.LoadLevel(ConstScene.MATCH);
 		host.Wait(() => Application.loadedLevelName == ConstScene.MATCH);
