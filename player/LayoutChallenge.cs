@@ -18,24 +18,26 @@ public static partial class Program
 		Engine.SetSlots(typeof(ChallengeMenuMatch), "opponentDamageLabel", BaseChallengeSimulator.WEAKNESS_CODE.Length);
 		foreach (string list in new[] { "playerAnimList", "playerBallAnimList", "opponentAnimList", "opponentBallAnimList" })
 			Engine.SetSlots(typeof(ChallengeMenuMatchData), list, BaseChallengeSimulator.ACTION_CODE.Length);
-		Engine.LayoutScene(ConstScene.CHALLENGE, () =>
+		Engine.LayoutScene(ConstScene.CHALLENGE, () => Match(Find<ChallengeScreen>().menuMatch));
+	}
+
+	// A scene's ChallengeMenuMatch as the challenge scene holds it (the quest scene holds one too).
+	static void Match(ChallengeMenuMatch match)
+	{
+		match.gameObject.SetActive(false);
+		foreach (ChallengeItemAction action in match.actionButtonList)
 		{
-			ChallengeMenuMatch match = Find<ChallengeScreen>().menuMatch;
-			match.gameObject.SetActive(false);
-			foreach (ChallengeItemAction action in match.actionButtonList)
-			{
-				action.GetComponent<UIButton>().enabled = false;
-				EventDelegate.Set(action.GetComponent<UIButton>().onClick, match.prepareAction);
-			}
-			Boxed(match.playerDamageLabel);
-			Boxed(match.opponentDamageLabel);
-			USSequencer end = match.dataHolder.animationSequence[7];
-			USSendMessageEvent loop = new GameObject("Event End Loop").AddComponent<USSendMessageEvent>();
-			loop.transform.parent = end.transform;
-			loop.FireTime = end.Duration * 0.9f;
-			loop.receiver = match.gameObject;
-			loop.action = "endChallengeLoop";
-		});
+			action.GetComponent<UIButton>().enabled = false;
+			EventDelegate.Set(action.GetComponent<UIButton>().onClick, match.prepareAction);
+		}
+		Boxed(match.playerDamageLabel);
+		Boxed(match.opponentDamageLabel);
+		USSequencer end = match.dataHolder.animationSequence[7];
+		USSendMessageEvent loop = new GameObject("Event End Loop").AddComponent<USSendMessageEvent>();
+		loop.transform.parent = end.transform;
+		loop.FireTime = end.Duration * 0.9f;
+		loop.receiver = match.gameObject;
+		loop.action = "endChallengeLoop";
 	}
 
 	static void Boxed(UILabel[] labels)

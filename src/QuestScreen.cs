@@ -1,11 +1,10 @@
-using System.Collections.Generic;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
 
 // Root of the quest screen: holds the footer, the button sound attacher for the city spots, the
 // quest submenus and popups, and plays a quest's cutscene the first time the player opens the quest.
-// The footer action on a quest's details claims a finished quest or starts its challenge; on the
-// city map it offers the change of city.
+// The footer action on a quest's details claims a finished quest or starts its challenge, played in
+// the challenge match against the quest's NPC; on the city map it offers the change of city.
 public class QuestScreen : MonoBehaviour {
 
 	public GeneralFooter footer;
@@ -14,8 +13,11 @@ public class QuestScreen : MonoBehaviour {
 	public QuestPopupInfo popupInfo;
 	public QuestMenuMain menuMain;
 	public QuestMenuDetails menuDetails;
+	public ChallengeMenuMatch menuMatch;
 
 	private SubMenuItem currSubmenu;
+	private JObject result;
+	private int condBefore;
 
 	void Start() {
 		SubMenuManager.GetInstance().setOnSubmenuChangeCallback(this, onSubmenuChange);
@@ -89,23 +91,65 @@ public class QuestScreen : MonoBehaviour {
 		SubMenuMain.GetThis().adjustSubMenuIndicator();
 	}
 
-	// the challenge confirmation's yes: the quest's challenge is played on the server
+	// the challenge confirmation's yes: the quest's challenge is played in the match against the quest's NPC,
+	// its draws taken from the session's randomizer, and its turns sent when it ends
 	public void doChallenge() {
 		popupConfirmation.hide();
-		QuestRequestHandler.DoQuestChallenge(QuestMenuDetails.GetQuest(), new List<BaseChallengeSimulator.ActionData>(), onChallengeDone);
+		BaseSystemQuestData quest = SystemQuest.GetInstance().getSystemQuestDataById(QuestMenuDetails.GetQuest());
+		BaseUserNpc npc = SystemNPCData.GetInstance().getSystemNPCDataById(quest.conditions[getChallengeIndex(quest)].subcond["npc_id"].ToString());
+		BaseSystemConfig.ActivityChallenge confChallenge = SystemConfig.GetInstance().config.confActivity.challenge;
+		UserSelf user = UserSelf.GetInstance();
+
+		BaseSystemConfig.ChallengeCategories category = null;
+		foreach (BaseSystemConfig.ChallengeCategories cate in confChallenge.categories) {
+			if (cate.code.Equals(user.challenge.setType)) category = cate;
+		}
+
+		BaseChallengeSimulator.VSData self = BaseChallengeSimulator.Helper_GetVSData(user, confChallenge, category.actions, false);
+		BaseChallengeSimulator.VSData opp = BaseChallengeSimulator.Helper_GetVSData(npc, confChallenge, category.actions, true);
+		menuMatch.setData(category.code, UtilRandomizer.GetInstance().mainRandomizer, self, opp);
+		menuMatch.setOnChallengeEnd(onChallengeEndStart, onChallengeEndComplete, onChallengeSkipAuto);
+		menuMatch.gameObject.SetActive(true);
 	}
 
-	private void onChallengeDone(string type, JObject data) {
+	private void onChallengeEndStart() {
+		QuestRequestHandler.DoQuestChallenge(QuestMenuDetails.GetQuest(), menuMatch.getTurnActions(), onChallengeResult);
+	}
+
+	private void onChallengeResult(string type, JObject data) {
+		applyResult(data);
+		menuMatch.setLoadComplete();
+	}
+
+	private void onChallengeSkipAuto() {
+		menuMatch.showPopupSkip(onChallengeSkipComplete);
+		QuestRequestHandler.DoQuestChallenge(QuestMenuDetails.GetQuest(), menuMatch.getTurnActions(), menuMatch.popupSkipAuto.onComplete);
+	}
+
+	private void onChallengeSkipComplete(string type, JObject data) {
+		applyResult(data);
+		menuMatch.hidePopup();
+		onChallengeEndComplete();
+	}
+
+	private void applyResult(JObject data) {
 		UserSelf user = UserSelf.GetInstance();
-		string questId = (string)data["questid"];
-		int condBefore = user.condition;
+		result = data;
+		condBefore = user.condition;
 		user.energy = (int)data["energy"];
 		user.condition = (int)data["condition"];
 		user.syncCityProgress(user.currCityID, data["progress"].ToObject<BaseUserSelf.QuestCity>());
 		footer.updateFooter();
+	}
 
-		string vsName = SystemNPCData.GetInstance().getSystemNPCDataById((string)data["npc_id"]).nameFirst;
-		if ((bool)data["winresult"]) {
+	// the match is over: it hides and the result shows
+	private void onChallengeEndComplete() {
+		menuMatch.gameObject.SetActive(false);
+		UserSelf user = UserSelf.GetInstance();
+		string questId = (string)result["questid"];
+
+		string vsName = SystemNPCData.GetInstance().getSystemNPCDataById((string)result["npc_id"]).nameFirst;
+		if ((bool)result["winresult"]) {
 			int index = getChallengeIndex(SystemQuest.GetInstance().getSystemQuestDataById(questId));
 			BaseUserSelf.QuestCondition condition = user.getQuestProgress(questId)[index];
 			popupInfo.showChallengeWin(vsName, condition.current, condition.target, menuDetails.refresh);

@@ -119,11 +119,21 @@ public class ScreenTests : IDisposable
 		Assert.Equal("Street Duel", screen.menuDetails.titleLabel.text);
 		Click(screen.footer.nextObject.transform);
 		Assert.True(screen.popupConfirmation.popupChallengeConfirmation.activeSelf);
+		ChallengeMenuMatch match = screen.menuMatch;
+		UIButton action = match.actionButtonList[0].GetComponent<UIButton>();
+		foreach (WellFired.USSequencer sequence in match.dataHolder.animationSequence) sequence.PlaybackRate = 100;
 		screen.doChallenge();
-		host.Wait(() => screen.popupInfo.popupResultChallenge.activeSelf);
+		while (match.gameObject.activeSelf)
+		{
+			host.Wait(() => action.enabled || !match.gameObject.activeSelf);
+			if (action.enabled) UICamera.Notify(action.gameObject, "OnClick", null);
+		}
+		Assert.True(screen.popupInfo.popupResultChallenge.activeSelf);
 		heldAsOnServer();
 		bool won = (int)stored["quests"]["progress"]["CTY001"]["active"][0]["conditions"][0]["current"] == 1;
+		Assert.Equal(won, match.playerSelector.animationClip == match.dataHolder.challengeWinAnim);
 		Assert.Equal(won, screen.popupInfo.popupResultChallenge.transform.Find("Content Result - Win").gameObject.activeSelf);
+		Assert.Equal((int)stored["account"]["randcount"], UtilRandomizer.GetInstance().mainRandomizer.randCount);
 		Assert.Equal("", errors.ToString());
 	}
 
@@ -173,6 +183,7 @@ public class ScreenTests : IDisposable
 
 		Assert.True(screen.popupConfirmation.popupEnergyFailed.activeSelf);
 		Assert.False(screen.popupConfirmation.popupChallengeConfirmation.activeSelf);
+		Assert.False(screen.menuMatch.gameObject.activeSelf);
 	}
 
 	[Fact]

@@ -1,6 +1,6 @@
 // Stands in for the game's server: the challenge rules (the client's BaseChallengeSimulator written again plainly),
-// which replay the turn actions a client played against an opponent, the opponent's moves drawn from its seed by
-// the same Mersenne Twister as the client's, and decide the result.
+// which replay the turn actions a client played against an opponent (a player or a quest NPC), the opponent's moves
+// drawn from its seed (the account's seed and count for a quest) by the same Mersenne Twister as the client's, and decide the result.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -43,6 +43,28 @@ namespace GameServer
 				side.Base[act.Name] = Math.Max(act.Value["stats"].Sum(s => stats[(string)s]), (int)conf["min_damage"]);
 			Reset(side, conf);
 			return side;
+		}
+
+		// The quest NPC's side: Helper_GetQuestNpcTotalStats (its base stats by its condition, floored) and its own skills.
+		static Side BuildNpc(JObject npc, JToken conf, JToken actions)
+		{
+			float cond = (float)(int)npc["condition"] / 100f;
+			Dictionary<string, int> stats = ((JObject)npc["base_stats"]).Properties().ToDictionary(p => p.Name, p => (int)p.Value > 0 ? (int)Math.Floor((int)p.Value * cond) : (int)p.Value);
+			Side side = new Side();
+			side.Initial = side.Stamina = (int)npc["level"] * (int)conf["rules_stamina"]["amount_level"] + (int)npc["generation"] * (int)conf["rules_stamina"]["amount_gen"];
+			side.Skills.AddRange(npc["skills"]);
+			foreach (JProperty act in ((JObject)actions).Properties())
+				side.Base[act.Name] = Math.Max(act.Value["stats"].Sum(s => stats[(string)s]), (int)conf["min_damage"]);
+			Reset(side, conf);
+			return side;
+		}
+
+		// FSRandom's count of draws: each draw of a range counts one.
+		class Counted : MersenneTwister
+		{
+			public int Count;
+			public Counted(int seed, int count) : base(seed) { for (Count = 0; Count < count; Count++) Next(); }
+			public override int Next(int min, int max) { Count++; return base.Next(min, max); }
 		}
 
 		static void Reset(Side side, JToken conf)
@@ -141,11 +163,18 @@ namespace GameServer
 		// The challenger (the user) wins when left with stamina, more than the opponent's, after the turns played.
 		public static bool Decide(Ctx c, JObject opponent, int seed, JArray turns)
 		{
+			int count = 0;
+			return Decide(c, opponent, false, seed, ref count, turns);
+		}
+
+		// Against a player, or a quest NPC; the draws continue from count and count ends past the draws used.
+		public static bool Decide(Ctx c, JObject opponent, bool npc, int seed, ref int count, JArray turns)
+		{
 			JToken conf = c.Conf["confActivity"]["challenge"];
 			string type = (string)c.Char["challenge"]["set_type"];
 			JToken actions = conf["categories"].First(x => (string)x["code"] == type)["actions"];
-			Side ch = Build(c.Char, conf, actions, c.Conf, c.Now), op = Build(opponent, conf, actions, c.Conf, c.Now);
-			MersenneTwister rng = new MersenneTwister(seed);
+			Side ch = Build(c.Char, conf, actions, c.Conf, c.Now), op = npc ? BuildNpc(opponent, conf, actions) : Build(opponent, conf, actions, c.Conf, c.Now);
+			Counted rng = new Counted(seed, count);
 			int elapsed = 0;
 			foreach (JToken turn in turns ?? new JArray())
 			{
@@ -173,6 +202,7 @@ namespace GameServer
 				elapsed++;
 				if (ch.Stamina <= 0 || op.Stamina <= 0 || elapsed >= (int)conf["limit_turns"]) break;
 			}
+			count = rng.Count;
 			return ch.Stamina > 0 && ch.Stamina > op.Stamina;
 		}
 	}

@@ -126,14 +126,6 @@ namespace GameServer
 			};
 		}
 
-		// Stats summed for a challenge: the user's total stats against the opponent's base and worn stats.
-		public static bool Wins(Ctx c, JObject opponent)
-		{
-			int mine = Items.TotalStats(c.Char, c.Now).Values.Sum();
-			int theirs = Items.TotalStats(opponent, c.Now).Values.Sum();
-			return mine >= theirs;
-		}
-
 		public static void Register(Dictionary<string, Handler> t)
 		{
 			t["quest.changecity"] = c =>
@@ -179,8 +171,11 @@ namespace GameServer
 				int cost = (int)sys["cost_energy"];
 				if ((int)c.Char["energy"] < cost) throw new GameError("#1002");
 				c.Char["energy"] = (int)c.Char["energy"] - cost;
-				var opponent = new JObject { ["base_stats"] = npc["base_stats"], ["training"] = new JObject { ["train_expire"] = int.MaxValue }, ["card_slots"] = new JArray(), ["equipments"] = new JObject() };
-				bool win = Wins(c, opponent);
+				// the turns played replayed with the session's draws, which the account's count then passes
+				JObject acc = (JObject)c.U["account"];
+				int count = (int)acc["randcount"];
+				bool win = ChallengeRules.Decide(c, npc, true, (int)acc["randseed"], ref count, c.D["turn_actions"] as JArray);
+				acc["randcount"] = count;
 				if (win)
 				{
 					var conds = (JArray)active["conditions"];
