@@ -7,9 +7,8 @@ using Newtonsoft.Json.Linq;
  * submenu names for it. A contract or a salary raise is signed through ContractAction; once the
  * server answers, the user's data is read again and the outcome shown.
  */
-public class ContractScreen : MonoBehaviour {
+public class ContractScreen : SubMenuScreen {
 
-	public GeneralFooter footer;
 	public ContractMenuOffer menuOffer;
 	public ContractMenuContract menuContract;
 	public ContractMenuSummary menuSummary;
@@ -21,7 +20,6 @@ public class ContractScreen : MonoBehaviour {
 	[System.NonSerialized]
 	public SubMenuItem itemMain;
 
-	private SubMenuItem currSubmenu;
 
 	private void Start() {
 		submenuManager = SubMenuManager.GetInstance();
@@ -31,21 +29,6 @@ public class ContractScreen : MonoBehaviour {
 
 		if (!string.IsNullOrEmpty(UserSelf.GetInstance().contract.contractID)) {
 			gotoIndirectSummary();
-		}
-	}
-
-	public virtual void onSubmenuChange(SubMenuItem currSubmenu) {
-		this.currSubmenu = currSubmenu;
-		if (string.IsNullOrEmpty(currSubmenu.actionName)) {
-			footer.hideAction();
-		} else {
-			footer.showActionLocalize(currSubmenu.actionName, null);
-		}
-	}
-
-	public void doAction() {
-		if (currSubmenu != null && !string.IsNullOrEmpty(currSubmenu.actionCallback)) {
-			SendMessage(currSubmenu.actionCallback);
 		}
 	}
 

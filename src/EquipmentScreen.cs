@@ -5,9 +5,8 @@ using UnityEngine;
  * materials), shows the current submenu's footer action and calls the method of this screen that
  * the submenu names for it.
  */
-public class EquipmentScreen : MonoBehaviour {
+public class EquipmentScreen : SubMenuScreen {
 
-	public GeneralFooter footer;
 	public MannequinModel charModel;
 	public GameObject content3D;
 
@@ -25,28 +24,12 @@ public class EquipmentScreen : MonoBehaviour {
 	[System.NonSerialized]
 	public SubMenuMain submenuMain;
 
-	private SubMenuItem currSubmenu;
 
 	void Start() {
 		submenuManager = SubMenuManager.GetInstance();
 		submenuMain = SubMenuMain.GetThis();
 		submenuManager.setOnSubmenuChangeCallback(this, onSubmenuChange);
 		footer.setActionEvent(doAction);
-	}
-
-	public void onSubmenuChange(SubMenuItem currSubmenu) {
-		this.currSubmenu = currSubmenu;
-		if (string.IsNullOrEmpty(currSubmenu.actionName)) {
-			footer.hideAction();
-		} else {
-			footer.showActionLocalize(currSubmenu.actionName, null);
-		}
-	}
-
-	public void doAction() {
-		if (currSubmenu != null && !string.IsNullOrEmpty(currSubmenu.actionCallback)) {
-			SendMessage(currSubmenu.actionCallback);
-		}
 	}
 
 	private void gotoSubmenu(MonoBehaviour menu) {

@@ -5,9 +5,8 @@ using UnityEngine;
 // quest submenus and popups, and plays a quest's cutscene the first time the player opens the quest.
 // The footer action on a quest's details claims a finished quest or starts its challenge, played in
 // the challenge match against the quest's NPC; on the city map it offers the change of city.
-public class QuestScreen : MonoBehaviour {
+public class QuestScreen : SubMenuScreen {
 
-	public GeneralFooter footer;
 	public ButtonSFXAttacher sfxAttacher;
 	public QuestPopupConfirmation popupConfirmation;
 	public QuestPopupInfo popupInfo;
@@ -15,28 +14,12 @@ public class QuestScreen : MonoBehaviour {
 	public QuestMenuDetails menuDetails;
 	public ChallengeMenuMatch menuMatch;
 
-	private SubMenuItem currSubmenu;
 	private JObject result;
 	private int condBefore;
 
 	void Start() {
 		SubMenuManager.GetInstance().setOnSubmenuChangeCallback(this, onSubmenuChange);
 		footer.setActionEvent(doAction);
-	}
-
-	public void onSubmenuChange(SubMenuItem currSubmenu) {
-		this.currSubmenu = currSubmenu;
-		if (string.IsNullOrEmpty(currSubmenu.actionName)) {
-			footer.hideAction();
-		} else {
-			footer.showActionLocalize(currSubmenu.actionName, null);
-		}
-	}
-
-	public void doAction() {
-		if (currSubmenu != null && !string.IsNullOrEmpty(currSubmenu.actionCallback)) {
-			SendMessage(currSubmenu.actionCallback);
-		}
 	}
 
 	public void showCutscene(string cutsceneId, EventDelegate.Callback onFinish) {

@@ -5,9 +5,8 @@ using UnityEngine;
  * evolve summary), shows the current submenu's footer action and calls the method of this screen
  * that the submenu names for it.
  */
-public class SkillCardScreen : MonoBehaviour {
+public class SkillCardScreen : SubMenuScreen {
 
-	public GeneralFooter footer;
 	public SkillCardMainMenu mainMenu;
 	public SkillCardMainMenuDetail detailMenu;
 	public SkillCardPlaystyleMenu playstyleMenu;
@@ -22,28 +21,12 @@ public class SkillCardScreen : MonoBehaviour {
 	[System.NonSerialized]
 	public SubMenuMain subMenuMain;
 
-	private SubMenuItem currSubmenu;
 
 	void Start() {
 		submenuManager = SubMenuManager.GetInstance();
 		subMenuMain = SubMenuMain.GetThis();
 		submenuManager.setOnSubmenuChangeCallback(this, onSubmenuChange);
 		footer.setActionEvent(doAction);
-	}
-
-	public void onSubmenuChange(SubMenuItem currSubmenu) {
-		this.currSubmenu = currSubmenu;
-		if (string.IsNullOrEmpty(currSubmenu.actionName)) {
-			footer.hideAction();
-		} else {
-			footer.showActionLocalize(currSubmenu.actionName, null);
-		}
-	}
-
-	public void doAction() {
-		if (currSubmenu != null && !string.IsNullOrEmpty(currSubmenu.actionCallback)) {
-			SendMessage(currSubmenu.actionCallback);
-		}
 	}
 
 	// the footer's info block stands in for the currencies on the playstyle submenu
