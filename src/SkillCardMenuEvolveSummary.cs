@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections.Generic;
 using Newtonsoft.Json.Linq;
 
 /*
@@ -7,46 +6,18 @@ using Newtonsoft.Json.Linq;
  * the cards picked from the inventory to raise the chance, the chance and the cost, and the evolve
  * through the confirmation, progression and result popups.
  */
-public class SkillCardMenuEvolveSummary : MonoBehaviour
+public class SkillCardMenuEvolveSummary : SkillCardMenuMaterials
 {
-	public SkillCardScreen screen;
-	public SkillCardDetailLarge cardDetail;
 	public SkillCardDetailLarge evolveDetail;
-	public SkillCardInventory cardInventory;
-	public List<SkillCardDetailMedium> materialDetails;
 	public UILabel chanceLabel;
 	public UILabel costLabel;
 
-	private SkillCardAction action;
-	private UserSelf user;
-	private BaseUserSelf.UserCard mCard;
-	private List<BaseUserSelf.UserCard> materials = new List<BaseUserSelf.UserCard>();
-	private bool isInit;
-
-	void Awake() {
-		action = SkillCardAction.GetInstance();
-		user = UserSelf.GetInstance();
-		isInit = true;
+	protected override int getMaxMaterials() {
+		return SystemConfig.GetInstance().config.confSkillCards.maxEvolveMat;
 	}
 
-	void OnEnable() {
-		refresh();
-	}
-
-	private void adjustCards() {
-		int timestamp = UtilTime.GetCurrentTimestamp();
-		List<BaseUserSelf.UserCard> availableCards = new List<BaseUserSelf.UserCard>();
-		foreach (BaseUserSelf.UserCard card in user.cards) {
-			if (card.availTime > timestamp || card.uidx == mCard.uidx) {
-				continue;
-			}
-			availableCards.Add(card);
-		}
-		cardInventory.setCardList(availableCards);
-		cardInventory.setSelectType(SkillCardInventory.SelectType.MULTIPLE_ONLY);
-		cardInventory.setOnCardsChangeCallback(onCardsChange);
-		cardInventory.setSelectedCards(materials);
-		cardInventory.refresh();
+	protected override void adjustCards() {
+		base.adjustCards();
 
 		cardDetail.setCard(mCard);
 		cardDetail.refresh();
@@ -55,49 +26,12 @@ public class SkillCardMenuEvolveSummary : MonoBehaviour
 		evolveDetail.refresh();
 	}
 
-	private void adjustMaterials() {
-		for (int i = 0; i < materialDetails.Count; i++) {
-			if (i < materials.Count) {
-				materialDetails[i].setCard(materials[i]);
-			} else {
-				materialDetails[i].setCardNull();
-			}
-			materialDetails[i].refresh();
-		}
+	protected override void adjustMaterials() {
+		base.adjustMaterials();
 
 		chanceLabel.text = string.Format(Localization.Get("0000 General - Percent"), action.getEvolveChance(mCard, materials));
 		costLabel.text = UtilTextFormat.FormatNumber(action.getEvolveCost(mCard));
 		screen.footer.enableAction();
-	}
-
-	private void onCardsChange(bool value, BaseUserSelf.UserCard card) {
-		if (value) {
-			if (!materials.Contains(card)) {
-				if (materials.Count < SystemConfig.GetInstance().config.confSkillCards.maxEvolveMat) {
-					materials.Add(card);
-				} else {
-					cardInventory.setSelectedCards(materials);
-					cardInventory.refreshSelected();
-					return;
-				}
-			}
-		} else {
-			materials.Remove(card);
-		}
-		adjustMaterials();
-	}
-
-	public void setCard(BaseUserSelf.UserCard card) {
-		mCard = card;
-		materials.Clear();
-	}
-
-	private void refresh() {
-		if (!isInit || mCard == null) {
-			return;
-		}
-		adjustCards();
-		adjustMaterials();
 	}
 
 	public void evolveCard() {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections.Generic;
 using Newtonsoft.Json.Linq;
 
 /*
@@ -7,55 +6,16 @@ using Newtonsoft.Json.Linq;
  * feed it (the exp they give previewed on the card), and the level-up through the confirmation,
  * progression and result popups.
  */
-public class SkillCardMenuLevelup : MonoBehaviour
+public class SkillCardMenuLevelup : SkillCardMenuMaterials
 {
-	public SkillCardScreen screen;
-	public SkillCardDetailLarge cardDetail;
-	public SkillCardInventory cardInventory;
-	public List<SkillCardDetailMedium> materialDetails;
 	public UILabel expLabel;
 
-	private SkillCardAction action;
-	private UserSelf user;
-	private BaseUserSelf.UserCard mCard;
-	private List<BaseUserSelf.UserCard> materials = new List<BaseUserSelf.UserCard>();
-	private bool isInit;
-
-	void Awake() {
-		action = SkillCardAction.GetInstance();
-		user = UserSelf.GetInstance();
-		isInit = true;
+	protected override int getMaxMaterials() {
+		return SystemConfig.GetInstance().config.confSkillCards.maxExpMat;
 	}
 
-	void OnEnable() {
-		refresh();
-	}
-
-	private void adjustCards() {
-		int timestamp = UtilTime.GetCurrentTimestamp();
-		List<BaseUserSelf.UserCard> availableCards = new List<BaseUserSelf.UserCard>();
-		foreach (BaseUserSelf.UserCard card in user.cards) {
-			if (card.availTime > timestamp || card.uidx == mCard.uidx) {
-				continue;
-			}
-			availableCards.Add(card);
-		}
-		cardInventory.setCardList(availableCards);
-		cardInventory.setSelectType(SkillCardInventory.SelectType.MULTIPLE_ONLY);
-		cardInventory.setOnCardsChangeCallback(onCardsChange);
-		cardInventory.setSelectedCards(materials);
-		cardInventory.refresh();
-	}
-
-	private void adjustMaterials() {
-		for (int i = 0; i < materialDetails.Count; i++) {
-			if (i < materials.Count) {
-				materialDetails[i].setCard(materials[i]);
-			} else {
-				materialDetails[i].setCardNull();
-			}
-			materialDetails[i].refresh();
-		}
+	protected override void adjustMaterials() {
+		base.adjustMaterials();
 
 		int exp = action.getMaterialExp(materials);
 		expLabel.text = UtilTextFormat.FormatNumber(exp);
@@ -76,36 +36,6 @@ public class SkillCardMenuLevelup : MonoBehaviour
 		} else {
 			screen.footer.disableAction();
 		}
-	}
-
-	private void onCardsChange(bool value, BaseUserSelf.UserCard card) {
-		if (value) {
-			if (!materials.Contains(card)) {
-				if (materials.Count < SystemConfig.GetInstance().config.confSkillCards.maxExpMat) {
-					materials.Add(card);
-				} else {
-					cardInventory.setSelectedCards(materials);
-					cardInventory.refreshSelected();
-					return;
-				}
-			}
-		} else {
-			materials.Remove(card);
-		}
-		adjustMaterials();
-	}
-
-	public void setCard(BaseUserSelf.UserCard card) {
-		mCard = card;
-		materials.Clear();
-	}
-
-	private void refresh() {
-		if (!isInit || mCard == null) {
-			return;
-		}
-		adjustCards();
-		adjustMaterials();
 	}
 
 	public void levelupCard() {

@@ -56,8 +56,7 @@ namespace UnityEngine
 				}
 				else if (e != null && typeof(Object).IsAssignableFrom(e) && (cur == null || ((ICollection)cur).Count == 0))
 				{
-					int count;
-					if (!slots.TryGetValue(f.DeclaringType.FullName + "." + f.Name, out count)) count = depth <= 2 ? ArraySlots : 1;
+					int count = Slots(c.GetType(), f, depth <= 2 ? ArraySlots : 1);
 					if (count == 0) { f.SetValue(c, Blank(t, 0)); continue; }
 					object item = Placeholder(e, c.gameObject, f.Name, depth, chain);
 					if (item == null) { if (cur == null) f.SetValue(c, Blank(t, 0)); continue; }
@@ -71,6 +70,15 @@ namespace UnityEngine
 				}
 				else if (cur == null) f.SetValue(c, Blank(t, 0));
 			}
+		}
+
+		// The slot count the table gives for a field of this script, or of the script class that declares it.
+		static int Slots(Type owner, FieldInfo f, int fallback)
+		{
+			int count;
+			for (Type o = owner; o != f.DeclaringType.BaseType; o = o.BaseType)
+				if (slots.TryGetValue(o.FullName + "." + f.Name, out count)) return count;
+			return fallback;
 		}
 
 		// A reference back up the hierarchy (a menu's screen) points at the game's script the scene already holds there;
