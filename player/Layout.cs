@@ -32,6 +32,7 @@ public static partial class Program
 		Engine.LayoutScene(ConstScene.SIDEJOB, () => Header(Menu(Find<SidejobScreen>().menuMain, "1501 Main - Title")));
 		LayoutClub();
 		LayoutHome();
+		LayoutSplash();
 		RegisterPrefabs();
 		LayoutCard();
 		LayoutEquipment();

@@ -37,6 +37,10 @@ public static partial class Program
 			EventDelegate.Set(main.evolveButton.onClick, main.showEvolveSummary);
 			EventDelegate.Set(detail.levelupButton.onClick, detail.showLevelupCard);
 			EventDelegate.Set(detail.evolveButton.onClick, detail.showEvolveSummary);
+			Lock(main.levelupLock, ConstFeature.FeatureID.CARD_LEVELUP, main.levelupButton);
+			Lock(main.evolveLock, ConstFeature.FeatureID.CARD_EVOLVE, main.evolveButton);
+			Lock(detail.levelupLock, ConstFeature.FeatureID.CARD_LEVELUP, detail.levelupButton);
+			Lock(detail.evolveLock, ConstFeature.FeatureID.CARD_EVOLVE, detail.evolveButton);
 			EventDelegate.Set(detail.sellButton.onClick, screen.sellCardFromDetail);
 		});
 	}

@@ -29,6 +29,8 @@ public static partial class Program
 			EventDelegate.Set(screen.menuMain.fuseButton.onClick, screen.menuMain.showMenuFuse);
 			EventDelegate.Set(screen.menuDetail.repairButton.onClick, screen.repairEquipmentFromDetail);
 			EventDelegate.Set(screen.menuDetail.fuseButton.onClick, screen.menuDetail.showMenuFuse);
+			Lock(screen.menuMain.fuseLock, ConstFeature.FeatureID.EQUIPMENTS_FUSE, screen.menuMain.fuseButton);
+			Lock(screen.menuDetail.fuseLock, ConstFeature.FeatureID.EQUIPMENTS_FUSE, screen.menuDetail.fuseButton);
 			EventDelegate.Set(screen.menuDetail.sellButton.onClick, screen.sellEquipmentFromDetail);
 			EventDelegate.Set(screen.menuFuseSummary.materialAddButton.onClick, screen.menuFuseSummary.showMenuFuseAddMaterials);
 			EventDelegate.Set(screen.popupConfirmation.popupRepair.repairButton.onClick, screen.popupConfirmation.popupRepair.repairEquipment);

@@ -1,7 +1,12 @@
-// Scene data of the home scene: the scroll view's pages (one HomeScrollMenu per menu, each with its tab in one
-// toggle group that moves the home screen to it, and its notice), the compact menu's views hidden until opened,
-// and the profile view's stat rows (one per stat).
+// Scene data of the home scene: the scroll view's pages (one HomeScrollMenu per menu, its notice), their tabs on the
+// tab bar in one toggle group that moves the home screen to a page, one button per screen home opens on its page (a
+// ChangeScene: HomeScreen's FeatureLock buttons where it names them, locked by their feature), the header navigation's
+// panel tween, the compact menu's views hidden until opened, and the profile view's stat rows (one per stat).
+using System.Collections.Generic;
 using UnityEngine;
+using Feature = ConstFeature.FeatureID;
+using Page = HomeScrollMenu.Menu;
+using Scene = ConstScene.SceneID;
 
 public static partial class Program
 {
@@ -11,21 +16,61 @@ public static partial class Program
 		Engine.LayoutScene(ConstScene.HOME, () =>
 		{
 			HomeScreen home = Find<HomeScreen>();
-			foreach (HomeScrollMenu.Menu menu in new[] { HomeScrollMenu.Menu.FAME, HomeScrollMenu.Menu.COMPETITION,
-				HomeScrollMenu.Menu.MATCH, HomeScrollMenu.Menu.ACTIVITY, HomeScrollMenu.Menu.OTHERS })
+			Transform tabBar = new GameObject("Tab Bar").transform;
+			tabBar.parent = home.transform;
+			Dictionary<Page, Transform> pages = new Dictionary<Page, Transform>();
+			foreach (Page menu in new[] { Page.FAME, Page.COMPETITION, Page.MATCH, Page.ACTIVITY, Page.OTHERS })
 			{
 				GameObject page = new GameObject("Page " + menu);
 				page.transform.parent = home.scrollMenu.transform;
+				pages[menu] = page.transform;
 				HomeScrollMenu scroll = page.AddComponent<HomeScrollMenu>();
 				scroll.currMenu = menu;
 				scroll.toggleMenu.group = 1;
+				scroll.toggleMenu.transform.parent = tabBar;
 				EventDelegate.Set(scroll.toggleMenu.onChange, home.updateToggle);
 				scroll.toggleNotif.SetActive(false);
 			}
+			foreach (var (scene, menu, featureLock, feature) in new (Scene, Page, FeatureLock, Feature)[] {
+				(Scene.CLUB, Page.COMPETITION, home.clubButton, Feature.CLUB),
+				(Scene.CONTRACT, Page.COMPETITION, home.contractButton, Feature.CUSTOM),
+				(Scene.COMPETITION, Page.COMPETITION, home.competitionButton, Feature.COMPETITION),
+				(Scene.CHALLENGE, Page.ACTIVITY, home.challengeButton, Feature.CHALLENGE),
+				(Scene.TRAINING, Page.ACTIVITY, null, Feature.CUSTOM),
+				(Scene.QUEST, Page.ACTIVITY, null, Feature.CUSTOM),
+				(Scene.SIDEJOB, Page.ACTIVITY, home.sidejobButton, Feature.SIDEJOBS),
+				(Scene.GIFTBOX, Page.ACTIVITY, null, Feature.CUSTOM),
+				(Scene.CARD, Page.OTHERS, null, Feature.CUSTOM),
+				(Scene.LOTTERY, Page.OTHERS, null, Feature.CUSTOM),
+				(Scene.EQUIPMENT, Page.OTHERS, null, Feature.CUSTOM),
+				(Scene.CONSUMABLES, Page.OTHERS, null, Feature.CUSTOM),
+				(Scene.PREMIUM, Page.OTHERS, home.premiumButton, Feature.CUSTOM),
+				(Scene.SHOP_EQUIP, Page.OTHERS, home.shopequipButton, Feature.SHOPEQUIPMENTS),
+				(Scene.FAME_STATUS, Page.FAME, null, Feature.CUSTOM),
+				(Scene.FAME_LEADERBOARD, Page.FAME, null, Feature.CUSTOM) })
+			{
+				UIButton tap = featureLock != null ? featureLock.buttonActive : new GameObject("Button " + scene).AddComponent<UIButton>();
+				(featureLock != null ? featureLock.transform : tap.transform).parent = pages[menu];
+				if (featureLock != null) featureLock.featureID = feature;
+				ChangeScene change = tap.gameObject.AddComponent<ChangeScene>();
+				change.sceneID = scene;
+				EventDelegate.Set(tap.onClick, change.Go);
+			}
+			HomeHeaderNavi navi = Find<HomeHeaderNavi>();
+			navi.tweener = new GameObject("Panel Navigation").AddComponent<TweenPosition>();
+			navi.tweener.transform.parent = navi.transform;
+			navi.tweener.enabled = false;
 			CompactMenu compact = Find<CompactMenu>();
 			compact.containerProfile.gameObject.SetActive(false);
 			compact.containerChat.gameObject.SetActive(false);
 			compact.colliderObj.SetActive(false);
 		});
+	}
+
+	// A FeatureLock as the scene sets it: its feature, and the button it disables while the feature is locked.
+	static void Lock(FeatureLock featureLock, Feature feature, UIButton button)
+	{
+		featureLock.featureID = feature;
+		featureLock.buttonActive = button;
 	}
 }

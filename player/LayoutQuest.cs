@@ -15,6 +15,8 @@ public static partial class Program
 			SubMenuItem details = Menu(screen.menuDetails, "0501 Details - Title", main, "0501 Details - Action", "doQuestAction");
 			Header(main, details);
 			screen.menuMain.gameObject.AddComponent<ChangeSubMenu>().changeToSubMenu = details;
+			// the change of city's popup is locked until its level: it shows that level in place of its cities
+			Lock(screen.popupConfirmation.popupChangeCity.AddComponent<FeatureLock>(), ConstFeature.FeatureID.QUEST_CHANGECITY, null);
 			EventDelegate.Set(screen.popupInfo.popupFlightAnimation.onFinished, screen.popupInfo.hide);
 			Match(screen.menuMatch);
 		});

@@ -66,6 +66,20 @@ public static partial class Program
 		foreach (string path in new[] { ConstPrefab.HOME_DAILY_LOGIN, ConstPrefab.HOME_DAILY_SALARY, ConstPrefab.HOME_TUTORIAL })
 			Engine.LayoutPrefab(path, go => ClosedByItself(go));
 
+		// the daily login popup lays out its first reward block, the one the others are cloned from, in the list's container
+		Engine.SetSlots(typeof(DailyRewardPopup), "contentList", 1);
+		Engine.LayoutPrefab(ConstPrefab.HOME_DAILY_LOGIN, go =>
+		{
+			ClosedByItself(go);
+			DailyRewardPopup daily = go.GetComponent<DailyRewardPopup>();
+			daily.contentList[0].transform.parent = daily.contentContainer;
+			daily.contentList[0].transform.localPosition = new Vector3(-315, 142, 0);
+		});
+
+		// the todo list's blocks are one toggle group; its hotlink goes to the picked block's screen
+		Engine.LayoutPrefab(ConstPrefab.TODO_CONTENT, go => go.GetComponent<UIToggle>().group = 7);
+		Engine.LayoutPrefab(ConstPrefab.TODO, go => EventDelegate.Set(go.GetComponent<TodoPopup>().buttonHotlink.onClick, go.GetComponent<TodoPopup>().go));
+
 		// the mail popup: the row template in the list's container (a button holding the subject, the content's
 		// first line and the unread mark), the shown mail's labels and its delete button in the detail menu
 		Engine.LayoutPrefab(ConstPrefab.MAIL, go =>

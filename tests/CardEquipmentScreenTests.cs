@@ -81,6 +81,8 @@ public class CardEquipmentScreenTests : IDisposable
 	[Fact]
 	public void Card_LevelledUpFromTheCardScreenByFeedingItTheOtherCards()
 	{
+		Stored["chardata"]["level"] = 2;
+		host.LoadUserData();
 		SkillCardScreen screen = Load<SkillCardScreen>(ConstScene.CARD);
 		BaseUserSelf.UserCard card = User.cards.First(c => c.itemID == "CRD0001");
 		TapCard(screen.mainMenu.cardInventory, card);
@@ -106,6 +108,7 @@ public class CardEquipmentScreenTests : IDisposable
 	{
 		foreach (JObject stored in Stored["cards"]["cards"])
 			stored["level"] = (string)stored["item_id"] == "CRD0001" ? 5 : 11;
+		Stored["chardata"]["level"] = 3;
 		host.LoadUserData();
 		SkillCardScreen screen = Load<SkillCardScreen>(ConstScene.CARD);
 		BaseUserSelf.UserCard card = User.cards.First(c => c.itemID == "CRD0001");
@@ -181,6 +184,7 @@ public class CardEquipmentScreenTests : IDisposable
 			stored["rank"] = 5;
 			stored["level"] = 6;
 		}
+		Stored["chardata"]["level"] = 3;
 		host.LoadUserData();
 		EquipmentScreen screen = Load<EquipmentScreen>(ConstScene.EQUIPMENT);
 		BaseUserSelf.UserEquipment head = User.equipments["head"][0];
