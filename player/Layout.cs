@@ -1,11 +1,23 @@
 // The scene table's layouts: what a scene file holds beside its root scripts (a screen's sub-menu header, each
 // sub-menu's title, the sub-menu it opens from and its footer action, which sub-menus start hidden). Scene data,
 // as Unity's scene files would hold it; the game's code in src/ reads it.
+using System.Collections.Generic;
 using UnityEngine;
 
 public static partial class Program
 {
 	static T Find<T>() where T : Object { return Object.FindObjectOfType<T>(); }
+
+	// A tab set or a list of rows of which one is picked: one toggle group, each toggle's onChange (if the scene joins
+	// it) calling the screen's method.
+	static void Group(int group, EventDelegate.Callback onChange, IEnumerable<UIToggle> toggles)
+	{
+		foreach (UIToggle toggle in toggles)
+		{
+			toggle.group = group;
+			if (onChange != null) EventDelegate.Set(toggle.onChange, onChange);
+		}
+	}
 
 	// A screen's header: SubMenuMain starts at the main sub-menu; the other sub-menus start hidden.
 	static SubMenuMain Header(SubMenuItem main, params SubMenuItem[] hidden)
@@ -29,7 +41,14 @@ public static partial class Program
 
 	static void LayoutScenes()
 	{
-		Engine.LayoutScene(ConstScene.SIDEJOB, () => Header(Menu(Find<SidejobScreen>().menuMain, "1501 Main - Title")));
+		Engine.LayoutScene(ConstScene.SIDEJOB, () =>
+		{
+			SidejobMenuMain main = Find<SidejobScreen>().menuMain;
+			Header(Menu(main, "1501 Main - Title"));
+			// a job's row is its action button: its tap confirms the job
+			foreach (SidejobContent job in main.contentList)
+				EventDelegate.Set((job.actionButton = Drop(job, job.actionButton, job.gameObject.AddComponent<UIButton>())).onClick, main.confirmSidejob);
+		});
 		LayoutClub();
 		LayoutHome();
 		RegisterPrefabs();

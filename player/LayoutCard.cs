@@ -38,6 +38,7 @@ public static partial class Program
 			EventDelegate.Set(detail.levelupButton.onClick, detail.showLevelupCard);
 			EventDelegate.Set(detail.evolveButton.onClick, detail.showEvolveSummary);
 			EventDelegate.Set(detail.sellButton.onClick, screen.sellCardFromDetail);
+			EventDelegate.Set(main.sellToggle.onChange, main.onToggleSell);
 		});
 	}
 }

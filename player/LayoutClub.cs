@@ -15,6 +15,7 @@ public static partial class Program
 			Header(offer,
 				Menu(s.menuContract, "1401 Contract - Title", offer, "1401 Contract - Action Name", "doSignContract"),
 				Menu(s.menuSummary, "1401 Summary - Title", offer));
+			Group(13, null, s.menuOffer.offerToggles);
 		});
 		Engine.LayoutScene(ConstScene.CLUB, () =>
 		{
@@ -33,10 +34,12 @@ public static partial class Program
 				Menu(s.menuSummary, "1401 Summary - Title", main));
 			s.submenuExtendInfo.subMenus = new System.Collections.Generic.List<SubMenuItem> { main, fixture, office, trophy, season, number };
 			s.submenuExtendFormation.subMenus = new System.Collections.Generic.List<SubMenuItem> { suggest, formation };
-			// a fixture row (the template of the fixture list) selects its fixture; the shirt menu's model lies outside it, hidden
+			// a fixture row (the template of the fixture list) selects its fixture, the rows and the offers each one group;
+			// the shirt menu's model lies outside it, hidden
 			GameObject row = s.menuFixture.pool[0];
 			row.AddComponent<ClubItemFixture>();
-			EventDelegate.Set(row.AddComponent<UIToggle>().onChange, s.menuFixture.onToggleChange);
+			Group(12, s.menuFixture.onToggleChange, new[] { row.AddComponent<UIToggle>() });
+			Group(13, null, s.menuOffer.offerToggles);
 			s.menuNumber.modelPlayer.transform.parent = null;
 			s.menuNumber.modelPlayer.gameObject.SetActive(false);
 			// the screen's popups start hidden; the lineup menus show the screen's tooltip

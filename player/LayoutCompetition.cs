@@ -1,7 +1,8 @@
 // The competition scene's layout: the header over the competitions (CompMenuMain), whose blocks open a competition's
-// fixtures; the fixtures, standing, cup and player ranking of the picked competition start hidden; the fixture rows,
-// the player ranking's category tabs and the cup's round tabs (one to four of them) call their menu on change; a cup
-// block holds a round's four matches, the next round's two and the one after.
+// fixtures; the fixtures, standing, cup and player ranking of the picked competition start hidden; the fixture rows
+// and the player ranking's category tabs (each one group) and the cup's round tabs (one to four of them) call their
+// menu on change; a cup block holds a round's four matches, the next round's two and the one after.
+using System.Linq;
 using UnityEngine;
 
 public static partial class Program
@@ -17,8 +18,8 @@ public static partial class Program
 			Header(main, Menu(screen.menuFixtures, "", main, "1201 Fixture - Watch"), Menu(screen.menuStanding, "", main),
 				Menu(screen.menuCup, "", main), Menu(screen.menuPlayer, "", main));
 			foreach (UIButton block in screen.menuMain.buttonBlock) EventDelegate.Set(block.onClick, screen.menuMain.viewFixtures);
-			foreach (GameObject row in screen.menuFixtures.fixturesBlock) EventDelegate.Set(row.GetComponent<UIToggle>().onChange, screen.menuFixtures.toggle);
-			foreach (UIToggle tab in screen.menuPlayer.tabToggle) EventDelegate.Set(tab.onChange, screen.menuPlayer.toggleCategory);
+			Group(10, screen.menuFixtures.toggle, screen.menuFixtures.fixturesBlock.Select(row => row.GetComponent<UIToggle>()));
+			Group(11, screen.menuPlayer.toggleCategory, screen.menuPlayer.tabToggle);
 			for (int tabs = 0; tabs < 4; tabs++)
 				for (int tab = 1; tab <= tabs + 1; tab++)
 					EventDelegate.Set(screen.menuCup.toggleMenu[tabs].transform.Find("Btn Submenu " + tab).GetComponent<UIToggle>().onChange, screen.menuCup.toggle);

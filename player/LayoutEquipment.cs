@@ -22,6 +22,9 @@ public static partial class Program
 			Header(main, detail, fuse, summary,
 				Menu(screen.menuMaterial, "0701 Material - Title", summary, "0701 Material - Action Name Select", "selectMaterials"));
 			screen.popupResult.gameObject.SetActive(false);
+			Group(14, screen.menuMain.toggleCategory, screen.menuMain.categoryToggles);
+			screen.menuMain.categoryToggles[0].value = true;
+			EventDelegate.Set(screen.menuMain.sellToggle.onChange, screen.menuMain.onToggleSell);
 
 			EventDelegate.Set(screen.menuMain.detailButton.onClick, screen.menuMain.setDetailEquipment);
 			EventDelegate.Add(screen.menuMain.detailButton.onClick, () => ChangeSubMenu.Go(detail));

@@ -10,8 +10,8 @@ public static partial class Program
 
 	static void RegisterPrefabs()
 	{
-		// an animation set holds a clip per pose (the custom set's shirt-number and injury poses go up to 5)
-		Engine.SetSlots(typeof(AnimationHolder), "characterAnimation", 6);
+		// an animation set holds a clip per pose (the custom set's poses go up to MannequinModel.CUSTOM_TRAINING_BORED, 8)
+		Engine.SetSlots(typeof(AnimationHolder), "characterAnimation", 9);
 
 		// blocks and items
 		Engine.RegisterPrefab(ConstPrefab.CLUB_PLAYERSTATS, typeof(ClubItemPlayerStats));

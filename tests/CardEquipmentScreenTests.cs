@@ -6,7 +6,7 @@ using UnityEngine;
 using Xunit;
 
 // The skill card and equipment screens driven from their scenes: a card levelled up, evolved and sold alone from its
-// detail, equipment repaired and fused, the client holding what the server holds after each.
+// detail, equipment repaired (then worn) and fused, the client holding what the server holds after each.
 [Collection("Game")]
 public class CardEquipmentScreenTests : IDisposable
 {
@@ -155,7 +155,7 @@ public class CardEquipmentScreenTests : IDisposable
 	}
 
 	[Fact]
-	public void Equipment_RepairedFromItsScreen()
+	public void Equipment_RepairedThenWornFromItsScreen()
 	{
 		JObject stored = (JObject)Stored["equipments"]["head"][0];
 		stored["durability"] = (int)stored["max_durr"] - 5;
@@ -170,6 +170,9 @@ public class CardEquipmentScreenTests : IDisposable
 		Assert.Equal((int)stored["max_durr"], User.equipments["head"][0].durability);
 		Assert.Equal(gold, User.gold);
 		Assert.Equal(gold, (int)Stored["chardata"]["gold"]);
+		Click(screen.footer.nextObject);
+		host.Wait(() => User.equipEquipments["head"] != null);
+		Assert.Equal(User.equipments["head"][0].uidx, (string)Stored["chardata"]["equipments"]["head"]["uidx"]);
 		NoExceptionLogged();
 	}
 
