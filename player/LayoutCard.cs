@@ -42,6 +42,7 @@ public static partial class Program
 			Lock(detail.levelupLock, ConstFeature.FeatureID.CARD_LEVELUP, detail.levelupButton);
 			Lock(detail.evolveLock, ConstFeature.FeatureID.CARD_EVOLVE, detail.evolveButton);
 			EventDelegate.Set(detail.sellButton.onClick, screen.sellCardFromDetail);
+			EventDelegate.Set(main.sellToggle.onChange, main.onToggleSell);
 		});
 	}
 }
