@@ -1,7 +1,7 @@
 // The quest scene's layout: the header over the city map (QuestMenuMain, whose footer action offers the change of
 // city), the quest details (its footer action claims a finished quest or starts its challenge) starting hidden; the
 // map opens the details through its ChangeSubMenu; the quest challenge's match is laid out as the challenge scene's;
-// the flight animation's popup closes when it ends.
+// the flight animation's popup closes when it ends; the change of city popup holds its city list.
 using UnityEngine;
 
 public static partial class Program
@@ -16,6 +16,7 @@ public static partial class Program
 			Header(main, details);
 			screen.menuMain.gameObject.AddComponent<ChangeSubMenu>().changeToSubMenu = details;
 			EventDelegate.Set(screen.popupInfo.popupFlightAnimation.onFinished, screen.popupInfo.hide);
+			screen.popupConfirmation.popupChangeCity.AddComponent<QuestPopupChangeCity>();
 			Match(screen.menuMatch);
 		});
 	}

@@ -141,7 +141,7 @@ public class QuestScreen : SubMenuScreen {
 		}
 	}
 
-	// city map: the change of city popup, whose city buttons change to their city
+	// city map: the change of city popup, whose city buttons change to their city; with too little cash the cost popup shows
 	public void showChangeCity() {
 		popupConfirmation.showChangeCity();
 	}
@@ -149,6 +149,11 @@ public class QuestScreen : SubMenuScreen {
 	public void changeCity(string cityId) {
 		BaseSystemQuestCityData city = SystemQuest.GetInstance().getSystemQuestCityDataById(cityId);
 		UserSelf user = UserSelf.GetInstance();
+		if (user.cash < city.transferCost) {
+			GeneralPopupCostNotEnough popup = UtilGeneral.ShowPrefab(ConstPrefab.COST_NOT_ENOUGH).GetComponent<GeneralPopupCostNotEnough>();
+			popup.setDataGeneral(GeneralPopupCostNotEnough.CostType.Cash, city.transferCost, user.cash);
+			return;
+		}
 		popupConfirmation.hide();
 		user.modifyCash(-city.transferCost);
 		QuestRequestHandler.ChangeCity(cityId);
