@@ -4,7 +4,7 @@ using Newtonsoft.Json.Linq;
 /*
  * The skill card screen's evolve summary submenu: the card at its max level, the card it evolves into,
  * the cards picked from the inventory to raise the chance, the chance and the cost, and the evolve
- * through the confirmation, progression and result popups.
+ * through the confirmation, progression and result popups (with too little cash, the cost popup instead).
  */
 public class SkillCardMenuEvolveSummary : SkillCardMenuMaterials
 {
@@ -36,6 +36,12 @@ public class SkillCardMenuEvolveSummary : SkillCardMenuMaterials
 
 	public void evolveCard() {
 		if (mCard == null) {
+			return;
+		}
+		int cost = action.getEvolveCost(mCard);
+		if (user.cash < cost) {
+			GeneralPopupCostNotEnough popup = UtilGeneral.ShowPrefab(ConstPrefab.COST_NOT_ENOUGH).GetComponent<GeneralPopupCostNotEnough>();
+			popup.setDataGeneral(GeneralPopupCostNotEnough.CostType.Cash, cost, user.cash);
 			return;
 		}
 		screen.popupConfirmation.showEvolve(mCard, onAccept);
