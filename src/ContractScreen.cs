@@ -89,6 +89,7 @@ public class ContractScreen : SubMenuScreen {
 	}
 
 	private void onContractSynced(string type, JObject data) {
+		CompFixtureGetter.Destroy();
 		UserSelf user = UserSelf.GetInstance();
 		if (!string.IsNullOrEmpty(user.contract.contractID)) {
 			gotoIndirectSummary();
