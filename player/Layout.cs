@@ -40,5 +40,6 @@ public static partial class Program
 		LayoutCompetition();
 		LayoutQuest();
 		LayoutFame();
+		LayoutMatch();
 	}
 }

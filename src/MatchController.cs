@@ -99,6 +99,7 @@ public class MatchController : MonoBehaviour
 		isIntro = MatchControlSwitcher.IsIntroMatch;
 		if (isIntro)
 		{
+			UtilAnalytics.TrackFunnelActionIntro(UtilAnalytics.ACTION_INTRO_MATCH);
 			UserID = UserSelf.GetInstance().userID;
 			MatchID = INTRO_MATCH_PREFIX + UserID;
 			IsEnded = false;

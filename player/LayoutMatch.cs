@@ -1,0 +1,20 @@
+// The match scene's layout, and the custom match viewer's that holds the same match screen: the performance, win
+// bonus and statistics popups start hidden (MatchController shows the first two as the match ends). The debug
+// match viewer's index list holds the indexes of the test matches the server serves ("AOTEST_AB00" + index).
+using System.Collections.Generic;
+using UnityEngine;
+
+public static partial class Program
+{
+	static void LayoutMatch()
+	{
+		foreach (string scene in new[] { ConstScene.MATCH, "0015 Custom Match Viewer" })
+			Engine.LayoutScene(scene, () =>
+			{
+				MatchController match = Find<MatchController>();
+				foreach (Component popup in new Component[] { match.popupPerformance, match.popupWinBonus, match.popupStatistics })
+					popup.gameObject.SetActive(false);
+			});
+		Engine.LayoutScene("0014 Debug Match Viewer", () => Find<DebugMatchViewer>().popupListMatchIndex.items = new List<string> { "0", "1", "2" });
+	}
+}
