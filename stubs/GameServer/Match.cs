@@ -1,6 +1,6 @@
 // Stands in for the game's server: match files in the line format MatchData.parseFSM reads, a stored
 // file from data/matches/ when there is one, otherwise built from the fixture, the intro match or a
-// test match of the seed (clubs, lineups, score).
+// test match of the seed (clubs, score; its starters the debug viewer's players).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -42,6 +42,7 @@ namespace GameServer
 				// the debug match viewer's test matches (DebugMatchViewer: "AOTEST_AB00" + index)
 				fixture = (JObject)test.DeepClone();
 				fixture["match_id"] = id;
+				fixture["lineups"] = s.World["testlineups"].DeepClone();
 				comp = s.Comps.First(x => (string)x["comp_id"] == (string)test["comp_id"]);
 			}
 			else
@@ -87,7 +88,9 @@ namespace GameServer
 			string matchId = (string)f["match_id"];
 			int userSide = user == null ? -1 : clubs[1]["members"].Any(m => (string)m == user) ? 1 : 0;
 			var lineups = clubs.Select((c, i) => Lineup(s, c, matchId, i == userSide ? user : null)).ToArray();
-			var people = lineups.Select(l => l.Select(id => s.Person(id)).ToList()).ToArray();
+			// a test match's starters are the debug viewer's players, its bench the clubs'
+			if (f["lineups"] != null) lineups = lineups.Select((l, i) => f["lineups"][i].Select(t => (string)t).Concat(l.Skip(11)).ToList()).ToArray();
+			var people = lineups.Select(l => l.Select(id => s.Person(id) ?? Bot(s, id)).ToList()).ToArray();
 			var formations = clubs.Select(c => (string)ClubRules.Probable(s, c, matchId, Store.Now())["formation"]).ToArray();
 			var rng = new Random(Store.Hash(matchId));
 			string Short(JObject p) { return ((string)p["name_first"]).Substring(0, 1) + ". " + (string)p["name_last"]; }
@@ -157,7 +160,7 @@ namespace GameServer
 				var places = Places(formations[side], side == 0);
 				lines[6 + side] = Json(places.Select(p => new JObject { ["0"] = new JArray(p[0], p[1]), [Half.ToString()] = new JArray(p[0], p[1]) }));
 				lines[12 + side] = Moves(11, rng);
-				lines[16 + side] = Json(lineups[side].Select(id => (int?)club["shirt_numbers"][id] ?? 0));
+				lines[16 + side] = Json(lineups[side].Select((id, i) => (int?)club["shirt_numbers"][id] ?? i + 1));
 				lines[20 + side] = Json(lineups[side]);
 				lines[27 + side] = "[]";
 				lines[32 + side] = Json(people[side].Select(p => new JObject
@@ -191,6 +194,18 @@ namespace GameServer
 			lines[31] = Json(new JObject { ["winbonus"] = comp["winbonus"] });
 			lines[34] = rng.Next(1, 1000).ToString();
 			return string.Join("\n", lines);
+		}
+
+		// A test match's player, no one's character: the seed players' template named from its id ("[BOT1] Dummy A": Dummy A).
+		static JObject Bot(Store s, string id)
+		{
+			var p = (JObject)s.World["othertemplate"].DeepClone();
+			string[] name = id.Split(' ');
+			p["user_id"] = id;
+			p["name_first"] = name[name.Length - 2];
+			p["name_last"] = name[name.Length - 1];
+			p["avatar"] = new JObject { ["head"] = 1, ["skincolor"] = 1, ["hair"] = 1, ["haircolor"] = 1 };
+			return p;
 		}
 
 		// BaseMatchData.MatchScenarioData: code and the names MatchScenarioLang fills in.
