@@ -60,5 +60,6 @@ public static partial class Program
 		LayoutCompetition();
 		LayoutQuest();
 		LayoutFame();
+		LayoutMatch();
 	}
 }
