@@ -1,6 +1,7 @@
 // The match scene's layout, and the custom match viewer's that holds the same match screen: the performance, win
-// bonus and statistics popups start hidden (MatchController shows the first two as the match ends). The debug
-// match viewer's index list holds the indexes of the test matches the server serves ("AOTEST_AB00" + index).
+// bonus and statistics popups start hidden (MatchController shows the first two as the match ends, a tap on the
+// footer the statistics). The debug match viewer's index list holds the indexes of the test matches the server
+// serves ("AOTEST_AB00" + index).
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -14,6 +15,10 @@ public static partial class Program
 				MatchController match = Find<MatchController>();
 				foreach (Component popup in new Component[] { match.popupPerformance, match.popupWinBonus, match.popupStatistics })
 					popup.gameObject.SetActive(false);
+				// the footer's report bar opens the statistics, their trigger closes them
+				GameObject stats = match.popupStatistics.gameObject;
+				EventDelegate.Set(match.footer.gameObject.AddComponent<UIButton>().onClick, () => stats.SetActive(true));
+				EventDelegate.Set(match.popupStatistics.eventTrigger.onClick, () => stats.SetActive(false));
 			});
 		Engine.LayoutScene("0014 Debug Match Viewer", () => Find<DebugMatchViewer>().popupListMatchIndex.items = new List<string> { "0", "1", "2" });
 	}

@@ -15,10 +15,12 @@ public static partial class Program
 			SubMenuItem details = Menu(screen.menuDetails, "0501 Details - Title", main, "0501 Details - Action", "doQuestAction");
 			Header(main, details);
 			screen.menuMain.gameObject.AddComponent<ChangeSubMenu>().changeToSubMenu = details;
-			// the change of city's popup is locked until its level: it shows that level in place of its cities
-			Lock(screen.popupConfirmation.popupChangeCity.AddComponent<FeatureLock>(), ConstFeature.FeatureID.QUEST_CHANGECITY, null);
+			// the change of city's popup is locked until its level: it shows that level in place of its city list
+			GameObject cities = screen.popupConfirmation.popupChangeCity;
+			FeatureLock cityLock = cities.AddComponent<FeatureLock>();
+			Lock(cityLock, ConstFeature.FeatureID.QUEST_CHANGECITY, null);
+			cityLock.blockActive = cities.AddComponent<QuestPopupChangeCity>().container.gameObject;
 			EventDelegate.Set(screen.popupInfo.popupFlightAnimation.onFinished, screen.popupInfo.hide);
-			screen.popupConfirmation.popupChangeCity.AddComponent<QuestPopupChangeCity>();
 			Match(screen.menuMatch);
 		});
 	}

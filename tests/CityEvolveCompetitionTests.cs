@@ -40,11 +40,14 @@ public class CityEvolveCompetitionTests : IDisposable
 	public void Quest_ChangeCityListsTheCities_TooLittleCashShowsTheCostPopup()
 	{
 		Stored["chardata"]["cash"] = 100;
+		Stored["chardata"]["level"] = SystemConfig.GetInstance().config.confLockedFeature[ConstFeature.QUEST_CHANGECITY][0];
 		host.LoadUserData();
 		QuestScreen screen = Load<QuestScreen>(ConstScene.QUEST);
 		Click(screen.footer.nextObject);
 
-		GameObject[] rows = screen.popupConfirmation.popupChangeCity.GetComponent<QuestPopupChangeCity>().container
+		Transform list = screen.popupConfirmation.popupChangeCity.GetComponent<QuestPopupChangeCity>().container;
+		Assert.True(list.gameObject.activeInHierarchy);
+		GameObject[] rows = list
 			.Cast<Transform>().Select(t => t.gameObject).Where(r => r.activeSelf).ToArray();
 		Assert.Equal(SystemQuest.GetInstance().getSystemQuestCityData().Select(c => c.cityName + " " + UtilTextFormat.FormatNumber(c.transferCost)),
 			rows.Select(r => Text(r, "Label City") + " " + Text(r, "Label Cost")));
@@ -62,6 +65,7 @@ public class CityEvolveCompetitionTests : IDisposable
 		foreach (JObject stored in Stored["cards"]["cards"])
 			stored["level"] = (string)stored["item_id"] == "CRD0001" ? 5 : 11;
 		Stored["chardata"]["cash"] = 50;
+		Stored["chardata"]["level"] = 3;
 		host.LoadUserData();
 		SkillCardScreen screen = Load<SkillCardScreen>(ConstScene.CARD);
 		BaseUserSelf.UserCard card = User.cards.First(c => c.itemID == "CRD0001");
