@@ -156,13 +156,14 @@ public class ScreenTests : IDisposable
 	[Fact]
 	public void Quest_ChangeCityFromTheMapIsPaidAndHeldByTheServer()
 	{
+		User.level = SystemConfig.GetInstance().config.confLockedFeature[ConstFeature.QUEST_CHANGECITY][0];
 		QuestScreen screen = Load<QuestScreen>(ConstScene.QUEST);
 		JObject ch = (JObject)host.Server.Store.UserById(User.userID)["chardata"];
 		int cash = User.cash - SystemQuest.GetInstance().getSystemQuestCityDataById("CTY002").transferCost;
 
 		Click(screen.footer.nextObject.transform);
 		Assert.True(screen.popupConfirmation.popupChangeCity.activeSelf);
-		screen.changeCity("CTY002");
+		UICamera.Notify(screen.popupConfirmation.popupChangeCity.GetComponent<QuestPopupChangeCity>().container.GetChild(1).gameObject, "OnClick", null);
 		Assert.True(screen.popupInfo.popupFlightAnimation.gameObject.activeSelf);
 		host.Wait(() => (string)host.Server.Store.UserById(User.userID)["quests"]["curr_cityid"] == "CTY002");
 
