@@ -19,6 +19,13 @@ public static partial class Program
 		}
 	}
 
+	// A FeatureLock as the scene sets it: its feature, and the button it disables while the feature is locked.
+	static void Lock(FeatureLock featureLock, ConstFeature.FeatureID feature, UIButton button)
+	{
+		featureLock.featureID = feature;
+		featureLock.buttonActive = button;
+	}
+
 	// A screen's header: SubMenuMain starts at the main sub-menu; the other sub-menus start hidden.
 	static SubMenuMain Header(SubMenuItem main, params SubMenuItem[] hidden)
 	{
@@ -47,7 +54,10 @@ public static partial class Program
 			Header(Menu(main, "1501 Main - Title"));
 			// a job's row is its action button: its tap confirms the job
 			foreach (SidejobContent job in main.contentList)
-				EventDelegate.Set((job.actionButton = Drop(job, job.actionButton, job.gameObject.AddComponent<UIButton>())).onClick, main.confirmSidejob);
+			{
+				job.actionButton = Drop(job, job.actionButton, job.gameObject.AddComponent<UIButton>());
+				EventDelegate.Set(job.actionButton.onClick, main.confirmSidejob);
+			}
 		});
 		LayoutClub();
 		LayoutHome();

@@ -51,7 +51,7 @@ public static partial class Program
 			{
 				UIButton tap = featureLock != null ? featureLock.buttonActive : new GameObject("Button " + scene).AddComponent<UIButton>();
 				(featureLock != null ? featureLock.transform : tap.transform).parent = pages[menu];
-				if (featureLock != null) featureLock.featureID = feature;
+				if (featureLock != null) Lock(featureLock, feature, tap);
 				ChangeScene change = tap.gameObject.AddComponent<ChangeScene>();
 				change.sceneID = scene;
 				EventDelegate.Set(tap.onClick, change.Go);
@@ -65,12 +65,5 @@ public static partial class Program
 			compact.containerChat.gameObject.SetActive(false);
 			compact.colliderObj.SetActive(false);
 		});
-	}
-
-	// A FeatureLock as the scene sets it: its feature, and the button it disables while the feature is locked.
-	static void Lock(FeatureLock featureLock, Feature feature, UIButton button)
-	{
-		featureLock.featureID = feature;
-		featureLock.buttonActive = button;
 	}
 }

@@ -7,6 +7,7 @@ public static partial class Program
 	{
 		Engine.LayoutScene(ConstScene.SPLASH, () =>
 		{
+			// the scene's own loader, made after one kept from an earlier splash (which its Awake replaces)
 			MainLoader[] loaders = Object.FindObjectsOfType<MainLoader>();
 			loaders[loaders.Length - 1].systemPopup.SetActive(false);
 		});

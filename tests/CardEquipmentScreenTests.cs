@@ -26,14 +26,6 @@ public class CardEquipmentScreenTests : IDisposable
 
 	void NoExceptionLogged() { Assert.DoesNotContain("Exception", log.ToString()); }
 
-	T Load<T>(string scene) where T : UnityEngine.Object
-	{
-		Application.LoadLevel(scene);
-		host.Wait(() => Application.loadedLevelName == scene);
-		Engine.Tick();
-		return UnityEngine.Object.FindObjectOfType<T>();
-	}
-
 	static void Click(GameObject go)
 	{
 		UICamera.Notify(go, "OnClick", null);
@@ -62,7 +54,7 @@ public class CardEquipmentScreenTests : IDisposable
 	[InlineData(ConstScene.EQUIPMENT)]
 	public void Scene_LoadsWithItsHeaderAtTheMainSubMenuAndLogsNoException(string scene)
 	{
-		Load<SubMenuMain>(scene);
+		host.Load<SubMenuMain>(scene);
 		for (int i = 0; i < 10; i++) Engine.Tick();
 
 		SubMenuMain header = SubMenuMain.GetThis();
@@ -83,7 +75,7 @@ public class CardEquipmentScreenTests : IDisposable
 	{
 		Stored["chardata"]["level"] = 2;
 		host.LoadUserData();
-		SkillCardScreen screen = Load<SkillCardScreen>(ConstScene.CARD);
+		SkillCardScreen screen = host.Load<SkillCardScreen>(ConstScene.CARD);
 		BaseUserSelf.UserCard card = User.cards.First(c => c.itemID == "CRD0001");
 		TapCard(screen.mainMenu.cardInventory, card);
 		Click(screen.mainMenu.levelupButton.gameObject);
@@ -110,7 +102,7 @@ public class CardEquipmentScreenTests : IDisposable
 			stored["level"] = (string)stored["item_id"] == "CRD0001" ? 5 : 11;
 		Stored["chardata"]["level"] = 3;
 		host.LoadUserData();
-		SkillCardScreen screen = Load<SkillCardScreen>(ConstScene.CARD);
+		SkillCardScreen screen = host.Load<SkillCardScreen>(ConstScene.CARD);
 		BaseUserSelf.UserCard card = User.cards.First(c => c.itemID == "CRD0001");
 		int cash = User.cash - SkillCardAction.GetInstance().getEvolveCost(card);
 		TapCard(screen.mainMenu.cardInventory, card);
@@ -134,7 +126,7 @@ public class CardEquipmentScreenTests : IDisposable
 	[Fact]
 	public void Card_SoldAloneFromTheCardDetail()
 	{
-		SkillCardScreen screen = Load<SkillCardScreen>(ConstScene.CARD);
+		SkillCardScreen screen = host.Load<SkillCardScreen>(ConstScene.CARD);
 		BaseUserSelf.UserCard card = User.cards.First(c => c.itemID == "CRD0003");
 		int cash = User.cash + SkillCardAction.GetInstance().getSellPrice(card);
 		TapCard(screen.mainMenu.cardInventory, card);
@@ -163,7 +155,7 @@ public class CardEquipmentScreenTests : IDisposable
 		JObject stored = (JObject)Stored["equipments"]["head"][0];
 		stored["durability"] = (int)stored["max_durr"] - 5;
 		host.LoadUserData();
-		EquipmentScreen screen = Load<EquipmentScreen>(ConstScene.EQUIPMENT);
+		EquipmentScreen screen = host.Load<EquipmentScreen>(ConstScene.EQUIPMENT);
 		int gold = User.gold - 5 * SystemConfig.GetInstance().config.confEquipments.costRepair;
 		TapEquipment(screen.menuMain, User.equipments["head"][0]);
 		Click(screen.menuMain.repairButton.gameObject);
@@ -189,7 +181,7 @@ public class CardEquipmentScreenTests : IDisposable
 		}
 		Stored["chardata"]["level"] = 3;
 		host.LoadUserData();
-		EquipmentScreen screen = Load<EquipmentScreen>(ConstScene.EQUIPMENT);
+		EquipmentScreen screen = host.Load<EquipmentScreen>(ConstScene.EQUIPMENT);
 		BaseUserSelf.UserEquipment head = User.equipments["head"][0];
 		BaseUserSelf.UserCard card = User.cards.First(c => c.element == "composure");
 		int cash = User.cash - EquipmentAction.GetInstance().getFuseCost(1, head.equipLvl, head.grade);

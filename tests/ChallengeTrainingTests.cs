@@ -16,17 +16,10 @@ public class ChallengeTrainingTests : IDisposable
 
 	JObject Stored { get { return host.Server.Store.UserById(User.userID); } }
 
-	T Load<T>(string scene) where T : UnityEngine.Object
-	{
-		Application.LoadLevel(scene);
-		host.Wait(() => Application.loadedLevelName == scene);
-		return UnityEngine.Object.FindObjectOfType<T>();
-	}
-
 	[Fact]
 	public void Challenge_PlayedAgainstAListedOpponentEndsAlikeOnClientAndServer()
 	{
-		ChallengeScreen screen = Load<ChallengeScreen>(ConstScene.CHALLENGE);
+		ChallengeScreen screen = host.Load<ChallengeScreen>(ConstScene.CHALLENGE);
 		host.Wait(() => screen.opponentNameLabels[0].text.Length > 0);
 		ChallengeMenuMatch match = screen.menuMatch;
 		UIButton action = match.actionButtonList[0].GetComponent<UIButton>();
@@ -55,7 +48,7 @@ public class ChallengeTrainingTests : IDisposable
 	{
 		Stored["chardata"]["energy"] = 2;
 		host.LoadUserData();
-		ChallengeScreen screen = Load<ChallengeScreen>(ConstScene.CHALLENGE);
+		ChallengeScreen screen = host.Load<ChallengeScreen>(ConstScene.CHALLENGE);
 		host.Wait(() => screen.opponentNameLabels[0].text.Length > 0);
 
 		UICamera.Notify(screen.opponentButtons[0].gameObject, "OnClick", null);
@@ -125,7 +118,7 @@ public class ChallengeTrainingTests : IDisposable
 	[Fact]
 	public void Training_RaisesTheTrainedStatOnClientAndServer()
 	{
-		TrainingScreen screen = Load<TrainingScreen>(ConstScene.TRAINING);
+		TrainingScreen screen = host.Load<TrainingScreen>(ConstScene.TRAINING);
 		host.Wait(() => screen.progressLabel.text.Length > 0);
 		BaseSystemConfig.TrainingData run = SystemConfig.GetInstance().config.confActivity.training.trainlist["run"];
 		string stat = run.stat[0];

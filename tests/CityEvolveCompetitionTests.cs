@@ -15,14 +15,6 @@ public class CityEvolveCompetitionTests : IDisposable
 
 	public void Dispose() { host.Dispose(); }
 
-	T Load<T>(string scene) where T : UnityEngine.Object
-	{
-		Application.LoadLevel(scene);
-		host.Wait(() => Application.loadedLevelName == scene);
-		for (int i = 0; i < 5; i++) Engine.Tick();
-		return UnityEngine.Object.FindObjectOfType<T>();
-	}
-
 	static void Click(GameObject go) { UICamera.Notify(go, "OnClick", null); Engine.Tick(); }
 
 	static string Text(GameObject row, string path) { return row.transform.Find(path).GetComponent<UILabel>().text; }
@@ -42,7 +34,7 @@ public class CityEvolveCompetitionTests : IDisposable
 		Stored["chardata"]["cash"] = 100;
 		Stored["chardata"]["level"] = SystemConfig.GetInstance().config.confLockedFeature[ConstFeature.QUEST_CHANGECITY][0];
 		host.LoadUserData();
-		QuestScreen screen = Load<QuestScreen>(ConstScene.QUEST);
+		QuestScreen screen = host.Load<QuestScreen>(ConstScene.QUEST);
 		Click(screen.footer.nextObject);
 
 		Transform list = screen.popupConfirmation.popupChangeCity.GetComponent<QuestPopupChangeCity>().container;
@@ -67,7 +59,7 @@ public class CityEvolveCompetitionTests : IDisposable
 		Stored["chardata"]["cash"] = 50;
 		Stored["chardata"]["level"] = 3;
 		host.LoadUserData();
-		SkillCardScreen screen = Load<SkillCardScreen>(ConstScene.CARD);
+		SkillCardScreen screen = host.Load<SkillCardScreen>(ConstScene.CARD);
 		BaseUserSelf.UserCard card = User.cards.First(c => c.itemID == "CRD0001");
 		GameObject block = screen.mainMenu.cardInventory.GetComponentsInChildren<SkillCardDetailMedium>().First(d => d.uidx == card.uidx).gameObject;
 		UICamera.Notify(block, "OnPress", true);
@@ -89,14 +81,14 @@ public class CityEvolveCompetitionTests : IDisposable
 		Application.LoadLevel(ConstScene.SPLASH);
 		Func<bool> home = () => Application.loadedLevelName == ConstScene.HOME && ActionRequest.GetInstance().isRequestDataReady();
 		host.Wait(home);
-		ContractScreen contract = Load<ContractScreen>(ConstScene.CONTRACT);
+		ContractScreen contract = host.Load<ContractScreen>(ConstScene.CONTRACT);
 		host.Wait(() => contract.menuOffer.nameLabels[0].text != "");
 		Click(contract.menuOffer.offerToggles[contract.menuOffer.nameLabels.FindIndex(l => l.text == "1401 Offer - Random Pro Club")].gameObject);
 		Click(contract.footer.nextObject);
 		Click(contract.footer.nextObject);
 		host.Wait(home);
 
-		CompetitionScreen screen = Load<CompetitionScreen>(ConstScene.COMPETITION);
+		CompetitionScreen screen = host.Load<CompetitionScreen>(ConstScene.COMPETITION);
 		host.Wait(() => screen.menuMain.baseContent.activeSelf);
 		string club = User.clubDetails.clubID;
 		Assert.StartsWith("PRO", club);

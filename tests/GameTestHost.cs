@@ -11,6 +11,7 @@ using Xunit;
 //   Server / Loader / DataPath  the server stand-in, the MainLoader (popup widgets), the temp data folder
 //   ReturningUser()          a user of this device who has played the intro (a start from the splash goes home)
 //   Wait(done)               runs frames until done, fails after 10 s
+//   Load<T>(scene)           loads a scene, runs its first frames, returns its T
 //   Call(send)               sends a request through a handler with a callback, returns the data the callback got
 //   LoadUserData()           profile.getuserselfalldata round trip into UserSelf (the loading screen's request)
 public sealed class GameTestHost : IDisposable
@@ -59,6 +60,14 @@ public sealed class GameTestHost : IDisposable
 	public void Wait(Func<bool> done)
 	{
 		Assert.True(Engine.Run(done, 10), "timed out");
+	}
+
+	public T Load<T>(string scene) where T : UnityEngine.Object
+	{
+		Application.LoadLevel(scene);
+		Wait(() => Application.loadedLevelName == scene);
+		for (int i = 0; i < 5; i++) Engine.Tick();
+		return UnityEngine.Object.FindObjectOfType<T>();
 	}
 
 	public JObject Call(Action<ActionRequest.RequestCallback> send)

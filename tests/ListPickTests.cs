@@ -21,20 +21,12 @@ public class ListPickTests : IDisposable
 
 	public void Dispose() { Console.SetError(stderr); host.Dispose(); }
 
-	T Load<T>(string scene) where T : UnityEngine.Object
-	{
-		Application.LoadLevel(scene);
-		host.Wait(() => Application.loadedLevelName == scene);
-		Engine.Tick();
-		return UnityEngine.Object.FindObjectOfType<T>();
-	}
-
 	static void Click(Component c) { UICamera.Notify(c.gameObject, "OnClick", null); Engine.Tick(); }
 
 	[Fact]
 	public void Competition_LastFixtureRowTappedIsTheOneWatched()
 	{
-		CompetitionScreen screen = Load<CompetitionScreen>(ConstScene.COMPETITION);
+		CompetitionScreen screen = host.Load<CompetitionScreen>(ConstScene.COMPETITION);
 		host.Wait(() => screen.menuMain.baseContent.activeSelf);
 		Click(screen.menuMain.buttonBlock[0]);
 		UIToggle[] rows = screen.menuFixtures.fixturesBlock.Select(r => r.GetComponent<UIToggle>()).ToArray();
@@ -59,7 +51,7 @@ public class ListPickTests : IDisposable
 	[Fact]
 	public void Sidejob_TappedJobStartsOnTheServerOnceConfirmed()
 	{
-		SidejobMenuMain menu = Load<SidejobScreen>(ConstScene.SIDEJOB).menuMain;
+		SidejobMenuMain menu = host.Load<SidejobScreen>(ConstScene.SIDEJOB).menuMain;
 		SidejobContent job = menu.contentList[1];
 		int energy = User.energy - 15;
 

@@ -18,14 +18,6 @@ public class ScreenTests : IDisposable
 
 	public void Dispose() { Console.SetError(stderr); host.Dispose(); }
 
-	T Load<T>(string scene) where T : UnityEngine.Object
-	{
-		Application.LoadLevel(scene);
-		host.Wait(() => Application.loadedLevelName == scene);
-		Frames();
-		return UnityEngine.Object.FindObjectOfType<T>();
-	}
-
 	static void Frames() { for (int i = 0; i < 5; i++) Engine.Tick(); }
 
 	static void Click(Component c) { UICamera.Notify(c.gameObject, "OnClick", null); Frames(); }
@@ -52,7 +44,7 @@ public class ScreenTests : IDisposable
 	public void Scene_LoadsWithItsHeaderOverTheMainSubMenu(string scene, Type mainMenu)
 	{
 		FameScreen.SubmenuNext = 0;
-		Load<MonoBehaviour>(scene);
+		host.Load<MonoBehaviour>(scene);
 
 		SubMenuItem main = SubMenuMain.GetThis().mainSubMenu;
 		Assert.Single(main.gameObject.GetComponents(mainMenu));
@@ -64,7 +56,7 @@ public class ScreenTests : IDisposable
 	[Fact]
 	public void Competition_ShowsStandingsCupAndPlayerRanking()
 	{
-		CompetitionScreen screen = Load<CompetitionScreen>(ConstScene.COMPETITION);
+		CompetitionScreen screen = host.Load<CompetitionScreen>(ConstScene.COMPETITION);
 		host.Wait(() => screen.menuMain.baseContent.activeSelf);
 		GameServer.Store store = host.Server.Store;
 		JObject league = store.Comps.First(c => (string)c["comp_type"] == "LEAGUE" && c["clubs"].Any(id => (string)id == User.clubDetails.clubID));
@@ -99,7 +91,7 @@ public class ScreenTests : IDisposable
 		stored["quests"]["progress"]["CTY001"] = City("QST0001", "A", 2);
 		host.LoadUserData();
 		UserPersistence.GetInstance().quest.setCutsceneWatched("CSQ0001");
-		QuestScreen screen = Load<QuestScreen>(ConstScene.QUEST);
+		QuestScreen screen = host.Load<QuestScreen>(ConstScene.QUEST);
 		Transform spotA = screen.menuMain.spotContainer.GetChild(0).Find("Spot A");
 		Action heldAsOnServer = () =>
 		{
@@ -140,10 +132,10 @@ public class ScreenTests : IDisposable
 	[Fact]
 	public void Fame_LeaderboardListsAndPagesRanks()
 	{
-		Load<HomeScreen>(ConstScene.HOME);
+		host.Load<HomeScreen>(ConstScene.HOME);
 		host.Wait(() => FameLeaderboardGetter.GetInstance().getLeaderboardData().Count > 0);
 		FameScreen.SubmenuNext = 1;
-		FameMenuLeaderboard board = Load<FameScreen>(ConstScene.FAME).menuLeaderboard.GetComponent<FameMenuLeaderboard>();
+		FameMenuLeaderboard board = host.Load<FameScreen>(ConstScene.FAME).menuLeaderboard.GetComponent<FameMenuLeaderboard>();
 		JArray ranks = (JArray)host.Call(cb => ProfileRequestHandler.GetLeaderboardRank(0, 0, 15, cb))["ranklist"];
 
 		Assert.True(board.gameObject.activeInHierarchy);
@@ -157,7 +149,7 @@ public class ScreenTests : IDisposable
 	public void Quest_ChangeCityFromTheMapIsPaidAndHeldByTheServer()
 	{
 		User.level = SystemConfig.GetInstance().config.confLockedFeature[ConstFeature.QUEST_CHANGECITY][0];
-		QuestScreen screen = Load<QuestScreen>(ConstScene.QUEST);
+		QuestScreen screen = host.Load<QuestScreen>(ConstScene.QUEST);
 		JObject ch = (JObject)host.Server.Store.UserById(User.userID)["chardata"];
 		int cash = User.cash - SystemQuest.GetInstance().getSystemQuestCityDataById("CTY002").transferCost;
 
@@ -178,7 +170,7 @@ public class ScreenTests : IDisposable
 	{
 		User.energy = 0;
 		QuestMenuDetails.SetQuest("QST0002");
-		QuestScreen screen = Load<QuestScreen>(ConstScene.QUEST);
+		QuestScreen screen = host.Load<QuestScreen>(ConstScene.QUEST);
 
 		Click(screen.footer.nextObject.transform);
 
@@ -192,7 +184,7 @@ public class ScreenTests : IDisposable
 	{
 		User.progress["CTY001"] = City("QST0003", "B", 1).ToObject<BaseUserSelf.QuestCity>();
 		QuestMenuDetails.SetQuest("QST0003");
-		QuestScreen screen = Load<QuestScreen>(ConstScene.QUEST);
+		QuestScreen screen = host.Load<QuestScreen>(ConstScene.QUEST);
 
 		Click(screen.footer.nextObject.transform);
 		host.Wait(() => screen.popupConfirmation.popupQuestExpired.activeSelf);
