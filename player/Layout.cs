@@ -46,12 +46,42 @@ public static partial class Program
 		return item;
 	}
 
+	// A button the scene lays out under a widget of its own, its tap calling the target.
+	static UIButton Button(Component parent, string name, EventDelegate.Callback onClick)
+	{
+		UIButton button = new GameObject("Button " + name).AddComponent<UIButton>();
+		button.transform.parent = parent.transform;
+		EventDelegate.Set(button.onClick, onClick);
+		return button;
+	}
+
+	// A screen's ways back: the home button in its header (a ChangeScene home) and the footer's back, one level back
+	// along the sub-menu path (the header's indicator following), home from the main sub-menu. A screen with no
+	// sub-menu header (null) gets a plain header, and its back goes home.
+	static void Ways(GeneralFooter footer, SubMenuMain header)
+	{
+		ChangeScene home = new GameObject("Button Home").AddComponent<ChangeScene>();
+		home.sceneID = ConstScene.SceneID.HOME;
+		home.transform.parent = header != null ? header.transform : new GameObject("Header").transform;
+		EventDelegate.Set(home.gameObject.AddComponent<UIButton>().onClick, home.Go);
+		EventDelegate.Set(footer.backObject.GetComponent<UIButton>().onClick, () =>
+		{
+			SubMenuManager path = SubMenuManager.GetInstance();
+			if (header == null || path.getSubMenuLevel() <= 1) home.Go();
+			else
+			{
+				path.gotoSubMenuLevel(path.getSubMenuLevel() - 1);
+				SubMenuMain.GetThis().adjustSubMenuIndicator();
+			}
+		});
+	}
+
 	static void LayoutScenes()
 	{
 		Engine.LayoutScene(ConstScene.SIDEJOB, () =>
 		{
 			SidejobMenuMain main = Find<SidejobScreen>().menuMain;
-			Header(Menu(main, "1501 Main - Title"));
+			Ways(Find<SidejobScreen>().footer, Header(Menu(main, "1501 Main - Title")));
 			// a job's row is its action button: its tap confirms the job
 			foreach (SidejobContent job in main.contentList)
 			{
@@ -59,6 +89,13 @@ public static partial class Program
 				EventDelegate.Set(job.actionButton.onClick, main.confirmSidejob);
 			}
 		});
+		// the screens with no sub-menus: their header's home button and the footer's back
+		Engine.LayoutScene(ConstScene.TRAINING, () => Ways(Find<TrainingScreen>().footer, null));
+		Engine.LayoutScene(ConstScene.GIFTBOX, () => Ways(Find<GiftBoxScreen>().footer, null));
+		Engine.LayoutScene(ConstScene.LOTTERY, () => Ways(Find<LotteryScreen>().footer, null));
+		Engine.LayoutScene(ConstScene.CONSUMABLES, () => Ways(Find<GoodsScreen>().footer, null));
+		Engine.LayoutScene(ConstScene.SHOP_EQUIP, () => Ways(Find<ShopEquipmentScreen>().footer, null));
+		Engine.LayoutScene(ConstScene.PREMIUM, () => Ways(Find<PremiumScreen>().footer, null));
 		LayoutClub();
 		LayoutHome();
 		LayoutSplash();

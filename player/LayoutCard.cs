@@ -23,6 +23,7 @@ public static partial class Program
 			Header(mainItem, detailItem, playstyleItem,
 				Menu(screen.menuLevelUpCard, "0801 Levelup - Title", mainItem, "0801 Levelup - Action Name", "levelupCard"),
 				Menu(screen.menuEvolveCardSummary, "0801 Evolve - Title", mainItem, "0801 Evolve - Action Name", "evolveCard"));
+			Ways(screen.footer, Find<SubMenuMain>());
 			screen.popupProgression.gameObject.SetActive(false);
 			screen.popupResult.gameObject.SetActive(false);
 			EventDelegate.Set(screen.popupProgression.gameObject.AddComponent<UIButton>().onClick, screen.popupProgression.finish);

@@ -18,7 +18,11 @@ public static partial class Program
 		Engine.SetSlots(typeof(ChallengeMenuMatch), "opponentDamageLabel", BaseChallengeSimulator.WEAKNESS_CODE.Length);
 		foreach (string list in new[] { "playerAnimList", "playerBallAnimList", "opponentAnimList", "opponentBallAnimList" })
 			Engine.SetSlots(typeof(ChallengeMenuMatchData), list, BaseChallengeSimulator.ACTION_CODE.Length);
-		Engine.LayoutScene(ConstScene.CHALLENGE, () => Match(Find<ChallengeScreen>().menuMatch));
+		Engine.LayoutScene(ConstScene.CHALLENGE, () =>
+		{
+			Match(Find<ChallengeScreen>().menuMatch);
+			Ways(Find<ChallengeScreen>().footer, null);
+		});
 	}
 
 	// A scene's ChallengeMenuMatch as the challenge scene holds it (the quest scene holds one too).

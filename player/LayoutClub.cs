@@ -16,6 +16,7 @@ public static partial class Program
 				Menu(s.menuContract, "1401 Contract - Title", offer, "1401 Contract - Action Name", "doSignContract"),
 				Menu(s.menuSummary, "1401 Summary - Title", offer));
 			Group(13, null, s.menuOffer.offerToggles);
+			Ways(s.footer, Find<SubMenuMain>());
 		});
 		Engine.LayoutScene(ConstScene.CLUB, () =>
 		{
@@ -34,6 +35,21 @@ public static partial class Program
 				Menu(s.menuSummary, "1401 Summary - Title", main));
 			s.submenuExtendInfo.subMenus = new System.Collections.Generic.List<SubMenuItem> { main, fixture, office, trophy, season, number };
 			s.submenuExtendFormation.subMenus = new System.Collections.Generic.List<SubMenuItem> { suggest, formation };
+			Ways(s.footer, Find<SubMenuMain>());
+			// the info block's tabs open the club's sub-menus; the main sub-menu holds the suggestion's, the prematch's,
+			// the transfer's and the raise of salary's buttons; the season's sort, its rows (each opens its player), the
+			// suggestion's formation button and the formation popup's accept
+			foreach (var (name, tab) in new[] { ("Fixture", fixture), ("Office", office), ("Trophy", trophy), ("Season", season), ("Number", number) })
+				Button(s.submenuExtendInfo, name, () => ChangeSubMenu.Go(tab));
+			Button(s.menuMain, "Suggest", () => ChangeSubMenu.Go(suggest));
+			EventDelegate.Set(s.menuMain.prematchButton.onClick, s.menuMain.gotoPreMatch);
+			Button(s.menuMain, "Transfer", s.menuMain.gotoTransferOffer);
+			Button(s.menuMain, "Raise Salary", s.menuMain.gotoRaiseSalary);
+			Button(s.menuSeason, "Sort", s.menuSeason.sortItem);
+			foreach (ClubItemPlayerStats player in s.menuSeason.playerStatsList)
+				EventDelegate.Set(player.gameObject.AddComponent<UIButton>().onClick, s.menuSeason.onClick);
+			EventDelegate.Set(s.menuSuggest.formationButton.onClick, s.menuSuggest.showPopupFormation);
+			Button(s.popupFormation, "Accept", s.popupFormation.accept);
 			// a fixture row (the template of the fixture list) selects its fixture, the rows and the offers each one group;
 			// the shirt menu's model lies outside it, hidden
 			GameObject row = s.menuFixture.pool[0];

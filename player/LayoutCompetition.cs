@@ -18,6 +18,16 @@ public static partial class Program
 			Header(main, Menu(screen.menuFixtures, "", main, "1201 Fixture - Watch"), Menu(screen.menuStanding, "", main),
 				Menu(screen.menuCup, "", main), Menu(screen.menuPlayer, "", main));
 			foreach (UIButton block in screen.menuMain.buttonBlock) EventDelegate.Set(block.onClick, screen.menuMain.viewFixtures);
+			Ways(screen.footer, Find<SubMenuMain>());
+			// each sub-menu of the picked competition holds its tabs: the fixtures, the standing (a cup's is the cup's
+			// rounds) and the player ranking
+			SubMenuItem[] picked = new Component[] { screen.menuFixtures, screen.menuStanding, screen.menuCup, screen.menuPlayer }.Select(m => m.GetComponent<SubMenuItem>()).ToArray();
+			foreach (SubMenuItem menu in picked)
+			{
+				Button(menu, "Fixtures", () => ChangeSubMenu.Go(picked[0]));
+				Button(menu, "Standing", () => ChangeSubMenu.Go(screen.menuFixtures.getCompType() == "CUP" ? picked[2] : picked[1]));
+				Button(menu, "Player Ranking", () => ChangeSubMenu.Go(picked[3]));
+			}
 			Group(10, screen.menuFixtures.toggle, screen.menuFixtures.fixturesBlock.Select(row => row.GetComponent<UIToggle>()));
 			Group(11, screen.menuPlayer.toggleCategory, screen.menuPlayer.tabToggle);
 			for (int tabs = 0; tabs < 4; tabs++)

@@ -21,6 +21,7 @@ public static partial class Program
 			SubMenuItem detail = Menu(screen.menuDetail, "0701 Detail - Title", main, "0701 Main - Action Name Equip", "useEquipmentFromDetail");
 			Header(main, detail, fuse, summary,
 				Menu(screen.menuMaterial, "0701 Material - Title", summary, "0701 Material - Action Name Select", "selectMaterials"));
+			Ways(screen.footer, Find<SubMenuMain>());
 			screen.popupResult.gameObject.SetActive(false);
 			Group(14, screen.menuMain.toggleCategory, screen.menuMain.categoryToggles);
 			screen.menuMain.categoryToggles[0].value = true;

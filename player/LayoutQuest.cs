@@ -14,6 +14,7 @@ public static partial class Program
 			SubMenuItem main = Menu(screen.menuMain, "0501 Main - Title", null, "0501 Main - Change City", "showChangeCity");
 			SubMenuItem details = Menu(screen.menuDetails, "0501 Details - Title", main, "0501 Details - Action", "doQuestAction");
 			Header(main, details);
+			Ways(screen.footer, Find<SubMenuMain>());
 			screen.menuMain.gameObject.AddComponent<ChangeSubMenu>().changeToSubMenu = details;
 			// the change of city's popup is locked until its level: it shows that level in place of its city list
 			GameObject cities = screen.popupConfirmation.popupChangeCity;
