@@ -4,8 +4,9 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Home's buttons, as the home scene lays them out on its pages, tapped from home: each loads its screen; a feature's
-// button stays locked below its unlock level. What the engine logs to standard error is captured.
+// Home's buttons, as the home scene lays them out on its pages, tapped from home: each loads its screen, whose header's
+// home button leads back home; a feature's button stays locked below its unlock level; the footer's back steps back a
+// sub-menu, then home. What the engine logs to standard error is captured.
 [Collection("Game")]
 public class HomeNavigationTests : IDisposable
 {
@@ -29,7 +30,11 @@ public class HomeNavigationTests : IDisposable
 	{
 		host.Wait(() => Application.loadedLevelName == scene && !GeneralTransition.GetInstance().gameObject.activeSelf);
 		for (int i = 0; i < 5; i++) Engine.Tick();
+		Idle();
 	}
+
+	// a screen's request in flight holds the taps (the game's loading popup)
+	void Idle() { host.Wait(() => ActionRequest.GetInstance().isRequestDataReady()); }
 
 	static void Click(Component widget) { UICamera.Notify(widget.gameObject, "OnClick", null); }
 
@@ -65,9 +70,30 @@ public class HomeNavigationTests : IDisposable
 		{
 			Tap(id);
 			Loaded(scene);
-			ChangeScene.Go(ConstScene.HOME);
+			Click(UnityEngine.Object.FindObjectsOfType<ChangeScene>().Single(c => c.sceneID == ConstScene.SceneID.HOME));
 			Loaded(ConstScene.HOME);
 		}
+		Assert.Equal("", errors.ToString());
+	}
+
+	[Fact]
+	public void Back_StepsBackFromTheClubsFixtures_ThenGoesHome()
+	{
+		host.Server.Store.UserById(UserPersistence.GetUserID())["chardata"]["level"] = 5;
+		Application.LoadLevel(ConstScene.SPLASH);
+		Loaded(ConstScene.HOME);
+		Tap(ConstScene.SceneID.CLUB);
+		Loaded(ConstScene.CLUB);
+		ClubScreen club = UnityEngine.Object.FindObjectOfType<ClubScreen>();
+		Click(club.submenuExtendInfo.transform.Find("Button Fixture"));
+		Assert.True(club.menuFixture.gameObject.activeSelf);
+
+		Click(club.footer.backObject.transform);
+		Assert.Equal(new[] { true, false }, new[] { club.menuMain.gameObject.activeSelf, club.menuFixture.gameObject.activeSelf });
+		Assert.Equal(new[] { "1101 Main - Title" }, SubMenuMain.GetThis().indicatorLabels.Where(l => l.gameObject.activeSelf).Select(l => l.text));
+		Idle();
+		Click(club.footer.backObject.transform);
+		Loaded(ConstScene.HOME);
 		Assert.Equal("", errors.ToString());
 	}
 

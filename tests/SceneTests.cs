@@ -104,7 +104,7 @@ public class SceneTests : IDisposable
 		Assert.Same(Item(club.menuMain), SubMenuMain.GetThis().mainSubMenu);
 		Assert.Equal(new[] { true, false, false, false, false }, new MonoBehaviour[] { club.menuMain, club.menuFixture, club.menuSuggest, club.menuOffer, club.menuSummary }.Select(m => m.gameObject.activeSelf));
 		Assert.False(club.footer.nextObject.activeSelf);
-		ChangeSubMenu.Go(Item(club.menuNumber));
+		Click(club.submenuExtendInfo.transform.Find("Button Number"));
 		Frames(2);
 		Assert.Equal("", errors.ToString());
 	}
@@ -114,12 +114,13 @@ public class SceneTests : IDisposable
 	{
 		Go<HomeScreen>(ConstScene.HOME);
 		ClubScreen club = Go<ClubScreen>(ConstScene.CLUB);
-		ChangeSubMenu.Go(Item(club.menuSuggest));
+		Click(club.menuMain.transform.Find("Button Suggest"));
 		Assert.False(club.footer.nextObject.GetComponent<UIButton>().isEnabled);
-		SubMenuManager.GetInstance().gotoSubMenuLevel(1);
+		Loaded();
+		Click(club.footer.backObject.transform);
 		Loaded();
 
-		club.menuMain.gotoTransferOffer();
+		Click(club.menuMain.transform.Find("Button Transfer"));
 		host.Wait(() => club.menuOffer.nameLabels[0].text != "");
 		Click(club.menuOffer.offerToggles[club.menuOffer.nameLabels.FindIndex(l => l.text != "1401 Offer - Random Pro Club")]);
 		BaseClubContractOffer offer = club.menuOffer.getSelected();
@@ -138,7 +139,7 @@ public class SceneTests : IDisposable
 	{
 		Go<HomeScreen>(ConstScene.HOME);
 		ClubScreen club = Go<ClubScreen>(ConstScene.CLUB);
-		ChangeSubMenu.Go(Item(club.menuFixture));
+		Click(club.submenuExtendInfo.transform.Find("Button Fixture"));
 		Func<GameObject[]> rows = () => club.menuFixture.itemContainer.transform.Cast<Transform>().Select(t => t.gameObject).Where(r => r.activeSelf).ToArray();
 		host.Wait(() => rows().Length > 1);
 		Frames(2);

@@ -22,7 +22,8 @@ public class ScreenTests : IDisposable
 
 	static void Click(Component c) { UICamera.Notify(c.gameObject, "OnClick", null); Frames(); }
 
-	static void Open(Component menu) { ChangeSubMenu.Go(menu.GetComponent<SubMenuItem>()); Frames(); }
+	// a tab of the picked competition's sub-menus
+	static void Open(string tab) { Click(SubMenuManager.GetInstance().getCurrentSubMenu().transform.Find("Button " + tab)); }
 
 	static string Text(GameObject row, string path) { return row.transform.Find(path).GetComponent<UILabel>().text; }
 
@@ -65,17 +66,17 @@ public class ScreenTests : IDisposable
 		Assert.Equal(new[] { (string)league["name"], (string)cup["name"] }, screen.menuMain.labelName.Take(2).Select(l => l.text));
 
 		Click(screen.menuMain.buttonBlock[0]);
-		Open(screen.menuStanding);
+		Open("Standing");
 		string leader = ((JObject)view["club_standing"]).Properties().First(p => (int)p.Value["rank"] == 0).Name;
 		Assert.Equal((string)store.Club(leader)["name"], Text(screen.menuStanding.standingBlock[0], "Content Label/Label Club Name"));
 		Assert.Equal("1", Text(screen.menuStanding.standingBlock[0], "Content Label/Label Position"));
 
-		Open(screen.menuPlayer);
+		Open("Player Ranking");
 		Assert.Equal((string)view["player_standing"]["scorer"][0]["name"], screen.menuPlayer.standingItemList[0].playerNameLabel.text);
 
-		SubMenuManager.GetInstance().gotoSubMenuLevel(1);
+		Click(screen.footer.backObject.transform);
 		Click(screen.menuMain.buttonBlock[1]);
-		Open(screen.menuCup);
+		Open("Standing");
 		CompItemCup shown = UnityEngine.Object.FindObjectsOfType<CompItemCup>().Single(b => b.gameObject.activeSelf);
 		var rounds = ((JArray)cup["fixtures"]).GroupBy(f => (int)f["round"]).Select(r => r.Select(f => (string)store.Club((string)f["club_home"])["name"] + "-" + (string)store.Club((string)f["club_away"])["name"])).ToList();
 		Assert.Equal(rounds[0], shown.blockA.Select(b => b.labelClubName1.text + "-" + b.labelClubName2.text));
@@ -140,7 +141,7 @@ public class ScreenTests : IDisposable
 
 		Assert.True(board.gameObject.activeInHierarchy);
 		Assert.Equal(ranks.Take(8).Select(r => (string)r["name"]), board.nameLabel.Select(l => l.text));
-		board.nextPage();
+		Click(board.transform.Find("Button Next Page"));
 		host.Wait(() => board.nameLabel[0].text == (string)ranks[8]["name"]);
 		Assert.Equal(ranks.Skip(8).Select(r => (string)r["name"]), board.nameLabel.Select(l => l.text));
 	}
