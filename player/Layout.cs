@@ -47,12 +47,11 @@ public static partial class Program
 	}
 
 	// A button the scene lays out under a widget of its own, its tap calling the target.
-	static UIButton Button(Component parent, string name, EventDelegate.Callback onClick)
+	static void Button(Component parent, string name, EventDelegate.Callback onClick)
 	{
 		UIButton button = new GameObject("Button " + name).AddComponent<UIButton>();
 		button.transform.parent = parent.transform;
 		EventDelegate.Set(button.onClick, onClick);
-		return button;
 	}
 
 	// A screen's ways back: the home button in its header (a ChangeScene home) and the footer's back, one level back
