@@ -25,6 +25,9 @@ public static partial class Program
 				Menu(screen.menuEvolveCardSummary, "0801 Evolve - Title", mainItem, "0801 Evolve - Action Name", "evolveCard"));
 			screen.popupProgression.gameObject.SetActive(false);
 			screen.popupResult.gameObject.SetActive(false);
+			screen.popupResult.popupLevelup.gameObject.SetActive(false);
+			screen.popupResult.popupEvolve.gameObject.SetActive(false);
+			screen.popupResult.popupEvolveFail.gameObject.SetActive(false);
 			EventDelegate.Set(screen.popupProgression.gameObject.AddComponent<UIButton>().onClick, screen.popupProgression.finish);
 			EventDelegate.Set(screen.popupResult.gameObject.AddComponent<UIButton>().onClick, screen.popupResult.hide);
 

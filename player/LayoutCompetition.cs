@@ -11,6 +11,8 @@ public static partial class Program
 	{
 		Engine.SetSlots(typeof(CompItemCup), "blockA", 4);
 		Engine.SetSlots(typeof(CompItemCup), "blockB", 2);
+		foreach (string blocks in new[] { "spriteBG", "spriteFG", "labelName", "labelStanding", "textureLogo", "buttonBlock" })
+			Engine.SetSlots(typeof(CompMenuMain), blocks, 3);
 		Engine.LayoutScene(ConstScene.COMPETITION, () =>
 		{
 			CompetitionScreen screen = Find<CompetitionScreen>();

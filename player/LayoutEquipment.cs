@@ -41,6 +41,9 @@ public static partial class Program
 			UIButton fuseButton = new GameObject("Button Fuse").AddComponent<UIButton>();
 			fuseButton.transform.parent = fuseConfirmation.transform;
 			EventDelegate.Set(fuseButton.onClick, screen.menuFuseSummary.fuseEquipment);
+			UIButton sellButton = new GameObject("Button Sell").AddComponent<UIButton>();
+			sellButton.transform.parent = screen.popupConfirmation.popupSell.transform;
+			EventDelegate.Set(sellButton.onClick, screen.popupConfirmation.popupSell.sellEquipments);
 		});
 	}
 }

@@ -73,6 +73,7 @@ public class EquipmentDetailMedium : EquipmentDetailBase {
     }
 
     public void setLevelColor() {
+        if (!this.isInit) return;
         if (equipment.equipLvl > UserSelf.GetInstance().level) {
             levelLabel.color = Color.red;
         } else {

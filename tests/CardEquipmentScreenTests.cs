@@ -172,6 +172,32 @@ public class CardEquipmentScreenTests : IDisposable
 	}
 
 	[Fact]
+	public void Equipment_SoldFromItsDetailThenTheNextUntilTheListIsBack()
+	{
+		JArray heads = (JArray)Stored["equipments"]["head"];
+		heads.Add(heads[0].DeepClone());
+		heads[1]["uidx"] = "99";
+		host.LoadUserData();
+		EquipmentScreen screen = host.Load<EquipmentScreen>(ConstScene.EQUIPMENT);
+		int cash = User.cash + 2 * User.equipments["head"][0].sellPrice;
+		TapEquipment(screen.menuMain, User.equipments["head"][0]);
+		Click(screen.menuMain.detailButton.gameObject);
+		Click(screen.menuDetail.sellButton.gameObject);
+		Click(screen.popupConfirmation.popupSell.transform.Find("Button Sell").gameObject);
+		host.Wait(() => heads.Count == 1);
+		Assert.Equal("99", screen.menuDetail.getSelectedEquipment().uidx);
+		Click(screen.menuDetail.sellButton.gameObject);
+		Click(screen.popupConfirmation.popupSell.transform.Find("Button Sell").gameObject);
+		host.Wait(() => heads.Count == 0);
+
+		Assert.Empty(User.equipments["head"]);
+		Assert.Equal(cash, User.cash);
+		Assert.Equal(cash, (int)Stored["chardata"]["cash"]);
+		Assert.True(screen.menuMain.gameObject.activeInHierarchy);
+		NoExceptionLogged();
+	}
+
+	[Fact]
 	public void Equipment_FusedFromItsScreenWithACardOfItsElementAndMaterials()
 	{
 		foreach (JObject stored in Stored["cards"]["cards"].Where(c => (string)c["element"] != "composure"))
