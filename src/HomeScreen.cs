@@ -428,6 +428,9 @@ public class HomeScreen : MonoBehaviour
 	{
 		if (itemComp.gameObject.activeSelf)
 		{
+			// a signing clears the competitions: fetch them again, as the competition screen does
+			if (CompFixtureGetter.GetInstance().getClubComp().Count == 0)
+				CompFixtureGetter.GetInstance().getCompFixtures(null, delegate(int lastUpdate) { itemComp.setItem(); });
 			itemComp.setItem();
 		}
 	}
