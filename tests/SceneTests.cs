@@ -160,6 +160,37 @@ public class SceneTests : IDisposable
 		Assert.Equal(1, User.getRoutineQuests()["WATCHCLUBMATCH"].current);
 	}
 
+	// An ended win of the player's club watched from its competition's fixtures: the server pays what the match's popups
+	// show as delivered (the performance rewards, then the win bonus), and the next load holds it.
+	[Fact]
+	public void Match_AnEndedWinWatchedFromItsCompetitionIsPaidWhatItsPopupsShow()
+	{
+		Go<HomeScreen>(ConstScene.HOME);
+		CompetitionScreen screen = Go<CompetitionScreen>(ConstScene.COMPETITION);
+		Click(screen.menuMain.buttonBlock[0]);
+		Frames(2);
+		string club = User.clubDetails.clubID;
+		Click(screen.menuFixtures.fixturesBlock[screen.getSelectedCompData().fixtures.FindIndex(f => f.live == 1
+			&& (f.clubHome == club && f.scoreHome > f.scoreAway || f.clubAway == club && f.scoreAway > f.scoreHome))].transform);
+		Click(screen.footer.nextObject.transform);
+		host.Wait(() => Application.loadedLevelName == ConstScene.MATCH);
+		MatchController match = UnityEngine.Object.FindObjectOfType<MatchController>();
+		host.Wait(() => !match.loadingObject.activeSelf);
+		int[] held = { User.cash, User.experience, User.reputation };
+		Click(match.header.viewNavigation.buttonSkip);
+		Transform performance = match.popupPerformance.transform.Find("Content Performance Rewards");
+		int[] shown = new[] { "Cash", "Exp", "Fame" }.Select(r => int.Parse(performance.Find("Content/Content 2/Container " + r + " Reward/Label " + r + " Reward").GetComponent<UILabel>().text)).ToArray();
+		Click(performance.Find("Button Accept"));
+		Frames(2);
+		int[] bonus = new[] { match.popupWinBonus.cashLabel, match.popupWinBonus.expLabel, match.popupWinBonus.fameLabel }.Select(l => int.Parse(l.text)).ToArray();
+		Loaded();
+		host.LoadUserData();
+
+		Assert.True(shown.Sum() > 0 && bonus.Sum() > 0);
+		Assert.Equal(held.Select((v, i) => v + shown[i] + bonus[i]), new[] { User.cash, User.experience, User.reputation });
+		Assert.Equal("", errors.ToString());
+	}
+
 	// FixedUpdate runs each frame: a cutscene types its text.
 	[Fact]
 	public void Engine_ACutsceneTypesItsText()

@@ -196,6 +196,45 @@ namespace GameServer
 			return string.Join("\n", lines);
 		}
 
+		// Each played fixture (its match file made) of the user's club that has ended pays the user once what the client's
+		// match popups show as delivered: the performance rewards at the user's level (MatchResult.calculatePerformanceRewards
+		// of the user's line in the file) and, for a win, the competition's win bonus.
+		public static void PayEnded(Store s, JObject user, int now)
+		{
+			var c = new Ctx { S = s, U = user, Type = "match", D = new JObject(), Now = now };
+			string uid = (string)c.Char["user_id"], clubId = (string)c.Char["club_details"]["club_id"];
+			var paid = user["account"]["paid_matches"] as JArray ?? (JArray)(user["account"]["paid_matches"] = new JArray());
+			foreach (JObject f in Competition.Of(s, clubId).SelectMany(x => ((JArray)x["fixtures"]).OfType<JObject>()).ToList())
+			{
+				string text;
+				if (((string)f["club_home"] != clubId && (string)f["club_away"] != clubId) || Competition.Live(s, f, now) < 1 || paid.Any(t => (string)t == (string)f["match_id"])
+					|| !(s.MatchFiles.TryGetValue((string)f["match_id"], out text) || s.MatchFiles.TryGetValue((string)f["hash_id"], out text))) continue;
+				paid.Add(f["match_id"]);
+				string[] lines = text.Split('\n');
+				int side = JArray.Parse(lines[20]).Any(t => (string)t == uid) ? 0 : JArray.Parse(lines[21]).Any(t => (string)t == uid) ? 1 : -1;
+				if (side < 0) continue;
+				int index = JArray.Parse(lines[20 + side]).Select(t => (string)t).ToList().IndexOf(uid);
+				JObject end = JObject.Parse(lines[18]);
+				JObject stat = (JObject)end[side == 0 ? "homePlayerStat" : "awayPlayerStat"][index];
+				int[] score = { (int)end["scoreHome"], (int)end["scoreAway"] }, penalty = { (int)end["penaltyHome"], (int)end["penaltyAway"] };
+				if (index < 11 || (int)stat["subState"] == 1)
+				{
+					int level = (int)c.Char["level"], defenders = int.Parse(((string)JObject.Parse(lines[side])["formation"]).Split('-')[0]);
+					int goals = (int)stat["goalCount"], assists = (int)stat["assist"], tackles = (int)stat["tackle"], saves = (int)stat["save"];
+					double rating = (double)stat["rating"];
+					// a clean sheet (a keeper or defender who conceded none) and man of the match pay the same
+					int extras = (score[1 - side] == 0 && (index == 11 || index <= defenders) ? 1 : 0) + (lines[25] == uid ? 1 : 0);
+					Actions.Give(c, new JObject
+					{
+						["cash"] = level * (goals * 2 + assists * 3 + tackles + saves * 3 + extras * 10) + (int)Math.Ceiling(rating * level),
+						["exp"] = goals * 3 + assists * 4 + tackles * 2 + saves * 4 + (int)Math.Ceiling(rating * 4) + extras * 20,
+						["reputation"] = goals * 2 + assists * 3 + tackles + saves * 3 + (int)Math.Ceiling(rating) + extras * 10
+					});
+				}
+				if (score[side] != score[1 - side] ? score[side] > score[1 - side] : penalty[side] > penalty[1 - side]) Actions.Give(c, JObject.Parse(lines[31])["winbonus"]);
+			}
+		}
+
 		// A test match's player, no one's character: the seed players' template named from its id ("[BOT1] Dummy A": Dummy A).
 		static JObject Bot(Store s, string id)
 		{

@@ -204,6 +204,7 @@ namespace GameServer
 			JObject ch = (JObject)user["chardata"];
 			Regen(ch, (JObject)Conf["confEnergy"], "energy", "regen_energy", now);
 			Regen(ch, (JObject)Conf["confCondition"], "condition", "regen_cond", now);
+			Match.PayEnded(this, user, now);
 		}
 
 		static void Regen(JObject ch, JObject conf, string value, string stamp, int now)
