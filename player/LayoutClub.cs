@@ -1,7 +1,6 @@
 // Scene data of the club and contract scenes: each screen's sub-menu header over its main sub-menu, each sub-menu's
 // title, the sub-menu it opens from and its footer action (the screen method it calls), the other sub-menus hidden,
 // and the header blocks shown with the club's sub-menus.
-using System.Linq;
 using UnityEngine;
 
 public static partial class Program
@@ -42,8 +41,9 @@ public static partial class Program
 			Group(12, s.menuFixture.onToggleChange, new[] { row.AddComponent<UIToggle>() });
 			Group(13, null, s.menuOffer.offerToggles);
 			// the formation popup's formations are one group, the trophy list's containers another
-			Group(15, null, s.popupFormation.formationList);
-			Group(16, null, s.menuTrophy.itemBlocks.SelectMany(block => Enumerable.Range(1, 4).Select(a => block.transform.Find("Block Content/Container " + a).GetComponent<UIToggle>())));
+			Group(25, null, s.popupFormation.formationList);
+			foreach (ClubItemTrophy block in s.menuTrophy.itemBlocks)
+				for (int a = 1; a <= 4; a++) Group(26, null, new[] { block.transform.Find("Block Content/Container " + a).GetComponent<UIToggle>() });
 			s.menuNumber.modelPlayer.transform.parent = null;
 			s.menuNumber.modelPlayer.gameObject.SetActive(false);
 			// the screen's popups start hidden; the lineup menus show the screen's tooltip
