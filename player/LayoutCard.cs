@@ -26,6 +26,9 @@ public static partial class Program
 			Ways(screen.footer, Find<SubMenuMain>());
 			screen.popupProgression.gameObject.SetActive(false);
 			screen.popupResult.gameObject.SetActive(false);
+			screen.popupResult.popupLevelup.gameObject.SetActive(false);
+			screen.popupResult.popupEvolve.gameObject.SetActive(false);
+			screen.popupResult.popupEvolveFail.gameObject.SetActive(false);
 			EventDelegate.Set(screen.popupProgression.gameObject.AddComponent<UIButton>().onClick, screen.popupProgression.finish);
 			EventDelegate.Set(screen.popupResult.gameObject.AddComponent<UIButton>().onClick, screen.popupResult.hide);
 

@@ -56,6 +56,10 @@ public static partial class Program
 			row.AddComponent<ClubItemFixture>();
 			Group(12, s.menuFixture.onToggleChange, new[] { row.AddComponent<UIToggle>() });
 			Group(13, null, s.menuOffer.offerToggles);
+			// the formation popup's formations are one group, the trophy list's containers another
+			Group(25, null, s.popupFormation.formationList);
+			foreach (ClubItemTrophy block in s.menuTrophy.itemBlocks)
+				for (int a = 1; a <= 4; a++) Group(26, null, new[] { block.transform.Find("Block Content/Container " + a).GetComponent<UIToggle>() });
 			s.menuNumber.modelPlayer.transform.parent = null;
 			s.menuNumber.modelPlayer.gameObject.SetActive(false);
 			// the screen's popups start hidden; the lineup menus show the screen's tooltip
