@@ -76,6 +76,14 @@ public static partial class Program
 			daily.contentList[0].transform.localPosition = new Vector3(-315, 142, 0);
 		});
 
+		// the contract invite's button goes to the contract screen
+		Engine.LayoutPrefab(ConstPrefab.CONTRACT_INVITE, go =>
+		{
+			UIButton button = new GameObject("Button Contract").AddComponent<UIButton>();
+			button.transform.parent = go.transform;
+			EventDelegate.Set(button.onClick, go.GetComponent<PopupContractInvite>().hide);
+		});
+
 		// the todo list's blocks are one toggle group; its hotlink goes to the picked block's screen
 		Engine.LayoutPrefab(ConstPrefab.TODO_CONTENT, go => go.GetComponent<UIToggle>().group = 7);
 		Engine.LayoutPrefab(ConstPrefab.TODO, go => EventDelegate.Set(go.GetComponent<TodoPopup>().buttonHotlink.onClick, go.GetComponent<TodoPopup>().go));

@@ -127,23 +127,43 @@ public class BootTests : IDisposable
 	{
 		HomeScreen home = FirstStart("Rui", "Costa");
 		JObject ch = (JObject)Seed("newuser.json")["chardata"];
-		JObject world = Seed("world.json");
 		JObject done = (JObject)Seed("system.json")["configgamepublic"]["confIntroTutorial"]["completion_rewards"];
-		string clubID = (string)ch["club_details"]["club_id"];
 		BaseDailyLogin.DailyRewards daily = UserAccount.GetInstance().loginInfo.dailyrewards;
 		JObject user = host.Server.Store.Users.Values.Single();
 
 		Assert.Contains("Rui Costa", home.itemLeaderboard.playerNameLabel.Select(l => l.text));
-		Assert.Equal((string)world["clubs"].First(c => (string)c["club_id"] == clubID)["name"], home.clubNameLabel.text);
-		Assert.Equal((string)world["competitions"].First(c => c["clubs"].Any(id => (string)id == clubID))["name"], home.compFullnameLabel.text);
+		Assert.Equal("", home.clubNameLabel.text);
+		Assert.True(home.contractButton.gameObject.activeSelf);
 		Assert.Equal(UtilTextFormat.FormatNumber((int)ch["level"] + daily.levelincr), home.header.levelLabel.text);
-		Assert.Equal(UtilTextFormat.FormatNumber((int)ch["cash"] + (int)ch["club_details"]["salary"] + daily.slotData.reward.cash + (int)done["cash"]), home.header.cashLabel.text);
+		Assert.Equal(UtilTextFormat.FormatNumber((int)ch["cash"] + daily.slotData.reward.cash + (int)done["cash"]), home.header.cashLabel.text);
 		Assert.Equal(UtilTextFormat.FormatNumber((int)ch["gold"] + daily.slotData.reward.gold + (int)done["gold"]), home.header.goldLabel.text);
 		Assert.Equal(UtilTutorial.PHASE_HOME, (string)user["account"]["intro_phase"]);
 		Assert.Equal(3, UserSelf.GetInstance().avatar.hair);
 		Assert.Equal("FW", (string)user["chardata"]["extra_data"]["start_pos"]);
 		Assert.Equal((string)user["account"]["user_id"], UserPersistence.GetUserID());
 		Assert.Equal((string)user["account"]["guid"], UserPersistence.GetGUID());
+	}
+
+	// a player who has not signed yet: home's contract invite opens the contract screen, where an offer picked and signed is his club
+	[Fact]
+	public void Boot_FreeAgentSignsAClubFromHomesContractInvite()
+	{
+		host.ReturningUser(false);
+		Boot();
+		PopupContractInvite invite = null;
+		host.Wait(() => (invite = UnityEngine.Object.FindObjectOfType<PopupContractInvite>()) != null);
+		Click(invite.transform.Find("Button Contract"));
+		ContractScreen contract = Reach<ContractScreen>(ConstScene.CONTRACT);
+		host.Wait(() => contract.menuOffer.nameLabels[0].text != "");
+		Click(contract.menuOffer.offerToggles[0]);
+		string club = contract.menuOffer.getSelected().clubID;
+		Click(contract.footer.nextObject.transform);
+		Click(contract.footer.nextObject.transform);
+		HomeScreen home = Reach<HomeScreen>(ConstScene.HOME);
+
+		Assert.Equal(club, (string)host.Server.Store.Users.Values.Single()["chardata"]["club_details"]["club_id"]);
+		Assert.Equal((string)host.Server.Store.Club(club)["name"], home.clubNameLabel.text);
+		Assert.True(home.itemComp.gameObject.activeSelf);
 	}
 
 	[Fact]

@@ -192,9 +192,6 @@ namespace GameServer
 			}
 			u.Remove("start");
 			ch["rec_pos"] = Items.RecPos(this, ch);
-			string clubId = (string)ch["club_details"]["club_id"];
-			ch["club_details"]["club_id"] = null;
-			if (Club(clubId) != null) ClubRules.Join(this, u, Club(clubId), (int)ch["club_details"]["salary"], now, false);
 			return u;
 		}
 
