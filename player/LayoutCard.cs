@@ -43,6 +43,8 @@ public static partial class Program
 			Lock(detail.evolveLock, ConstFeature.FeatureID.CARD_EVOLVE, detail.evolveButton);
 			EventDelegate.Set(detail.sellButton.onClick, screen.sellCardFromDetail);
 			EventDelegate.Set(main.sellToggle.onChange, main.onToggleSell);
+			Button("Button Sort", main.cardInventory, main.cardInventory.toggleSort);
+			Button("Button Sell", screen.popupConfirmation.popupSell, screen.popupConfirmation.popupSell.sellCards);
 		});
 	}
 }

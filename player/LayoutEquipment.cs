@@ -41,6 +41,8 @@ public static partial class Program
 			UIButton fuseButton = new GameObject("Button Fuse").AddComponent<UIButton>();
 			fuseButton.transform.parent = fuseConfirmation.transform;
 			EventDelegate.Set(fuseButton.onClick, screen.menuFuseSummary.fuseEquipment);
+			EventDelegate.Set(screen.popupResult.gameObject.AddComponent<UIButton>().onClick, screen.popupResult.hide);
+			Button("Button Sell", screen.popupConfirmation.popupSell, screen.popupConfirmation.popupSell.sellEquipments);
 		});
 	}
 }

@@ -64,6 +64,27 @@ public static partial class Program
 			compact.containerProfile.gameObject.SetActive(false);
 			compact.containerChat.gameObject.SetActive(false);
 			compact.colliderObj.SetActive(false);
+			// the page arrows; the footer's todo and mail buttons (on the footer content it lays out); the compact menu's
+			// tabs, profile expand and chat (room tabs, send, reconnect bars); the press conference item; the header's
+			// energy and condition blocks, each opening its refill
+			EventDelegate.Set(home.buttonPrev.AddComponent<UIButton>().onClick, home.prevPage);
+			EventDelegate.Set(home.buttonNext.AddComponent<UIButton>().onClick, home.nextPage);
+			HomeFooterContent footer = home.footer.addedContent[0].AddComponent<HomeFooterContent>();
+			Button("Button Todo", footer, footer.showPopupTodo);
+			Button("Button Mail", footer, footer.showPopupMail);
+			EventDelegate.Set(compact.btnProfile.AddComponent<UIButton>().onClick, compact.toggleProfile);
+			EventDelegate.Set(compact.btnChat.AddComponent<UIButton>().onClick, compact.toggleChat);
+			Button("Button Expand", compact.containerProfile, compact.showProfileExpand);
+			CompactMenuChat chat = compact.containerChat;
+			Button("Button Global", chat, chat.showGlobal);
+			Button("Button Club", chat, chat.showClub);
+			EventDelegate.Set(chat.sendButton.onClick, chat.sendChat);
+			foreach (GameObject bar in new[] { chat.chatReconnectGlobal, chat.chatReconnectClub })
+				EventDelegate.Set(bar.AddComponent<UIButton>().onClick, chat.reconnect);
+			HomeItemPressConference press = home.itemMatch.itemPressConf;
+			EventDelegate.Set(press.gameObject.AddComponent<UIButton>().onClick, press.openPressConference);
+			Button("Button Energy", home.header, home.header.showPopupRefillEnergy);
+			Button("Button Condition", home.header, home.header.showPopupRefillCondition);
 		});
 	}
 }

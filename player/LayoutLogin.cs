@@ -31,6 +31,7 @@ public static partial class Program
 		{
 			IntroCutsceneControl control = Find<IntroCutsceneControl>();
 			EventDelegate.Add(control.animMoment.onFinished, control.onMomentFinished);
+			Cutscene(control.popupCutscene);
 		});
 	}
 }

@@ -19,7 +19,23 @@ public static partial class Program
 				GameObject stats = match.popupStatistics.gameObject;
 				EventDelegate.Set(match.footer.gameObject.AddComponent<UIButton>().onClick, () => stats.SetActive(true));
 				EventDelegate.Set(match.popupStatistics.eventTrigger.onClick, () => stats.SetActive(false));
+				// each result popup's Accept closes it as its tween ends (the match goes on from there)
+				GameObject performance = match.popupPerformance.gameObject;
+				EventDelegate.Set(Accept(match.popupPerformance, "Content Performance Rewards").onFinished, () => performance.SetActive(false));
+				EventDelegate.Set(Accept(match.popupWinBonus, "Content Match Rewards").onFinished, match.popupWinBonus.hide);
+				CustomMatchViewer viewer = Find<CustomMatchViewer>();
+				if (viewer != null) Button("Button Debug", viewer, viewer.debugMenu);
 			});
-		Engine.LayoutScene("0014 Debug Match Viewer", () => Find<DebugMatchViewer>().popupListMatchIndex.items = new List<string> { "0", "1", "2" });
+		Engine.LayoutScene("0014 Debug Match Viewer", () =>
+		{
+			Find<DebugMatchViewer>().popupListMatchIndex.items = new List<string> { "0", "1", "2" };
+			Button("Button Play", Find<DebugMatchViewer>(), Find<DebugMatchViewer>().endPrepare);
+		});
+	}
+
+	// A match result popup's Accept button, the tween its code finds by path.
+	static UIPlayTween Accept(Component popup, string content)
+	{
+		return popup.transform.Find(content + "/Button Accept").GetComponent<UIPlayTween>();
 	}
 }

@@ -22,6 +22,20 @@ public static partial class Program
 			cityLock.blockActive = cities.AddComponent<QuestPopupChangeCity>().container.gameObject;
 			EventDelegate.Set(screen.popupInfo.popupFlightAnimation.onFinished, screen.popupInfo.hide);
 			Match(screen.menuMatch);
+			// each of the screen's popups closes; the challenge confirmation's yes starts the challenge; a tap on the cutscene
+			// moves its text on
+			QuestPopupConfirmation popups = screen.popupConfirmation;
+			foreach (Component popup in new Component[] { popups.popupChangeCity.transform, popups.popupChallengeConfirmation.transform,
+				popups.popupEnergyFailed.transform, popups.popupQuestExpired.transform, popups.popupReward })
+				Button("Button Close", popup, popups.hide);
+			Button("Button Yes", popups.popupChallengeConfirmation.transform, screen.doChallenge);
+			Cutscene(popups.popupCutscene);
 		});
+	}
+
+	// A cutscene popup as its scene holds it: a tap on it moves its text on.
+	static void Cutscene(QuestPopupCutscene cutscene)
+	{
+		EventDelegate.Set(cutscene.gameObject.AddComponent<UIButton>().onClick, cutscene.skipText);
 	}
 }

@@ -74,11 +74,60 @@ public static partial class Program
 			DailyRewardPopup daily = go.GetComponent<DailyRewardPopup>();
 			daily.contentList[0].transform.parent = daily.contentContainer;
 			daily.contentList[0].transform.localPosition = new Vector3(-315, 142, 0);
+			// its start button starts and stops the cycle, the highlight's tween shows the reward, the reward's close ends it
+			EventDelegate.Set(daily.actionButton.onClick, daily.action);
+			EventDelegate.Set(daily.animHighlight.onFinished, daily.confirm);
+			Button("Button Close", daily.popupConfirm.transform, daily.hide);
+		});
+		Engine.LayoutPrefab(ConstPrefab.HOME_DAILY_SALARY, go =>
+		{
+			ClosedByItself(go);
+			Button("Button Close", go.transform, go.GetComponent<DailySalaryPopup>().hide);
+		});
+
+		// each popup's close: a plain button calling the popup's own close
+		Engine.LayoutPrefab(ConstPrefab.LEVEL_UP, go => Button("Button Close", go.transform, go.GetComponent<LevelUpPopup>().hide));
+		Engine.LayoutPrefab(ConstPrefab.FEATURE_UNLOCK, go => Button("Button Close", go.transform, go.GetComponent<UnlockPopup>().hide));
+		Engine.LayoutPrefab(ConstPrefab.NEWSPAPER, go => Button("Button Close", go.transform, go.GetComponent<NewspaperPopup>().hide));
+		Engine.LayoutPrefab(ConstPrefab.FAME_LEVEL_UP, go => Button("Button Close", go.transform, go.GetComponent<PopupFameLevelUp>().hide));
+		Engine.LayoutPrefab(ConstPrefab.SIDEJOB_RESULT, go => Button("Button Close", go.transform, go.GetComponent<PopupSidejob>().hide));
+
+		// the regeneration popup: the intro's yes regenerates, the rewards' close closes the popup
+		Engine.LayoutPrefab(ConstPrefab.REGENERATION, go =>
+		{
+			RegenerationPopup regeneration = go.GetComponent<RegenerationPopup>();
+			Button("Button Yes", regeneration.introPopup, regeneration.introPopup.doRegeneration);
+			Button("Button Close", regeneration.rewardsPopup, regeneration.hide);
+		});
+
+		// the recovery popup's buy button refills what it shows
+		Engine.LayoutPrefab(ConstPrefab.HOME_RECOVERY, go =>
+		{
+			PopupRecovery recovery = go.GetComponent<PopupRecovery>();
+			EventDelegate.Set(recovery.popupRecoverEnergy.btnBuy.onClick, recovery.doRefillEnergy);
+			EventDelegate.Set(recovery.popupRecoverCondition.btnBuy.onClick, recovery.doRefillCondition);
+		});
+
+		// the general confirmation: its OK and Cancel (the callers add their callbacks to them) close it by its PopupDestroy
+		Engine.LayoutPrefab(ConstPrefab.CONFIRMATION, go =>
+		{
+			GeneralPopupConfirmation popup = go.GetComponent<GeneralPopupConfirmation>();
+			PopupDestroy destroy = go.AddComponent<PopupDestroy>();
+			ClosedByItself(go);
+			foreach (Transform button in new[] { popup.containerAccept.transform.Find("Button OK"),
+				popup.containerAcceptCancel.transform.Find("Button OK"), popup.containerAcceptCancel.transform.Find("Button Cancel") })
+				EventDelegate.Set(button.GetComponent<UIButton>().onClick, destroy.Hide);
 		});
 
 		// the todo list's blocks are one toggle group; its hotlink goes to the picked block's screen
 		Engine.LayoutPrefab(ConstPrefab.TODO_CONTENT, go => go.GetComponent<UIToggle>().group = 7);
-		Engine.LayoutPrefab(ConstPrefab.TODO, go => EventDelegate.Set(go.GetComponent<TodoPopup>().buttonHotlink.onClick, go.GetComponent<TodoPopup>().go));
+		Engine.LayoutPrefab(ConstPrefab.TODO, go =>
+		{
+			EventDelegate.Set(go.GetComponent<TodoPopup>().buttonHotlink.onClick, go.GetComponent<TodoPopup>().go);
+			// its close (the closing tween's button) closes it by its PopupDestroy when the tween ends
+			EventDelegate.Set(go.GetComponent<TodoPopup>().tweenClose.onFinished, go.AddComponent<PopupDestroy>().Hide);
+			ClosedByItself(go);
+		});
 
 		// the mail popup: the row template in the list's container (a button holding the subject, the content's
 		// first line and the unread mark), the shown mail's labels and its delete button in the detail menu
@@ -93,6 +142,7 @@ public static partial class Program
 			new GameObject("Sprite Unread").AddComponent<UISprite>().transform.parent = mail.blockMail.transform;
 			foreach (Component part in new Component[] { mail.labelSubject, mail.labelContent, mail.btnDelete })
 				part.transform.parent = mail.menuDetail.transform;
+			Button("Button Close", go.transform, go.GetComponent<PopupDestroy>().Hide);
 		});
 
 		// the options popup: a tab (toggle) for each of its menus, the options menu first
@@ -107,6 +157,7 @@ public static partial class Program
 				toggle.onChange.Add(new EventDelegate(options.onToggleChange));
 			}
 			options.listToggles[0].value = true;
+			Button("Button Close", go.transform, options.close);
 		});
 		Engine.SetSlots(typeof(PopupOptionsMain), "listToggles", 3);
 
@@ -118,6 +169,7 @@ public static partial class Program
 			ChangeHelpMenu button = go.GetComponent<ChangeHelpMenu>();
 			button.changeToSubMenu = Drop(button, button.changeToSubMenu, null);
 			button.subMenuMain = Drop(button, button.subMenuMain, null);
+			EventDelegate.Set(go.AddComponent<UIButton>().onClick, button.Go);
 		});
 		Engine.LayoutPrefab(ConstPrefab.HELP, go =>
 		{
@@ -136,6 +188,7 @@ public static partial class Program
 				menu = next;
 			}
 			menu.subMenuNext = Drop(menu, menu.subMenuNext, null);
+			Button("Button Close", go.transform, help.close);
 		});
 	}
 
@@ -147,6 +200,15 @@ public static partial class Program
 		item.prevSubMenu = Drop(item, item.prevSubMenu, prev);
 		menu.subMenuMain = Drop(menu, menu.subMenuMain, header);
 		return item;
+	}
+
+	// A button the code names no field for, laid out under its parent: its tap calls the method.
+	static UIButton Button(string name, Component parent, EventDelegate.Callback method)
+	{
+		UIButton button = new GameObject(name).AddComponent<UIButton>();
+		button.transform.parent = parent.transform;
+		EventDelegate.Set(button.onClick, method);
+		return button;
 	}
 
 	static string HelpTopic(string page, int level)

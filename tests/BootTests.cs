@@ -35,10 +35,10 @@ public class BootTests : IDisposable
 
 	static void Click(Component widget) { UICamera.Notify(widget.gameObject, "OnClick", null); }
 
-	// taps the cutscene's text on (the method its tap names) until the next scene loads
+	// taps the cutscene's text on until the next scene loads
 	void TapThrough(IntroCutsceneControl cutscene, string next)
 	{
-		host.Wait(() => { if (Application.loadedLevelName == ConstScene.INTRO_CUTSCENE) cutscene.popupCutscene.skipText(); return Application.loadedLevelName == next; });
+		host.Wait(() => { if (Application.loadedLevelName == ConstScene.INTRO_CUTSCENE) Click(cutscene.popupCutscene); return Application.loadedLevelName == next; });
 	}
 
 	// start on the login screen, the intro comic, then a name on the registration screen
@@ -69,10 +69,11 @@ public class BootTests : IDisposable
 		UIPlayTween accept = match.popupPerformance.transform.Find("Content Performance Rewards/Button Accept").GetComponent<UIPlayTween>();
 		UIPlayTween bonus = match.popupWinBonus.transform.Find("Content Match Rewards/Button Accept").GetComponent<UIPlayTween>();
 		Time.timeScale = 100;
-		host.Wait(() => accept.onFinished.Count > 0);
+		host.Wait(() => match.popupPerformance.gameObject.activeSelf);
 		Time.timeScale = 1;
 		Click(accept);
-		if (bonus.onFinished.Count > 0) Click(bonus);
+		Assert.False(match.popupPerformance.gameObject.activeSelf);
+		if (match.popupWinBonus.gameObject.activeSelf) Click(bonus);
 		TapThrough(Reach<IntroCutsceneControl>(ConstScene.INTRO_CUTSCENE), ConstScene.HOME);
 		return Reach<HomeScreen>(ConstScene.HOME);
 	}

@@ -134,7 +134,7 @@ public class CardEquipmentScreenTests : IDisposable
 		Assert.Same(card, screen.detailMenu.getSelectedCard());
 		Click(screen.detailMenu.sellButton.gameObject);
 		Assert.Equal(UtilTextFormat.FormatNumber(cash - User.cash), screen.popupConfirmation.popupSell.sellPriceLabel.text);
-		screen.popupConfirmation.popupSell.sellCards();
+		Click(screen.popupConfirmation.popupSell.transform.Find("Button Sell").gameObject);
 		host.Wait(() => Stored["cards"]["cards"].Count() == 3);
 
 		Assert.DoesNotContain(card, User.cards);

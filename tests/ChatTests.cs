@@ -12,6 +12,16 @@ public class ChatTests : IDisposable
 
 	public void Dispose() { host.Dispose(); }
 
+	static void Click(GameObject widget) { UICamera.Notify(widget, "OnClick", null); }
+
+	// types a message and taps send, once the send button has followed the room's connection (a frame)
+	static void Send(CompactMenuChat chat, string text)
+	{
+		chat.textInput.value = text;
+		Engine.Tick();
+		Click(chat.sendButton.gameObject);
+	}
+
 	string Member(string name, string club)
 	{
 		return (string)host.Server.Chat.Handle("connect", new JObject { ["name"] = name, ["generation"] = "1", ["club"] = club })["member"];
@@ -32,20 +42,18 @@ public class ChatTests : IDisposable
 		Application.LoadLevel(ConstScene.SPLASH);
 		host.Wait(() => Application.loadedLevelName == ConstScene.HOME && !GeneralTransition.GetInstance().gameObject.activeSelf);
 		CompactMenu menu = UnityEngine.Object.FindObjectOfType<CompactMenu>();
-		menu.toggleChat();
+		Click(menu.btnChat);
 		CompactMenuChat chat = menu.containerChat;
 		host.Wait(() => chat.chatReconnectGlobal.activeSelf);
-		chat.reconnect();
+		Click(chat.chatReconnectGlobal);
 		host.Wait(() => ChatServer.GetInstance().isClubConnected());
 		UserSelf user = UserSelf.GetInstance();
 		string mate = Member("Mate", user.clubDetails.clubID), rival = Member("Rival", "CLUB_OTHER");
 
-		chat.textInput.value = "Hello all";
-		chat.sendChat();
+		Send(chat, "Hello all");
 		host.Wait(() => Shows(chat, "contentListGlobal", user.getFullName(), "Hello all"));
-		chat.showClub();
-		chat.textInput.value = "Hello club";
-		chat.sendChat();
+		Click(chat.transform.Find("Button Club").gameObject);
+		Send(chat, "Hello club");
 		host.Wait(() => Shows(chat, "contentListClub", user.getFullName(), "Hello club"));
 		host.Server.Chat.Handle("send", new JObject { ["member"] = mate, ["room"] = "club", ["message"] = "Hi back" });
 		host.Wait(() => Shows(chat, "contentListClub", "Mate", "Hi back"));

@@ -126,10 +126,9 @@ public class JobTests : IDisposable
 		host.LoadUserData();
 		int max = SystemConfig.GetInstance().config.confEnergy.max;
 		int gold = User.gold - (max - User.energy) * SystemConfig.GetInstance().config.confEnergy.costRefill;
-		PopupRecovery popup = new GameObject("Popup Recovery").AddComponent<PopupRecovery>();
-		popup.setActionType(PopupRecovery.RecoverType.REFILL_ENERGY, () => { });
+		PopupRecovery.ShowPopupRefill(PopupRecovery.RecoverType.REFILL_ENERGY, () => { });
 
-		popup.doRefillEnergy();
+		UICamera.Notify(UnityEngine.Object.FindObjectOfType<PopupRecovery>().popupRecoverEnergy.btnBuy.gameObject, "OnClick", null);
 
 		HeldBeforeAndAfterReload(() =>
 		{

@@ -58,6 +58,7 @@ public class ListPickTests : IDisposable
 		Click(job.actionButton);
 		GeneralPopupConfirmation popup = UnityEngine.Object.FindObjectOfType<GeneralPopupConfirmation>();
 		Click(popup.containerAcceptCancel.transform.Find("Button OK"));
+		Click(popup.containerAcceptCancel.transform.Find("Button OK"));
 		host.Wait(() => User.activejobs.Count == 1);
 
 		Assert.Equal("SJB02", (string)host.Server.Store.UserById(User.userID)["quests"]["activejobs"].Single()["code"]);

@@ -73,11 +73,11 @@ public class PopupTests : IDisposable
 		ChangeHelpMenu club = page.GetComponentInChildren<ChangeHelpMenu>();
 		Assert.Equal("Club", club.transform.Find("Label Help").GetComponent<UILabel>().text);
 		Engine.Tick();
-		club.Go();
+		Click(club);
 
 		Assert.Equal(new[] { "Help", "Help - Career", "Help - Club" }, help.subMenuMain.indicatorLabels.Where(l => l.gameObject.activeSelf).Select(l => l.text));
 		Assert.Equal("", errors.ToString());
-		help.close();
+		Click(help.transform.Find("Button Close"));
 		Engine.Tick();
 		Assert.True(SubMenuMain.GetThis() == null);
 	}
@@ -87,14 +87,17 @@ public class PopupTests : IDisposable
 	{
 		Home();
 		Assert.Single(Opened<PopupDestroy>().gameObject.GetComponents<PopupDestroy>());
-		HomeFooterContent footer = Opened<HomeFooterContent>();
-		footer.showPopupTodo();
+		HomeFooterContent footer = UnityEngine.Object.FindObjectOfType<HomeScreen>().footer.getFooterContent<HomeFooterContent>(0);
+		Click(footer.transform.Find("Button Todo"));
 		TodoPopup todo = Opened<TodoPopup>();
 		Assert.Equal(new[] { "0000 ToDo - Header Routine", "0000 ToDo - Header Match", "0000 ToDo - Header Quest" },
 			new[] { todo.labelRoutine.text, todo.labelMatch.text, todo.labelQuest.text });
+		Click(todo.tweenClose);
+		Engine.Tick();
+		Assert.Null(GameObject.Find("Popup General - Todo List(Clone)"));
 
 		// the seed's two mails, unread; reading one clears its mark, reading both the footer's notice
-		footer.showPopupMail();
+		Click(footer.transform.Find("Button Mail"));
 		PopupMail mail = Opened<PopupMail>();
 		Assert.Equal(new[] { "Welcome", "Training tips" }, MailRows(mail).Select(r => r.transform.Find("Label Subject").GetComponent<UILabel>().text));
 		Click(MailRows(mail)[0]);
@@ -110,11 +113,11 @@ public class PopupTests : IDisposable
 		Click(mail.btnDelete);
 		Engine.Tick();
 		Assert.Equal(new[] { "Welcome" }, MailRows(mail).Select(r => r.transform.Find("Label Subject").GetComponent<UILabel>().text));
-		mail.GetComponents<PopupDestroy>().Single().Hide();
+		Click(mail.transform.Find("Button Close"));
 		Engine.Tick();
 		Assert.Null(GameObject.Find("Popup Mail(Clone)"));
 		MailGetter.Destroy();
-		footer.showPopupMail();
+		Click(footer.transform.Find("Button Mail"));
 		mail = Opened<PopupMail>();
 		host.Wait(() => MailRows(mail).Length > 0);
 		Assert.Equal(new[] { "Welcome" }, MailRows(mail).Select(r => r.transform.Find("Label Subject").GetComponent<UILabel>().text));

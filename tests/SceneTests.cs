@@ -59,11 +59,11 @@ public class SceneTests : IDisposable
 		Click(navi.btnOption);
 		Click(navi.btnHelp);
 		CompactMenu compact = UnityEngine.Object.FindObjectOfType<CompactMenu>();
-		compact.toggleProfile();
+		UICamera.Notify(compact.btnProfile, "OnClick", null);
 		UILabel lastStat = compact.containerProfile.statsList[11].transform.Find("Label Stats Title").GetComponent<UILabel>();
 		Assert.Equal(BaseStats.StatString[11].ToUpper(), lastStat.text);
-		compact.toggleChat();
-		compact.toggleChat();
+		UICamera.Notify(compact.btnChat, "OnClick", null);
+		UICamera.Notify(compact.btnChat, "OnClick", null);
 		Frames(3);
 
 		Assert.Equal("0201 Menu - MATCH", home.pageTitleLabel.text);

@@ -114,7 +114,7 @@ public class ScreenTests : IDisposable
 		ChallengeMenuMatch match = screen.menuMatch;
 		UIButton action = match.actionButtonList[0].GetComponent<UIButton>();
 		foreach (WellFired.USSequencer sequence in match.dataHolder.animationSequence) sequence.PlaybackRate = 100;
-		screen.doChallenge();
+		Click(screen.popupConfirmation.popupChallengeConfirmation.transform.Find("Button Yes"));
 		while (match.gameObject.activeSelf)
 		{
 			host.Wait(() => action.enabled || !match.gameObject.activeSelf);
