@@ -53,7 +53,7 @@ public class ServerAnswerTests : IDisposable
 		host.Wait(() => Application.loadedLevelName == ConstScene.LOADING);
 		host.Wait(() => Application.loadedLevelName == "0014 Debug Match Viewer");
 		Engine.Tick();
-		UnityEngine.Object.FindObjectOfType<DebugMatchViewer>().endPrepare();
+		UICamera.Notify(UnityEngine.Object.FindObjectOfType<DebugMatchViewer>().transform.Find("Button Play").gameObject, "OnClick", null);
 		host.Wait(() => Application.loadedLevelName == "0015 Custom Match Viewer");
 		MatchController match = UnityEngine.Object.FindObjectOfType<MatchController>();
 		host.Wait(() => !match.loadingObject.activeSelf);
