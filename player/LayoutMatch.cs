@@ -28,8 +28,9 @@ public static partial class Program
 			});
 		Engine.LayoutScene("0014 Debug Match Viewer", () =>
 		{
-			Find<DebugMatchViewer>().popupListMatchIndex.items = new List<string> { "0", "1", "2" };
-			Button("Button Play", Find<DebugMatchViewer>(), Find<DebugMatchViewer>().endPrepare);
+			DebugMatchViewer viewer = Find<DebugMatchViewer>();
+			viewer.popupListMatchIndex.items = new List<string> { "0", "1", "2" };
+			Button("Button Play", viewer, viewer.endPrepare);
 		});
 	}
 
