@@ -46,7 +46,7 @@ public static partial class Program
 		return item;
 	}
 
-	// A button the scene lays out under a widget of its own, its tap calling the target.
+	// A button the scene or prefab lays out under a widget of its own (one the code names no field for), its tap calling the target.
 	static void Button(Component parent, string name, EventDelegate.Callback onClick)
 	{
 		UIButton button = new GameObject("Button " + name).AddComponent<UIButton>();

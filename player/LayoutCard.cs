@@ -47,6 +47,8 @@ public static partial class Program
 			Lock(detail.evolveLock, ConstFeature.FeatureID.CARD_EVOLVE, detail.evolveButton);
 			EventDelegate.Set(detail.sellButton.onClick, screen.sellCardFromDetail);
 			EventDelegate.Set(main.sellToggle.onChange, main.onToggleSell);
+			Button(main.cardInventory, "Sort", main.cardInventory.toggleSort);
+			Button(screen.popupConfirmation.popupSell, "Sell", screen.popupConfirmation.popupSell.sellCards);
 		});
 	}
 }

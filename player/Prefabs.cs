@@ -74,19 +74,63 @@ public static partial class Program
 			DailyRewardPopup daily = go.GetComponent<DailyRewardPopup>();
 			daily.contentList[0].transform.parent = daily.contentContainer;
 			daily.contentList[0].transform.localPosition = new Vector3(-315, 142, 0);
+			// its start button starts and stops the cycle, the highlight's tween shows the reward, the reward's close ends it
+			EventDelegate.Set(daily.actionButton.onClick, daily.action);
+			EventDelegate.Set(daily.animHighlight.onFinished, daily.confirm);
+			Button(daily.popupConfirm.transform, "Close", daily.hide);
+		});
+		Engine.LayoutPrefab(ConstPrefab.HOME_DAILY_SALARY, go =>
+		{
+			ClosedByItself(go);
+			Button(go.transform, "Close", go.GetComponent<DailySalaryPopup>().hide);
+		});
+
+		// each popup's close: a plain button calling the popup's own close
+		Engine.LayoutPrefab(ConstPrefab.LEVEL_UP, go => Button(go.transform, "Close", go.GetComponent<LevelUpPopup>().hide));
+		Engine.LayoutPrefab(ConstPrefab.FEATURE_UNLOCK, go => Button(go.transform, "Close", go.GetComponent<UnlockPopup>().hide));
+		Engine.LayoutPrefab(ConstPrefab.NEWSPAPER, go => Button(go.transform, "Close", go.GetComponent<NewspaperPopup>().hide));
+		Engine.LayoutPrefab(ConstPrefab.FAME_LEVEL_UP, go => Button(go.transform, "Close", go.GetComponent<PopupFameLevelUp>().hide));
+		Engine.LayoutPrefab(ConstPrefab.SIDEJOB_RESULT, go => Button(go.transform, "Close", go.GetComponent<PopupSidejob>().hide));
+
+		// the regeneration popup: the intro's yes regenerates, the rewards' close closes the popup
+		Engine.LayoutPrefab(ConstPrefab.REGENERATION, go =>
+		{
+			RegenerationPopup regeneration = go.GetComponent<RegenerationPopup>();
+			Button(regeneration.introPopup, "Yes", regeneration.introPopup.doRegeneration);
+			Button(regeneration.rewardsPopup, "Close", regeneration.hide);
+		});
+
+		// the recovery popup's buy button refills what it shows
+		Engine.LayoutPrefab(ConstPrefab.HOME_RECOVERY, go =>
+		{
+			PopupRecovery recovery = go.GetComponent<PopupRecovery>();
+			EventDelegate.Set(recovery.popupRecoverEnergy.btnBuy.onClick, recovery.doRefillEnergy);
+			EventDelegate.Set(recovery.popupRecoverCondition.btnBuy.onClick, recovery.doRefillCondition);
+		});
+
+		// the general confirmation: its OK and Cancel (the callers add their callbacks to them) close it by its PopupDestroy
+		Engine.LayoutPrefab(ConstPrefab.CONFIRMATION, go =>
+		{
+			GeneralPopupConfirmation popup = go.GetComponent<GeneralPopupConfirmation>();
+			PopupDestroy destroy = go.AddComponent<PopupDestroy>();
+			ClosedByItself(go);
+			foreach (Transform button in new[] { popup.containerAccept.transform.Find("Button OK"),
+				popup.containerAcceptCancel.transform.Find("Button OK"), popup.containerAcceptCancel.transform.Find("Button Cancel") })
+				EventDelegate.Set(button.GetComponent<UIButton>().onClick, destroy.Hide);
 		});
 
 		// the contract invite's button goes to the contract screen
-		Engine.LayoutPrefab(ConstPrefab.CONTRACT_INVITE, go =>
-		{
-			UIButton button = new GameObject("Button Contract").AddComponent<UIButton>();
-			button.transform.parent = go.transform;
-			EventDelegate.Set(button.onClick, go.GetComponent<PopupContractInvite>().hide);
-		});
+		Engine.LayoutPrefab(ConstPrefab.CONTRACT_INVITE, go => Button(go.transform, "Contract", go.GetComponent<PopupContractInvite>().hide));
 
 		// the todo list's blocks are one toggle group; its hotlink goes to the picked block's screen
 		Engine.LayoutPrefab(ConstPrefab.TODO_CONTENT, go => go.GetComponent<UIToggle>().group = 7);
-		Engine.LayoutPrefab(ConstPrefab.TODO, go => EventDelegate.Set(go.GetComponent<TodoPopup>().buttonHotlink.onClick, go.GetComponent<TodoPopup>().go));
+		Engine.LayoutPrefab(ConstPrefab.TODO, go =>
+		{
+			EventDelegate.Set(go.GetComponent<TodoPopup>().buttonHotlink.onClick, go.GetComponent<TodoPopup>().go);
+			// its close (the closing tween's button) closes it by its PopupDestroy when the tween ends
+			EventDelegate.Set(go.GetComponent<TodoPopup>().tweenClose.onFinished, go.AddComponent<PopupDestroy>().Hide);
+			ClosedByItself(go);
+		});
 
 		// the mail popup: the row template in the list's container (a button holding the subject, the content's
 		// first line and the unread mark), the shown mail's labels and its delete button in the detail menu
@@ -101,6 +145,7 @@ public static partial class Program
 			new GameObject("Sprite Unread").AddComponent<UISprite>().transform.parent = mail.blockMail.transform;
 			foreach (Component part in new Component[] { mail.labelSubject, mail.labelContent, mail.btnDelete })
 				part.transform.parent = mail.menuDetail.transform;
+			Button(go.transform, "Close", go.GetComponent<PopupDestroy>().Hide);
 		});
 
 		// the options popup: a tab (toggle) for each of its menus, the options menu first
@@ -115,6 +160,7 @@ public static partial class Program
 				toggle.onChange.Add(new EventDelegate(options.onToggleChange));
 			}
 			options.listToggles[0].value = true;
+			Button(go.transform, "Close", options.close);
 		});
 		Engine.SetSlots(typeof(PopupOptionsMain), "listToggles", 3);
 
@@ -126,6 +172,7 @@ public static partial class Program
 			ChangeHelpMenu button = go.GetComponent<ChangeHelpMenu>();
 			button.changeToSubMenu = Drop(button, button.changeToSubMenu, null);
 			button.subMenuMain = Drop(button, button.subMenuMain, null);
+			EventDelegate.Set(go.AddComponent<UIButton>().onClick, button.Go);
 		});
 		Engine.LayoutPrefab(ConstPrefab.HELP, go =>
 		{
@@ -144,6 +191,7 @@ public static partial class Program
 				menu = next;
 			}
 			menu.subMenuNext = Drop(menu, menu.subMenuNext, null);
+			Button(go.transform, "Close", help.close);
 		});
 	}
 
