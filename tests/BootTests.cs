@@ -145,14 +145,22 @@ public class BootTests : IDisposable
 		Assert.Equal((string)user["account"]["guid"], UserPersistence.GetGUID());
 	}
 
-	// a player who has not signed yet: home's contract invite opens the contract screen, where an offer picked and signed is his club
+	// a first start with no club: home's start popups tapped closed (the daily reward drawn), the contract invite opens
+	// the contract screen, where an offer picked and signed is his club
 	[Fact]
 	public void Boot_FreeAgentSignsAClubFromHomesContractInvite()
 	{
-		host.ReturningUser(false);
-		Boot();
+		FirstStart("Rui", "Costa");
 		PopupContractInvite invite = null;
-		host.Wait(() => (invite = UnityEngine.Object.FindObjectOfType<PopupContractInvite>()) != null);
+		host.Wait(() =>
+		{
+			DailyRewardPopup daily = UnityEngine.Object.FindObjectOfType<DailyRewardPopup>();
+			if (daily != null && daily.actionButton.isEnabled) Click(daily.actionButton);
+			foreach (UIButton close in UnityEngine.Object.FindObjectsOfType<UIButton>().Where(b => b.name == "Button Close" && b.gameObject.activeInHierarchy))
+				Click(close);
+			return (invite = UnityEngine.Object.FindObjectOfType<PopupContractInvite>()) != null;
+		});
+		Assert.Null(UnityEngine.Object.FindObjectOfType<DailyRewardPopup>());
 		Click(invite.transform.Find("Button Contract"));
 		ContractScreen contract = Reach<ContractScreen>(ConstScene.CONTRACT);
 		host.Wait(() => contract.menuOffer.nameLabels[0].text != "");

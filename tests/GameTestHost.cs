@@ -9,8 +9,8 @@ using Xunit;
 //                            the player's scene and prefab tables, temp persistentDataPath, a MainLoader; with login, a new user (LoginCreateNewUser) and the
 //                            loading scene's system tables and user data (LoadingScreen, sent on by DebugRedirect)
 //   Server / Loader / DataPath  the server stand-in, the MainLoader (popup widgets), the temp data folder
-//   ReturningUser(club)      a user of this device who has played the intro (a start from the splash goes home), in the
-//                            seed club unless club is false (a free agent)
+//   ReturningUser()          a user of this device who has played the intro (a start from the splash goes home), in the
+//                            seed club
 //   Wait(done)               runs frames until done, fails after 10 s
 //   Load<T>(scene)           loads a scene, runs its first frames, returns its T
 //   Call(send)               sends a request through a handler with a callback, returns the data the callback got
@@ -51,13 +51,13 @@ public sealed class GameTestHost : IDisposable
 	}
 
 	// A user of this device who has played the intro, so that a start from the splash logs in and goes home.
-	public void ReturningUser(bool club = true)
+	public void ReturningUser()
 	{
 		string error = null;
 		LoginRequestHandler.LoginCreateNewUser((type, data, err) => error = err);
 		Wait(() => error != null);
 		Server.Store.UserById(UserPersistence.GetUserID())["account"]["intro_phase"] = UtilTutorial.PHASE_HOME;
-		if (club) JoinSeedClub();
+		JoinSeedClub();
 	}
 
 	// The login's and ReturningUser's user signed to the seed club on the server (a new user starts as a free agent).
