@@ -62,9 +62,8 @@ public static partial class Program
 		Engine.RegisterPrefab(ConstPrefab.GENERATE_TRANSFER_CODE, typeof(PopupGenerateTransferCode));
 		Engine.RegisterPrefab(ConstPrefab.INPUT_TRANSFER_CODE, typeof(PopupInputTransferCode));
 
-		// a popup closed by its PopupDestroy closes itself (the mail popup too, below)
-		foreach (string path in new[] { ConstPrefab.HOME_DAILY_LOGIN, ConstPrefab.HOME_DAILY_SALARY, ConstPrefab.HOME_TUTORIAL })
-			Engine.LayoutPrefab(path, go => ClosedByItself(go));
+		// a popup closed by its PopupDestroy closes itself (the daily popups and the mail popup too, below)
+		Engine.LayoutPrefab(ConstPrefab.HOME_TUTORIAL, go => ClosedByItself(go));
 
 		// the daily login popup lays out its first reward block, the one the others are cloned from, in the list's container
 		Engine.SetSlots(typeof(DailyRewardPopup), "contentList", 1);
