@@ -95,6 +95,13 @@ public static partial class Program
 		Engine.LayoutScene(ConstScene.CONSUMABLES, () => Ways(Find<GoodsScreen>().footer, null));
 		Engine.LayoutScene(ConstScene.SHOP_EQUIP, () => Ways(Find<ShopEquipmentScreen>().footer, null));
 		Engine.LayoutScene(ConstScene.PREMIUM, () => Ways(Find<PremiumScreen>().footer, null));
+		Engine.LayoutScene(ConstScene.PRESS_CONFERENCE, () => Ways(Find<GeneralFooter>(), null));
+		// the preview's back goes where the screen goes back: the previous scene, else home
+		Engine.LayoutScene(ConstScene.PREVIEW, () =>
+		{
+			Ways(Find<GeneralFooter>(), null);
+			EventDelegate.Set(Find<GeneralFooter>().backObject.GetComponent<UIButton>().onClick, Find<PreviewScreen>().goBack);
+		});
 		LayoutClub();
 		LayoutHome();
 		LayoutSplash();

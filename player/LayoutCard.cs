@@ -48,7 +48,11 @@ public static partial class Program
 			EventDelegate.Set(detail.sellButton.onClick, screen.sellCardFromDetail);
 			EventDelegate.Set(main.sellToggle.onChange, main.onToggleSell);
 			Button(main.cardInventory, "Sort", main.cardInventory.toggleSort);
-			Button(screen.popupConfirmation.popupSell, "Sell", screen.popupConfirmation.popupSell.sellCards);
+			// the confirmation's popups each close it; the sell popup's sell closes it after the sale
+			SkillCardPopupConfirmation popups = screen.popupConfirmation;
+			Button(popups.popupSell, "Sell", () => { popups.popupSell.sellCards(); popups.hide(); });
+			foreach (Component popup in new Component[] { popups.popupSell, popups.popupInvalidCapacity, popups.popupConfirmExpand, popups.popupExpandSuccess })
+				Button(popup, "Close", popups.hide);
 		});
 	}
 }

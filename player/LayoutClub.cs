@@ -36,11 +36,13 @@ public static partial class Program
 			s.submenuExtendInfo.subMenus = new System.Collections.Generic.List<SubMenuItem> { main, fixture, office, trophy, season, number };
 			s.submenuExtendFormation.subMenus = new System.Collections.Generic.List<SubMenuItem> { suggest, formation };
 			Ways(s.footer, Find<SubMenuMain>());
-			// the info block's tabs open the club's sub-menus; the main sub-menu holds the suggestion's, the prematch's,
-			// the transfer's and the raise of salary's buttons; the season's sort, its rows (each opens its player), the
-			// suggestion's formation button and the formation popup's accept
+			// the info and formation blocks' tabs open the club's sub-menus; the main sub-menu holds the suggestion's, the
+			// prematch's, the transfer's and the raise of salary's buttons; the season's sort, its rows (each opens its
+			// player), the suggestion's formation button and the formation popup's accept
 			foreach (var (name, tab) in new[] { ("Fixture", fixture), ("Office", office), ("Trophy", trophy), ("Season", season), ("Number", number) })
 				Button(s.submenuExtendInfo, name, () => ChangeSubMenu.Go(tab));
+			foreach (var (name, tab) in new[] { ("Suggest", suggest), ("Formation", formation) })
+				Button(s.submenuExtendFormation, name, () => ChangeSubMenu.Go(tab));
 			Button(s.menuMain, "Suggest", () => ChangeSubMenu.Go(suggest));
 			EventDelegate.Set(s.menuMain.prematchButton.onClick, s.menuMain.gotoPreMatch);
 			Button(s.menuMain, "Transfer", s.menuMain.gotoTransferOffer);

@@ -44,6 +44,10 @@ public static partial class Program
 			EventDelegate.Set(fuseButton.onClick, screen.menuFuseSummary.fuseEquipment);
 			EventDelegate.Set(screen.popupResult.gameObject.AddComponent<UIButton>().onClick, screen.popupResult.hide);
 			Button(screen.popupConfirmation.popupSell, "Sell", screen.popupConfirmation.popupSell.sellEquipments);
+			// the confirmation's popups each close it
+			foreach (Component popup in new Component[] { screen.popupConfirmation.popupSell, screen.popupConfirmation.popupRepair,
+				screen.popupConfirmation.popupRepairResult, fuseConfirmation })
+				Button(popup, "Close", screen.popupConfirmation.hide);
 		});
 	}
 }

@@ -64,7 +64,7 @@ public static partial class Program
 			compact.containerProfile.gameObject.SetActive(false);
 			compact.containerChat.gameObject.SetActive(false);
 			compact.colliderObj.SetActive(false);
-			// the page arrows; the footer's todo and mail buttons (on the footer content it lays out); the compact menu's
+			// the page arrows; the footer's todo, mail and spirit buttons (on the footer content it lays out); the compact menu's
 			// tabs, profile expand and chat (room tabs, send, reconnect bars); the press conference item; the header's
 			// energy and condition blocks, each opening its refill
 			EventDelegate.Set(home.buttonPrev.AddComponent<UIButton>().onClick, home.prevPage);
@@ -72,6 +72,8 @@ public static partial class Program
 			HomeFooterContent footer = home.footer.addedContent[0].AddComponent<HomeFooterContent>();
 			Button(footer, "Todo", footer.showPopupTodo);
 			Button(footer, "Mail", footer.showPopupMail);
+			HomeCurrencyExt spirit = home.footer.addedContent[0].AddComponent<HomeCurrencyExt>();
+			Button(spirit, "Spirit", spirit.OpenPopupSpirit);
 			EventDelegate.Set(compact.btnProfile.AddComponent<UIButton>().onClick, compact.toggleProfile);
 			EventDelegate.Set(compact.btnChat.AddComponent<UIButton>().onClick, compact.toggleChat);
 			Button(compact.containerProfile, "Expand", compact.showProfileExpand);

@@ -1,6 +1,7 @@
 // The first start's scenes and popups as their files hold them: the registration screen's avatar rows and start
 // positions (each a toggle group whose first toggle starts on; the avatar page starts hidden), the transfer-code
-// popups of the prefab table, the intro comic's sequences and the coach-talk moment that opens the intro cutscene.
+// popups of the prefab table, the intro comic's sequences and its skip, and the coach-talk moment that opens the intro
+// cutscene.
 using UnityEngine;
 
 public static partial class Program
@@ -27,10 +28,14 @@ public static partial class Program
 			}
 			screen.menuAvatar.SetActive(false);
 		});
+		Engine.LayoutScene(ConstScene.INTRO_COMICPANELS, () => Button(Find<IntroComicSignal>(), "Skip", Find<IntroComicSignal>().skipToEnd));
+		// the coach-talk moment's animation lies in its popup, whose skip ends it
 		Engine.LayoutScene(ConstScene.INTRO_CUTSCENE, () =>
 		{
 			IntroCutsceneControl control = Find<IntroCutsceneControl>();
 			EventDelegate.Add(control.animMoment.onFinished, control.onMomentFinished);
+			control.animMoment.transform.parent = control.popupMoment.transform;
+			Button(control.popupMoment.transform, "Skip", control.skipMoment);
 			Cutscene(control.popupCutscene);
 		});
 	}

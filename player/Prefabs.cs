@@ -1,7 +1,7 @@
 // The prefab table: the root script(s) that each prefab opened by path in src/ holds (UtilGeneral.ShowPrefab,
 // Resources.Load then Instantiate), and what else a prefab file lays out (a popup's own menus). Prefab data, as
 // Unity's prefab files would hold it; prefabs whose scripts the code adds itself, or that hold none (the quest city
-// contents, the loading popup, the reward particle, the mannequin base), are not listed.
+// contents, the reward particle, the mannequin base), are not listed.
 using UnityEngine;
 
 public static partial class Program
@@ -36,7 +36,8 @@ public static partial class Program
 		Engine.RegisterPrefab(ConstPrefab.CURRENCY_PLUS, typeof(CurrencyAnimation));
 
 		// popups
-		Engine.RegisterPrefab(ConstPrefab.CLUB_MINI, typeof(ClubMiniPopup));
+		Engine.RegisterPrefab(ConstPrefab.CLUB_MINI, typeof(ClubMiniPopup), typeof(PopupDestroy));
+		Engine.RegisterPrefab(ConstPrefab.LOADING, typeof(PopupDestroy));
 		Engine.RegisterPrefab(ConstPrefab.CONFIRMATION, typeof(GeneralPopupConfirmation));
 		Engine.RegisterPrefab(ConstPrefab.COST_NOT_ENOUGH, typeof(GeneralPopupCostNotEnough));
 		Engine.RegisterPrefab(ConstPrefab.REGENERATION, typeof(RegenerationPopup));
@@ -52,7 +53,7 @@ public static partial class Program
 		Engine.RegisterPrefab(ConstPrefab.MAIL, typeof(PopupMail), typeof(PopupDestroy));
 		Engine.RegisterPrefab(ConstPrefab.OPTION, typeof(PopupOptionsMain));
 		Engine.RegisterPrefab(ConstPrefab.PROFILE, typeof(ProfilePopup));
-		Engine.RegisterPrefab(ConstPrefab.HOME_RECOVERY, typeof(PopupRecovery));
+		Engine.RegisterPrefab(ConstPrefab.HOME_RECOVERY, typeof(PopupRecovery), typeof(PopupDestroy));
 		Engine.RegisterPrefab(ConstPrefab.ROUTINE_RESULT, typeof(PopupRoutineQuest));
 		Engine.RegisterPrefab(ConstPrefab.SHOP_RESTOCK, typeof(PopupShopRestock));
 		Engine.RegisterPrefab(ConstPrefab.SIDEJOB_RESULT, typeof(PopupSidejob));
@@ -62,8 +63,12 @@ public static partial class Program
 		Engine.RegisterPrefab(ConstPrefab.GENERATE_TRANSFER_CODE, typeof(PopupGenerateTransferCode));
 		Engine.RegisterPrefab(ConstPrefab.INPUT_TRANSFER_CODE, typeof(PopupInputTransferCode));
 
-		// a popup closed by its PopupDestroy closes itself (the daily popups and the mail popup too, below)
-		Engine.LayoutPrefab(ConstPrefab.HOME_TUTORIAL, go => ClosedByItself(go));
+		// a popup closed by its PopupDestroy closes itself by its close (the daily popups and the mail popup too, below)
+		Engine.LayoutPrefab(ConstPrefab.HOME_TUTORIAL, go => Button(go.transform, "Close", ClosedByItself(go).Hide));
+		Engine.LayoutPrefab(ConstPrefab.CLUB_MINI, go => Button(go.transform, "Close", ClosedByItself(go).Hide));
+		// the error popup's button closes it (a caller's callback takes its place)
+		Engine.LayoutPrefab(ConstPrefab.LOADING, go => EventDelegate.Set(
+			go.transform.Find("Retry Box/Container Popup/Button Confirmation").gameObject.AddComponent<UIButton>().onClick, ClosedByItself(go).Hide));
 
 		// the daily login popup lays out its first reward block, the one the others are cloned from, in the list's container
 		Engine.SetSlots(typeof(DailyRewardPopup), "contentList", 1);
@@ -73,6 +78,7 @@ public static partial class Program
 			DailyRewardPopup daily = go.GetComponent<DailyRewardPopup>();
 			daily.contentList[0].transform.parent = daily.contentContainer;
 			daily.contentList[0].transform.localPosition = new Vector3(-315, 142, 0);
+			daily.popupConfirm.SetActive(false);
 			// its start button starts and stops the cycle, the highlight's tween shows the reward, the reward's close ends it
 			EventDelegate.Set(daily.actionButton.onClick, daily.action);
 			EventDelegate.Set(daily.animHighlight.onFinished, daily.confirm);
@@ -90,6 +96,9 @@ public static partial class Program
 		Engine.LayoutPrefab(ConstPrefab.NEWSPAPER, go => Button(go.transform, "Close", go.GetComponent<NewspaperPopup>().hide));
 		Engine.LayoutPrefab(ConstPrefab.FAME_LEVEL_UP, go => Button(go.transform, "Close", go.GetComponent<PopupFameLevelUp>().hide));
 		Engine.LayoutPrefab(ConstPrefab.SIDEJOB_RESULT, go => Button(go.transform, "Close", go.GetComponent<PopupSidejob>().hide));
+		Engine.LayoutPrefab(ConstPrefab.PROFILE, go => Button(go.transform, "Close", go.GetComponent<ProfilePopup>().close));
+		Engine.LayoutPrefab(ConstPrefab.ROUTINE_RESULT, go => Button(go.transform, "Close", go.GetComponent<PopupRoutineQuest>().hide));
+		Engine.LayoutPrefab(ConstPrefab.SPIRIT_INFO, go => Button(go.transform, "Confirmation", go.GetComponent<PopupSpiritInfo>().hide));
 
 		// the regeneration popup: the intro's yes regenerates, the rewards' close closes the popup
 		Engine.LayoutPrefab(ConstPrefab.REGENERATION, go =>
@@ -99,10 +108,12 @@ public static partial class Program
 			Button(regeneration.rewardsPopup, "Close", regeneration.hide);
 		});
 
-		// the recovery popup's buy button refills what it shows
+		// the recovery popup's buy button refills what it shows; its PopupDestroy is its own, closing it by its close
 		Engine.LayoutPrefab(ConstPrefab.HOME_RECOVERY, go =>
 		{
 			PopupRecovery recovery = go.GetComponent<PopupRecovery>();
+			recovery.popupDestroy = Drop(recovery, recovery.popupDestroy, ClosedByItself(go));
+			Button(go.transform, "Close", recovery.popupDestroy.Hide);
 			EventDelegate.Set(recovery.popupRecoverEnergy.btnBuy.onClick, recovery.doRefillEnergy);
 			EventDelegate.Set(recovery.popupRecoverCondition.btnBuy.onClick, recovery.doRefillCondition);
 		});
@@ -147,11 +158,12 @@ public static partial class Program
 			Button(go.transform, "Close", go.GetComponent<PopupDestroy>().Hide);
 		});
 
-		// the options popup: a tab (toggle) for each of its menus, the options menu first
+		// the options popup: a tab (toggle) for each of its menus, the options menu first; the options menu's connect button
 		Engine.LayoutPrefab(ConstPrefab.OPTION, go =>
 		{
 			PopupOptionsMain options = go.GetComponent<PopupOptionsMain>();
-			options.menuOption.AddComponent<PopupOptionsMenuOption>();
+			PopupOptionsMenuOption menu = options.menuOption.AddComponent<PopupOptionsMenuOption>();
+			EventDelegate.Set(menu.btnConnect.AddComponent<UIButton>().onClick, menu.initConnectAuth);
 			options.menuAbout.AddComponent<PopupOptionsMenuAbout>();
 			foreach (UIToggle toggle in options.listToggles)
 			{
@@ -210,11 +222,12 @@ public static partial class Program
 	}
 
 	// A popup whose PopupDestroy closes the popup itself: the placeholder made for its popup reference is taken out.
-	static void ClosedByItself(GameObject go)
+	static PopupDestroy ClosedByItself(GameObject go)
 	{
 		PopupDestroy destroy = go.GetComponent<PopupDestroy>();
 		Drop(destroy, destroy.popup.transform, null);
 		destroy.popup = null;
+		return destroy;
 	}
 
 	// A reference the prefab file points elsewhere: the blank placeholder made for it is taken out of the prefab.

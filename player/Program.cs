@@ -49,8 +49,8 @@ public static partial class Program
 		Engine.RegisterScene(ConstScene.CLUB, typeof(ClubScreen));
 		Engine.RegisterScene(ConstScene.MATCH, typeof(MatchController));
 		Engine.RegisterScene(ConstScene.COMPETITION, typeof(CompetitionScreen));
-		Engine.RegisterScene(ConstScene.PREVIEW, typeof(PreviewScreen));
-		Engine.RegisterScene(ConstScene.PRESS_CONFERENCE, typeof(PressConferenceScreen));
+		Engine.RegisterScene(ConstScene.PREVIEW, typeof(PreviewScreen), typeof(GeneralFooter));
+		Engine.RegisterScene(ConstScene.PRESS_CONFERENCE, typeof(PressConferenceScreen), typeof(GeneralFooter));
 		Engine.RegisterScene(ConstScene.QUEST, typeof(QuestScreen));
 		Engine.RegisterScene(ConstScene.TRAINING, typeof(TrainingScreen));
 		Engine.RegisterScene(ConstScene.CHALLENGE, typeof(ChallengeScreen), typeof(ChallengeCompactProfile));

@@ -129,7 +129,7 @@ public class PreviewScreen : MonoBehaviour
 		}
 	}
 
-	private void goBack()
+	public void goBack()
 	{
 		if (!SceneManager.GetInstance().gotoPreviousScene())
 		{

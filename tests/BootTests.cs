@@ -155,7 +155,11 @@ public class BootTests : IDisposable
 		host.Wait(() =>
 		{
 			DailyRewardPopup daily = UnityEngine.Object.FindObjectOfType<DailyRewardPopup>();
-			if (daily != null && daily.actionButton.isEnabled) Click(daily.actionButton);
+			if (daily != null && daily.actionButton.isEnabled)
+			{
+				Assert.False(daily.popupConfirm.activeSelf);
+				Click(daily.actionButton);
+			}
 			foreach (UIButton close in UnityEngine.Object.FindObjectsOfType<UIButton>().Where(b => b.name == "Button Close" && b.gameObject.activeInHierarchy))
 				Click(close);
 			return (invite = UnityEngine.Object.FindObjectOfType<PopupContractInvite>()) != null;

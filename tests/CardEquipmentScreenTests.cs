@@ -136,6 +136,7 @@ public class CardEquipmentScreenTests : IDisposable
 		Assert.Equal(UtilTextFormat.FormatNumber(cash - User.cash), screen.popupConfirmation.popupSell.sellPriceLabel.text);
 		Click(screen.popupConfirmation.popupSell.transform.Find("Button Sell").gameObject);
 		host.Wait(() => Stored["cards"]["cards"].Count() == 3);
+		Assert.False(screen.popupConfirmation.gameObject.activeSelf);
 
 		Assert.DoesNotContain(card, User.cards);
 		ClientHoldsTheServersCards();
@@ -165,6 +166,8 @@ public class CardEquipmentScreenTests : IDisposable
 		Assert.Equal((int)stored["max_durr"], User.equipments["head"][0].durability);
 		Assert.Equal(gold, User.gold);
 		Assert.Equal(gold, (int)Stored["chardata"]["gold"]);
+		Click(screen.popupConfirmation.popupRepairResult.transform.Find("Button Close").gameObject);
+		Assert.False(screen.popupConfirmation.gameObject.activeSelf);
 		Click(screen.footer.nextObject);
 		host.Wait(() => User.equipEquipments["head"] != null);
 		Assert.Equal(User.equipments["head"][0].uidx, (string)Stored["chardata"]["equipments"]["head"]["uidx"]);

@@ -6,7 +6,7 @@ using Xunit;
 
 // Home's buttons, as the home scene lays them out on its pages, tapped from home: each loads its screen, whose header's
 // home button leads back home; a feature's button stays locked below its unlock level; the footer's back steps back a
-// sub-menu, then home. What the engine logs to standard error is captured.
+// sub-menu, then home, the preview's back to the scene it came from. What the engine logs to standard error is captured.
 [Collection("Game")]
 public class HomeNavigationTests : IDisposable
 {
@@ -73,6 +73,10 @@ public class HomeNavigationTests : IDisposable
 			Click(UnityEngine.Object.FindObjectsOfType<ChangeScene>().Single(c => c.sceneID == ConstScene.SceneID.HOME));
 			Loaded(ConstScene.HOME);
 		}
+		Click(UnityEngine.Object.FindObjectOfType<HomeScreen>().itemMatch.itemPressConf);
+		Loaded(ConstScene.PRESS_CONFERENCE);
+		Click(UnityEngine.Object.FindObjectsOfType<ChangeScene>().Single(c => c.sceneID == ConstScene.SceneID.HOME));
+		Loaded(ConstScene.HOME);
 		Assert.Equal("", errors.ToString());
 	}
 
@@ -92,7 +96,12 @@ public class HomeNavigationTests : IDisposable
 		Assert.Equal(new[] { true, false }, new[] { club.menuMain.gameObject.activeSelf, club.menuFixture.gameObject.activeSelf });
 		Assert.Equal(new[] { "1101 Main - Title" }, SubMenuMain.GetThis().indicatorLabels.Where(l => l.gameObject.activeSelf).Select(l => l.text));
 		Idle();
-		Click(club.footer.backObject.transform);
+		// the prematch's preview goes back to the scene it came from
+		Click(club.menuMain.prematchButton);
+		Loaded(ConstScene.PREVIEW);
+		Click(UnityEngine.Object.FindObjectOfType<GeneralFooter>().backObject.transform);
+		Loaded(ConstScene.CLUB);
+		Click(UnityEngine.Object.FindObjectOfType<ClubScreen>().footer.backObject.transform);
 		Loaded(ConstScene.HOME);
 		Assert.Equal("", errors.ToString());
 	}

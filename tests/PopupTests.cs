@@ -127,7 +127,7 @@ public class PopupTests : IDisposable
 	static UIButton[] MailRows(PopupMail mail) { return mail.container.GetComponentsInChildren<UIButton>(); }
 
 	[Fact]
-	public void Popups_OpenFromTheirPathsWithTheirScripts()
+	public void Popups_OpenFromTheirPathsWithTheirScripts_EachCloseClosesItsPopup()
 	{
 		Home();
 		foreach (var (path, script) in new[] {
@@ -141,6 +141,16 @@ public class PopupTests : IDisposable
 			Engine.Tick();
 			Assert.Single(popup.GetComponents(script));
 			UnityEngine.Object.Destroy(popup);
+		}
+		foreach (var (path, close) in new[] { (ConstPrefab.PROFILE, "Button Close"), (ConstPrefab.SPIRIT_INFO, "Button Confirmation"),
+			(ConstPrefab.HOME_RECOVERY, "Button Close"), (ConstPrefab.CLUB_MINI, "Button Close"), (ConstPrefab.HOME_TUTORIAL, "Button Close"),
+			(ConstPrefab.LOADING, "Retry Box/Container Popup/Button Confirmation") })
+		{
+			GameObject popup = UtilGeneral.ShowPrefab(path);
+			Engine.Tick();
+			Click(popup.transform.Find(close));
+			Engine.Tick();
+			Assert.True(popup == null, path);
 		}
 		Assert.Equal("", errors.ToString());
 	}
