@@ -56,8 +56,8 @@ public static partial class Program
 
 	// A screen's ways back: the home button in its header (a ChangeScene home) and the footer's back, one level back
 	// along the sub-menu path (the header's indicator following), home from the main sub-menu. A screen with no
-	// sub-menu header (null) gets a plain header, and its back goes home.
-	static void Ways(GeneralFooter footer, SubMenuMain header)
+	// sub-menu header (null) gets a plain header, and its back goes home, or where the screen's own back goes.
+	static void Ways(GeneralFooter footer, SubMenuMain header, EventDelegate.Callback back = null)
 	{
 		ChangeScene home = new GameObject("Button Home").AddComponent<ChangeScene>();
 		home.sceneID = ConstScene.SceneID.HOME;
@@ -66,7 +66,7 @@ public static partial class Program
 		EventDelegate.Set(footer.backObject.GetComponent<UIButton>().onClick, () =>
 		{
 			SubMenuManager path = SubMenuManager.GetInstance();
-			if (header == null || path.getSubMenuLevel() <= 1) home.Go();
+			if (header == null || path.getSubMenuLevel() <= 1) (back ?? home.Go)();
 			else
 			{
 				path.gotoSubMenuLevel(path.getSubMenuLevel() - 1);
@@ -97,11 +97,7 @@ public static partial class Program
 		Engine.LayoutScene(ConstScene.PREMIUM, () => Ways(Find<PremiumScreen>().footer, null));
 		Engine.LayoutScene(ConstScene.PRESS_CONFERENCE, () => Ways(Find<GeneralFooter>(), null));
 		// the preview's back goes where the screen goes back: the previous scene, else home
-		Engine.LayoutScene(ConstScene.PREVIEW, () =>
-		{
-			Ways(Find<GeneralFooter>(), null);
-			EventDelegate.Set(Find<GeneralFooter>().backObject.GetComponent<UIButton>().onClick, Find<PreviewScreen>().goBack);
-		});
+		Engine.LayoutScene(ConstScene.PREVIEW, () => Ways(Find<GeneralFooter>(), null, Find<PreviewScreen>().goBack));
 		LayoutClub();
 		LayoutHome();
 		LayoutSplash();

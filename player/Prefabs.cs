@@ -146,7 +146,6 @@ public static partial class Program
 		// first line and the unread mark), the shown mail's labels and its delete button in the detail menu
 		Engine.LayoutPrefab(ConstPrefab.MAIL, go =>
 		{
-			ClosedByItself(go);
 			PopupMail mail = go.GetComponent<PopupMail>();
 			mail.blockMail.transform.parent = mail.container;
 			mail.blockMail.AddComponent<UIButton>();
@@ -155,7 +154,7 @@ public static partial class Program
 			new GameObject("Sprite Unread").AddComponent<UISprite>().transform.parent = mail.blockMail.transform;
 			foreach (Component part in new Component[] { mail.labelSubject, mail.labelContent, mail.btnDelete })
 				part.transform.parent = mail.menuDetail.transform;
-			Button(go.transform, "Close", go.GetComponent<PopupDestroy>().Hide);
+			Button(go.transform, "Close", ClosedByItself(go).Hide);
 		});
 
 		// the options popup: a tab (toggle) for each of its menus, the options menu first; the options menu's connect button

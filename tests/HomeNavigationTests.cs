@@ -38,6 +38,13 @@ public class HomeNavigationTests : IDisposable
 
 	static void Click(Component widget) { UICamera.Notify(widget.gameObject, "OnClick", null); }
 
+	// taps the screen header's home button
+	void GoHome()
+	{
+		Click(UnityEngine.Object.FindObjectsOfType<ChangeScene>().Single(c => c.sceneID == ConstScene.SceneID.HOME));
+		Loaded(ConstScene.HOME);
+	}
+
 	// taps the tab of the button's page, then the button
 	static void Tap(ConstScene.SceneID scene)
 	{
@@ -70,13 +77,11 @@ public class HomeNavigationTests : IDisposable
 		{
 			Tap(id);
 			Loaded(scene);
-			Click(UnityEngine.Object.FindObjectsOfType<ChangeScene>().Single(c => c.sceneID == ConstScene.SceneID.HOME));
-			Loaded(ConstScene.HOME);
+			GoHome();
 		}
 		Click(UnityEngine.Object.FindObjectOfType<HomeScreen>().itemMatch.itemPressConf);
 		Loaded(ConstScene.PRESS_CONFERENCE);
-		Click(UnityEngine.Object.FindObjectsOfType<ChangeScene>().Single(c => c.sceneID == ConstScene.SceneID.HOME));
-		Loaded(ConstScene.HOME);
+		GoHome();
 		Assert.Equal("", errors.ToString());
 	}
 

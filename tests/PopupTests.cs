@@ -130,27 +130,26 @@ public class PopupTests : IDisposable
 	public void Popups_OpenFromTheirPathsWithTheirScripts_EachCloseClosesItsPopup()
 	{
 		Home();
-		foreach (var (path, script) in new[] {
-			(ConstPrefab.INPUT_TRANSFER_CODE, typeof(PopupInputTransferCode)), (ConstPrefab.LOAD_EXISTING_BIND_ACCOUNT, typeof(PopupConfirmLoadExistingAccount)),
-			(ConstPrefab.SPIRIT_INFO, typeof(PopupSpiritInfo)), (ConstPrefab.SHOP_RESTOCK, typeof(PopupShopRestock)),
-			(ConstPrefab.CONTRACT_INVITE, typeof(PopupContractInvite)), (ConstPrefab.PROFILE, typeof(ProfilePopup)),
-			(ConstPrefab.REGENERATION, typeof(RegenerationPopup)), (ConstPrefab.HOME_RECOVERY, typeof(PopupRecovery)) })
+		// each with its script; one with a close of its own is closed by it, the others are taken away
+		foreach (var (path, script, close) in new[] {
+			(ConstPrefab.INPUT_TRANSFER_CODE, typeof(PopupInputTransferCode), ""), (ConstPrefab.LOAD_EXISTING_BIND_ACCOUNT, typeof(PopupConfirmLoadExistingAccount), ""),
+			(ConstPrefab.SPIRIT_INFO, typeof(PopupSpiritInfo), "Button Confirmation"), (ConstPrefab.SHOP_RESTOCK, typeof(PopupShopRestock), ""),
+			(ConstPrefab.CONTRACT_INVITE, typeof(PopupContractInvite), ""), (ConstPrefab.PROFILE, typeof(ProfilePopup), "Button Close"),
+			(ConstPrefab.REGENERATION, typeof(RegenerationPopup), ""), (ConstPrefab.HOME_RECOVERY, typeof(PopupRecovery), "Button Close"),
+			(ConstPrefab.CLUB_MINI, typeof(ClubMiniPopup), "Button Close"), (ConstPrefab.HOME_TUTORIAL, typeof(PopupDestroy), "Button Close"),
+			(ConstPrefab.LOADING, typeof(PopupDestroy), "Retry Box/Container Popup/Button Confirmation") })
 		{
 			GameObject popup = UtilGeneral.ShowPrefab(path);
 			Engine.Tick();
 			Engine.Tick();
 			Assert.Single(popup.GetComponents(script));
-			UnityEngine.Object.Destroy(popup);
-		}
-		foreach (var (path, close) in new[] { (ConstPrefab.PROFILE, "Button Close"), (ConstPrefab.SPIRIT_INFO, "Button Confirmation"),
-			(ConstPrefab.HOME_RECOVERY, "Button Close"), (ConstPrefab.CLUB_MINI, "Button Close"), (ConstPrefab.HOME_TUTORIAL, "Button Close"),
-			(ConstPrefab.LOADING, "Retry Box/Container Popup/Button Confirmation") })
-		{
-			GameObject popup = UtilGeneral.ShowPrefab(path);
-			Engine.Tick();
-			Click(popup.transform.Find(close));
-			Engine.Tick();
-			Assert.True(popup == null, path);
+			if (close == "") UnityEngine.Object.Destroy(popup);
+			else
+			{
+				Click(popup.transform.Find(close));
+				Engine.Tick();
+				Assert.True(popup == null, path);
+			}
 		}
 		Assert.Equal("", errors.ToString());
 	}
