@@ -332,7 +332,7 @@ public class ActionRequest {
 					this.state = STATE_IDLE;
 				}
 				if(data.ret_type != String.Empty) {
-					callback(data.ret_type, data.ret_data);
+					this.currentCallback(data.ret_type, data.ret_data);
 				}
 
 				if(!isReset) {
@@ -432,7 +432,7 @@ public class ActionRequest {
 		this.isErrorShown                   = false;
         this.isFront                         = true;
 		this.numRetry 						= RETRY_COUNT;
-		this.state 							= STATE_FRONT;
+		this.state 							= (this.state == STATE_FRONT_SIDE) ? STATE_FRONT_SIDE : STATE_FRONT;
 		this.retryConnection();
 	}
 	
@@ -536,7 +536,10 @@ public class ActionRequest {
                 break;
             }
 
-            this.state = STATE_IDLE;
+            if (this.state != STATE_FRONT_SIDE || (errorType != ERROR_TIMEOUT && errorType != ERROR_CONNECTION))
+            {
+                this.state = STATE_IDLE;
+            }
         }
 	}
     bool isScreenHold()

@@ -43,4 +43,20 @@ public class ActionRequestRulesTests : IDisposable
 		Assert.Equal(new[] { "list", "logs", "mails" }, answered);
 		Assert.True(ActionRequest.GetInstance().isRequestDataReady());
 	}
+
+	[Fact]
+	public void Retry_AfterAFailedSideRequestAlsoSendsTheFrontRequestQueuedBehindIt()
+	{
+		string live = ConfigUrl.ServerURL;
+		BootTests.ServerDown();
+		ChallengeRequestHandler.GetChallengeList(Answer("list"));
+		MailRequestHandler.GetUserMails(Answer("mails"), true);
+		host.Wait(() => host.Loader.systemPopup.activeSelf);
+
+		ConfigUrl.SetServerURL(live);
+		UICamera.Notify(host.Loader.tweenClose.gameObject, "OnClick", null);
+		host.Wait(() => answered.Contains("mails"));
+
+		Assert.Equal(new[] { "list", "mails" }, answered);
+	}
 }

@@ -88,7 +88,7 @@ public class BootTests : IDisposable
 	}
 
 	// no server at the client's address: a request sent brings up the retry popup
-	static void ServerDown()
+	internal static void ServerDown()
 	{
 		TcpListener closed = new TcpListener(IPAddress.Loopback, 0);
 		closed.Start();
