@@ -490,7 +490,7 @@ public class BaseChallengeSimulator {
       var pickMaxSkill = Mathf.Clamp(confChallengeRule.amountSkills[1] - alreadyused, 0, nonRecoverskillLength);
 
       if (nonRecoverskillLength >= skillstodo && pickMaxSkill > 0) {
-        var pickAmount = Random.Range(skillstodo, pickMaxSkill);
+        var pickAmount = Random.Range(skillstodo, pickMaxSkill + 1);
         var counter = 0;
         while (counter < pickAmount) {
           var availableIdx = new List<int>();
@@ -501,7 +501,7 @@ public class BaseChallengeSimulator {
           }
 
           var idxLen = availableIdx.Count;
-          var pick = Random.Range(0, idxLen - 1);
+          var pick = Random.Range(0, idxLen);
           var pickId = availableIdx[pick];
           
           counter++;
