@@ -612,7 +612,8 @@ public class BaseUser
 			int i = 0;
 			for (i = 0; i < newLength; i++)
 			{
-				cardSlots[i] = cards[i];
+				cardSlots[i].active = cards[i].active;
+				cardSlots[i].details = cards[i].details;
 			}
 
 			for (i = newLength; i < origLength; i++)

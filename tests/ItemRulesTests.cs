@@ -69,6 +69,23 @@ public class ItemRulesTests
 	}
 
 	[Fact]
+	public void Card_ExpiredSlotIsFilledByTheNextActiveCard()
+	{
+		User.cardSlots = new List<BaseUser.UserCardSlot> { ActiveSlot("old", 100), ActiveSlot("kept", 300), BaseUser.GetDefaultCardSlotData(true) };
+
+		User.checkCardSlots(200);
+
+		Assert.True(User.cardSlots[0].active);
+		Assert.Equal("kept", User.cardSlots[0].details.uidx);
+		Assert.False(User.cardSlots[1].active);
+	}
+
+	static BaseUser.UserCardSlot ActiveSlot(string uidx, int activeTime)
+	{
+		return new BaseUser.UserCardSlot { available = true, active = true, details = new BaseUser.UserCardSlotsDetail { uidx = uidx, activeTime = activeTime, effStats = new BaseStats() } };
+	}
+
+	[Fact]
 	public void Equipment_RepairIsRefusedWhenGoldIsShortOfTheFullRepairCost()
 	{
 		BaseUserSelf.UserEquipment helmet = new BaseUserSelf.UserEquipment { itemID = "EQPH01", uidx = "e1", maxDurr = 100, durability = 70 };
