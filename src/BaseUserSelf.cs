@@ -907,6 +907,8 @@ public class BaseUserSelf : BaseUser
 		foreach(UserEquipment newEqp in newEquipments)
 		{
 			BaseSystemEquipment confData	= confEqp.getEquipmentById(newEqp.itemID);
+			if (equipments.ContainsKey(confData.category) == false)
+				equipments[confData.category]	= new List<UserEquipment>();
 			equipments[confData.category].Add(newEqp);
 		}
 	}
