@@ -65,7 +65,7 @@ public class ClubHubGetter
 	public bool isUpdateTime(int currTime)
 	{
 		// Either condition on its own is enough to trigger a refresh.
-		return (forceUpdateTime < currTime) ||
+		return (forceUpdateTime > 0 && forceUpdateTime < currTime) ||
 				(lastUpdate + UPDATE_DELAY < currTime);
 	}
 
@@ -91,6 +91,7 @@ public class ClubHubGetter
         clubDataGetter.syncMultipleClubsDataWithJSON(content["arrClubsData"]);
 		clubFixtureGetter.syncClubFixtures(content["clubfixture"]);
         syncDetailsData(content);
+		lastUpdate = UtilTime.GetCurrentTimestamp();
 
 		if(onSyncComplete != null){
 			onSyncComplete();

@@ -90,6 +90,7 @@ public class ContractScreen : SubMenuScreen {
 
 	private void onContractSynced(string type, JObject data) {
 		CompFixtureGetter.Destroy();
+		ClubHubGetter.Destroy();
 		UserSelf user = UserSelf.GetInstance();
 		if (!string.IsNullOrEmpty(user.contract.contractID)) {
 			gotoIndirectSummary();
