@@ -125,7 +125,9 @@ public class ClubMenuFixture : MonoBehaviour {
 		scrollView.UpdateScrollbars ();
 
 		scrollControl.adjustView ();
-		scrollControl.filledContent [boundIndex].GetComponent<UIToggle> ().value = true;
+		if (boundIndex >= 0) {
+			scrollControl.filledContent [boundIndex].GetComponent<UIToggle> ().value = true;
+		}
 	}
 
 	private void fillContent(GameObject content, int index){
