@@ -121,7 +121,7 @@ public class ClubMenuSeason : MonoBehaviour
 
     private void adjustSeasonStats()
     {
-        if (!isInit)
+        if (!isInit || user.clubData == null)
         {
             return;
         }
