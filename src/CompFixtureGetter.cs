@@ -86,13 +86,16 @@ public class CompFixtureGetter
 		int timeNow = UtilTime.GetCurrentTimestamp();
 		lastUpdate = timeNow;
 		// Starts at int.MaxValue so the loop keeps the smallest value. For example, competitions
-		// due at 5000 and 4200 give 4200. With nothing cached, the value stays int.MaxValue.
+		// due at 5000 and 4200 give 4200. If no time is found, it falls back to SCORE_UPDATE from now.
 		nextUpdate = int.MaxValue;
 		foreach(var comp in clubCompetition){
 			int tempUpdate = UtilMatch.GetNextUpdateTime(timeNow, comp.Value.fixtures);
 			if(tempUpdate < nextUpdate){
 				nextUpdate = tempUpdate;
 			}
+		}
+		if(nextUpdate == int.MaxValue){
+			nextUpdate = timeNow + SCORE_UPDATE;
 		}
 	}
 
