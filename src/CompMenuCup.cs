@@ -209,6 +209,13 @@ public class CompMenuCup : MonoBehaviour
 			standingBlock.Add (block);
 		}
 
+		for (i = 0; i < groupContainer.Count; i++) {
+			groupContainer [i].SetActive (i < compData.subGroup.Count);
+		}
+		for (i = 0; i < standingBlock.Count; i++) {
+			standingBlock [i].SetActive (false);
+		}
+
 		int group_i = 0;
 		int total_i = 0;
 		Color[] color = compData.colorComp;
@@ -316,10 +323,10 @@ public class CompMenuCup : MonoBehaviour
 				}
 
 				//standing
-				if (standing.Value.rank > standing.Value.lastRank) {
+				if (standing.Value.rank < standing.Value.lastRank) {
 					standingBlock[total_i].transform.Find ("Content").Find ("Icon Standing").GetComponent<UISprite> ().spriteName = "standing_icon_arrow_up_01";
 					standingBlock[total_i].transform.Find ("Content").Find ("Icon Standing").gameObject.SetActive (true);
-				} else if (standing.Value.rank < standing.Value.lastRank) {
+				} else if (standing.Value.rank > standing.Value.lastRank) {
 					standingBlock[total_i].transform.Find ("Content").Find ("Icon Standing").GetComponent<UISprite> ().spriteName = "standing_icon_arrow_down_01";
 					standingBlock[total_i].transform.Find ("Content").Find ("Icon Standing").gameObject.SetActive (true);
 				} else {
