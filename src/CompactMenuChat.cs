@@ -252,6 +252,8 @@ public class CompactMenuChat : MonoBehaviour {
     {
         dataGlobal.Clear();
         dataClub.Clear();
+        posYGlobal.Clear();
+        posYClub.Clear();
         this.adjustGlobal();
         this.adjustClub();
         showReconnect(false);
@@ -309,9 +311,9 @@ public class CompactMenuChat : MonoBehaviour {
 
     private void readjustColliderGlobal()
     {
-        // Uses the last message's offset, with a floor of 497, so the scroll area never shrinks
-        // below that height.
-        containerGlobal.GetComponent<UIWidget>().height = (int) Mathf.Max(497f, posYGlobal[posYGlobal.Count - 1]);
+        // Uses the last message's offset plus its box height, with a floor of 497, so the scroll
+        // area never shrinks below that height.
+        containerGlobal.GetComponent<UIWidget>().height = (int) Mathf.Max(497f, posYGlobal[posYGlobal.Count - 1] + dataGlobal[dataGlobal.Count - 1].boxHeight);
 
         NGUITools.UpdateWidgetCollider(containerGlobal.GetComponent<BoxCollider>(), true);
         panelGlobal.GetComponent<UIScrollView>().UpdateScrollbars(true);
@@ -350,7 +352,7 @@ public class CompactMenuChat : MonoBehaviour {
 
     private void readjustColliderClub()
     {
-        containerClub.GetComponent<UIWidget>().height = (int) Mathf.Max(497f, posYClub[posYClub.Count - 1]);
+        containerClub.GetComponent<UIWidget>().height = (int) Mathf.Max(497f, posYClub[posYClub.Count - 1] + dataClub[dataClub.Count - 1].boxHeight);
 
         NGUITools.UpdateWidgetCollider(containerClub.GetComponent<BoxCollider>(), true);
         panelClub.GetComponent<UIScrollView>().UpdateScrollbars(true);
