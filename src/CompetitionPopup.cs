@@ -299,6 +299,11 @@ public class CompetitionPopup : BaseMultiPopupControl
         this.popupPrizeIndividual.transform.Find("Block Header").Find("Label Comepetition Name").GetComponent<UILabel>().text = compObject.name;
         this.popupPrizeIndividual.transform.Find("Block Header").Find("Texture Logo Competition").GetComponent<UtilUITextureSwitcher>().loadTexture(UtilMatch.GetCompLogo(compObject.compID));
 
+        for (int i = 1; i <= 6; i++)
+        {
+            this.popupPrizeIndividual.transform.Find("Container Prize").Find("Block Prize " + i).gameObject.SetActive(false);
+        }
+
         foreach (BaseCompetitionData.CompetitionBestPlayer standing in prizeList)
         {
             Transform blockPrize = this.popupPrizeIndividual.transform.Find("Container Prize").Find("Block Prize " + this.getTopIndex(standing.type));
