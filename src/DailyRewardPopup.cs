@@ -42,7 +42,7 @@ public class DailyRewardPopup : MonoBehaviour {
 		finalReward = dailyRewards.slotData;
 		finalLevelup = dailyRewards.levelincr;
 
-		claimedIdxs = UserSelf.GetInstance().extraData.loginRewards.claimedIdxs;
+		claimedIdxs = new List<int>(UserSelf.GetInstance().extraData.loginRewards.claimedIdxs);
 		claimedIdxs.Remove(finalIdx);
 
 		unclaimedIdxs = new List<int>();
