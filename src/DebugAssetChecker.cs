@@ -16,8 +16,8 @@ public class DebugAssetChecker : MonoBehaviour {
             UISprite[] uiSprites = UnityEngine.Resources.FindObjectsOfTypeAll<UISprite>();
             foreach(UISprite s in uiSprites){
                 UIAtlas itsAtlas = s.atlas;
-                if(!itsAtlas.replacement){
-                    Debug.Log("Not Found : "+itsAtlas.gameObject.name+" , parent : " + itsAtlas.transform.parent.name);
+                if(itsAtlas != null && !itsAtlas.replacement){
+                    Debug.Log("Not Found : "+itsAtlas.gameObject.name+" , parent : " + (itsAtlas.transform.parent != null ? itsAtlas.transform.parent.name : ""));
                 }
             }
         }
@@ -29,7 +29,7 @@ public class DebugAssetChecker : MonoBehaviour {
             string targetReference = "Reference 0801 Skill Card";
             foreach(UISprite s in uiSprites){
                 UIAtlas itsAtlas = s.atlas;
-                if(s.gameObject.activeInHierarchy && itsAtlas.name == targetReference){
+                if(s.gameObject.activeInHierarchy && itsAtlas != null && itsAtlas.name == targetReference){
                     string p1Name = "";
                     string p2Name = "";
                     if(s.transform.parent != null){
