@@ -128,7 +128,7 @@ public class DebugMatchCutscene : MonoBehaviour {
 						getColor(this.shortAway),
 					}, this.getCardList(this.cardList));
 
-					this.forceKeeperIdx = int.Parse(this.forceKeeper);
+					if(!int.TryParse(this.forceKeeper, out this.forceKeeperIdx)) this.forceKeeperIdx = -1;
 
 					this.setupShirtNumber();
 
