@@ -148,6 +148,16 @@ public class EquipmentAction
 		
 		int totalPrice = 0;
 		
+		// check every item is owned before taking any
+		foreach (BaseUserSelf.UserEquipment eq in equipments)
+		{
+			if(user.getEquipment(eq.itemID, eq.uidx) == null)
+			{
+				returnObject["error"] = "#1002";
+				return returnObject;
+			}
+		}
+		
 		foreach (BaseUserSelf.UserEquipment eq in equipments)
 		{
 			// take the equipmnet
