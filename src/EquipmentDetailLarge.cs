@@ -214,7 +214,9 @@ public class EquipmentDetailLarge : EquipmentDetailBase {
 	} //function
 
 	private void refreshFuse () {
-		this.slotSprites[this.equipment.numUsedSlot].spriteName = "card_block_slot_addcard_02";  
+		if (this.equipment.numUsedSlot < this.slotSprites.Count) {
+			this.slotSprites[this.equipment.numUsedSlot].spriteName = "card_block_slot_addcard_03";
+		} //if
 
 		UtilColor utilColor = UtilColor.GetInstance();
 		string[] statNameList = BaseStats.StatString;
