@@ -232,6 +232,10 @@ public class EquipmentMenuMain : MonoBehaviour {
 			detailButton.GetComponent<UIButtonMulti>().UpdateColor(true, true);
 		}else{
 			BaseUserSelf.UserEquipment ue = getSelectedEquipment();
+			if (ue == null) {
+				screen.footer.disableAction();
+				return;
+			}
 			bool isEquip = equippedEquipment.Contains(ue);
 
 			slotNumberLabel.text = string.Format(Localization.Get("0000 General - Number"), getUserEquipIndex(selectedEquipUidx[0]) + 1); 
