@@ -25,7 +25,7 @@ public class HomeHeaderNavi : MonoBehaviour {
         EventDelegate.Set(btnOption.onClick, showPopupOption);
         iconAchievement.spriteName = UtilGeneral.GetStoreIconSpriteName();
 
-        if(tweener != null){
+        if(tweener != null && Debug.isDebugBuild){
             createDebugMode();
         }
     }

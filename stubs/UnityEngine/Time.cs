@@ -1,4 +1,4 @@
-// Stands in for the Unity engine: Time (the real clock, stamped once a frame; timeScale scales deltaTime only) and Debug.
+// Stands in for the Unity engine: Time (the real clock, stamped once a frame; timeScale scales deltaTime only) and Debug (as in a release build, isDebugBuild is false).
 using System;
 
 namespace UnityEngine
@@ -15,6 +15,7 @@ namespace UnityEngine
 
 	public static class Debug
 	{
+		public static bool isDebugBuild { get { return false; } }
 		public static void Log(object message) { Console.Out.WriteLine(message); }
 		public static void Log(object message, Object context) { Log(message); }
 		public static void LogWarning(object message) { Console.Out.WriteLine("Warning: " + message); }
