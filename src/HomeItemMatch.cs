@@ -60,6 +60,9 @@ public class HomeItemMatch:MonoBehaviour
 
 	private void Update()
 	{
+		if(!Debug.isDebugBuild) {
+			return;
+		}
 		if(Input.GetKeyDown(KeyCode.Alpha1)) {
 			Debug.Log(currPhase);
 		}
