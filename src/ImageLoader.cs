@@ -14,6 +14,8 @@ public class ImageLoader {
 
         if (www.error != null) {
             Debug.LogError("Load Image error: " + www.error);
+            www.Dispose();
+            Object.Destroy(loadedTexture);
         }
         else {
             www.LoadImageIntoTexture(loadedTexture);
@@ -37,6 +39,9 @@ public class ImageLoader {
 
         if (www.error != null) {
             Debug.LogError("Load Image error: " + www.error);
+            www.Dispose();
+            Object.Destroy(loadedTexture);
+            Object.Destroy(material);
         }
         else {
             www.LoadImageIntoTexture(loadedTexture);
@@ -58,6 +63,8 @@ public class ImageLoader {
 
         if (www.error != null) {
             Debug.LogError("Load Image error: " + www.error);
+            www.Dispose();
+            Object.Destroy(loadedTexture);
         }
         else {
             www.LoadImageIntoTexture(loadedTexture);
