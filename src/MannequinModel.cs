@@ -354,7 +354,7 @@ public class MannequinModel : MonoBehaviour
 
 			part.sharedMesh = loadedMesh.sharedMesh;
 			if (string.IsNullOrEmpty(assetNameMaterial))
-				part.material = loadedMesh.material;
+				part.material = loadedMesh.sharedMaterial;
 
 			Destroy(obj);
 		}

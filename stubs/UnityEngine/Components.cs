@@ -17,6 +17,7 @@ namespace UnityEngine
 	{
 		[SerializeField] Material mat;
 		public Material material { get { return mat ?? (mat = new Material()); } set { mat = value; } }
+		public Material sharedMaterial { get { return material; } set { material = value; } }
 	}
 
 	public class MeshRenderer : Renderer { }
