@@ -323,7 +323,7 @@ public class MatchPlayerStats
             if (isYouMom)
             {
                 view.spriteSignature.color = this.sigYou;
-                view.spriteHighlight.color = this.sigYou;
+                view.spriteHighlight.color = this.hlgYou;
                 view.labelPlayer.text = Localization.Get("1012 Stats - You");
                 view.labelPlayer.color = this.lblYou;
             }
