@@ -487,7 +487,7 @@ public class MatchScene : MonoBehaviour {
 
 	private string getModifiedContent(string content, BaseCutsceneData.DataModify mData, string[] sceneData)
 	{
-		if(content.Substring(0,1).Equals("#"))
+		if(content.Length > 0 && content.Substring(0,1).Equals("#"))
 		{
 			switch(content)
 			{
