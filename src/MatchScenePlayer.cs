@@ -81,7 +81,7 @@ public class MatchScenePlayer : MonoBehaviour {
             }
         }
 
-        string shoesKey = string.Empty;
+        string shoesKey = visual.shoes;
         if (string.IsNullOrEmpty(shoesKey)) {
             shoesKey = "defaultshoes";
         } else {
