@@ -415,6 +415,13 @@ public class MatchStatistic {
         }
     }
 
+    private int countKnownStats(string side) {
+        int count = 0;
+        foreach (string[] stat in processedStats) if (stat[0].Equals(side)) count++;
+        foreach (string[] stat in statsQueue) if (stat[0].Equals(side)) count++;
+        return count;
+    }
+
     public void endMatch() {
         // Home Data
         homeRating = data.endData.homeStat.teamRating;
@@ -444,7 +451,7 @@ public class MatchStatistic {
 
         setMOM2(data.mom);
 
-        for (int i = countStatHome; i < data.endData.homeStat.events.Count; i++) {
+        for (int i = countKnownStats("HOME"); i < data.endData.homeStat.events.Count; i++) {
             string icon = string.Empty;
             string nama = data.endData.homeStat.events[i].name;
             string time = data.endData.homeStat.events[i].time;
@@ -494,7 +501,7 @@ public class MatchStatistic {
             statsQueue.Add(new string[] { "HOME", icon, nama, time });
         }
 
-        for (int i = countStatAway; i < data.endData.awayStat.events.Count; i++) {
+        for (int i = countKnownStats("AWAY"); i < data.endData.awayStat.events.Count; i++) {
             string icon = string.Empty;
             string nama = data.endData.awayStat.events[i].name;
             string time = data.endData.awayStat.events[i].time;
