@@ -37,7 +37,7 @@ public class PopupGenerateTransferCode : BaseMultiPopupControl
 		labelNameTitle.text = Localization.Get("0102 Generate Code - Name Title");
 		labelNameContent.text = userSelf.getFullName();
 		labelInfoConfirmGenerate.text = Localization.Get("0102 Generate Code - Info Confirm Generate");
-		labelInfoGeneratedResult.text = Localization.Get("0102 Generate Code - Info Confirm Generate");
+		labelInfoGeneratedResult.text = Localization.Get("0102 Generate Code - Info Generated Result");
 		labelInfoEnterCode.text = Localization.Get("0102 Generate Code - Info Enter Code");
 		labelInfoDisclaimer.text = Localization.Get("0102 Generate Code - Info Disclaimer");
 
