@@ -104,6 +104,7 @@ public class QuestPopupCutscene : MonoBehaviour {
 		currentEvent = null;
 		queuedText = null;
 		timeDelay = 0;
+		textAudio.Stop();
 
 		animBg[0].animation.Stop();
 		animBg[1].animation.Stop();
