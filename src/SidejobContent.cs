@@ -284,7 +284,8 @@ public class SidejobContent : MonoBehaviour
                 partEnd = sidejob.complete;
             }
 
-            float scoredPart = (currTime - (partEnd - progressInterval)) / (float)progressInterval;
+            int partStart = sidejob.start + (progressInterval * i);
+            float scoredPart = (currTime - partStart) / (float)(partEnd - partStart);
             float scoredValue = thisScore * scoredPart;
             partialScore += scoredValue;
             break;
