@@ -62,12 +62,10 @@ public class SkillCardAction {
 		int i;
 		for (i=0; i<cardListSize; i++) {
 			BaseUserSelf.UserCard tempCard = user.cards[i];
-			// The first card with a matching itemID and uidx whose cooldown has ended is taken,
-			// and its cooldown starts right away: cooldown is in minutes, so cooldown 5 gives
-			// availTime = current + 300 seconds. This happens before the slot check below, so a
-			// "#1002" returned there leaves the cooldown running.
+			// The first card with a matching itemID and uidx whose cooldown has ended is taken.
+			// Its cooldown starts after the slot check below: cooldown is in minutes, so cooldown 5
+			// gives availTime = current + 300 seconds.
 			if (tempCard.itemID == cardID && tempCard.uidx == uidx && tempCard.availTime <= current) {
-				user.cards[i].availTime = current + tempCard.cooldown*60;
 				target = user.cards[i];
 				break;
 			}
@@ -93,6 +91,8 @@ public class SkillCardAction {
 			ret["error"] = "#1002";
 			return ret;
 		} 
+
+		target.availTime = current + target.cooldown*60;
 		
 		BaseUser.UserCardSlot slot = new BaseUser.UserCardSlot();
 		slot.available = true;
@@ -148,10 +148,16 @@ public class SkillCardAction {
 			return ret;
 		}
 		
+		foreach (BaseUserSelf.UserCard target in cards) {
+			if (user.getCard(target.itemID, target.uidx) == null) {
+				ret["error"] = "#1002";
+				return ret;
+			}
+		}
+
 		int totalGold = 0;
 		foreach (BaseUserSelf.UserCard target in cards) {
-			// takeCard removes each card as it goes. If a later card is missing, the cards already
-			// taken stay removed, and no cash is added or request sent.
+			// takeCard removes each card as it goes; every card was found in the check above.
 			BaseUserSelf.UserCard card = user.takeCard(target.itemID, target.uidx);
 			if (card == null) {
 				ret["error"] = "#1002";

@@ -66,6 +66,20 @@ public class ItemRulesTests
 
 		Assert.Equal("#1002", (string)result["error"]);
 		Assert.Equal(0, User.cash);
+		Assert.Equal(2, User.cards.Count);
+	}
+
+	[Fact]
+	public void Card_UseRefusedForWantOfASlotLeavesTheCardOffCooldown()
+	{
+		BaseUserSelf.UserCard card = Card("a", 1, 1);
+		card.cooldown = 5;
+		User.cards = new List<BaseUserSelf.UserCard> { card };
+		User.maxCardQty = 10;
+		User.cardSlots = new List<BaseUser.UserCardSlot> { new BaseUser.UserCardSlot { available = false, active = true } };
+
+		Assert.Equal("#1002", (string)SkillCardAction.GetInstance().useSkillCard(card.itemID, card.uidx)["error"]);
+		Assert.Equal(0, card.availTime);
 	}
 
 	[Fact]
