@@ -66,12 +66,13 @@ public class SkillCardDetailBase : MonoBehaviour
         BaseSystemCard systemCard = SystemCard.GetInstance().getCardById(activeCard.itemID);
         
         setCard(systemCard, activeCard.level, activeCard.effStats);
+        card.cardType = CARD_ACTIVE;
     }
 
     public virtual void setCard(BaseSystemCard sysCard)
     {
         card = new CardData();
-        card.cardType = CARD_USER;
+        card.cardType = CARD_SYSTEM;
         card.itemID = sysCard.itemID;
         card.element = sysCard.element;
         card.name = sysCard.name;
