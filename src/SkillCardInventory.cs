@@ -323,7 +323,9 @@ public class SkillCardInventory : MonoBehaviour
 
             if (!selectedCardUidx.Contains(detail.uidx))
             {
+                toggle.optionCanBeNone = true;
                 toggle.value = false;
+                toggle.optionCanBeNone = false;
             }
             else
             {
@@ -369,6 +371,7 @@ public class SkillCardInventory : MonoBehaviour
             int index = getUserCardIndex(detail.uidx);
             if (index < 0)
             {
+                selectedCardUidx.Remove(detail.uidx);
                 holdToggle = true;
                 toggle.optionCanBeNone = true;
                 toggle.value = false;
