@@ -101,13 +101,13 @@ public class UtilAchievement {
 					}
 					break;
 				case IOSConst.BIND_DECENT_PLAYER:
-					GameCenterManager.SubmitAchievement (us.level / 15f, ach.Id, true);
+					GameCenterManager.SubmitAchievement (us.level * 100f / 15f, ach.Id, true);
 					break;
 				case IOSConst.BIND_DESCENDANT_OF_THE_STAR:
-					GameCenterManager.SubmitAchievement (us.generation / 2f, ach.Id, true);
+					GameCenterManager.SubmitAchievement (us.generation * 100f / 2f, ach.Id, true);
 					break;
 				case IOSConst.BIND_THE_NEW_LEGACY:
-					GameCenterManager.SubmitAchievement (us.generation / 3f, ach.Id, true);
+					GameCenterManager.SubmitAchievement (us.generation * 100f / 3f, ach.Id, true);
 					break;
 			}
 		}
