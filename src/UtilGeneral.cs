@@ -288,6 +288,9 @@ public class UtilGeneral {
 	
 	public static GameObject ShowPrefabParticle3D (string prefabName, Transform parent) {
 		GameObject newObject = ShowPrefabParticle3D(prefabName);
+		if (newObject == null) {
+			return null;
+		}
 		Vector3 scale = newObject.transform.localScale;
 		newObject.transform.parent = parent;
 		newObject.transform.localScale = scale;
