@@ -96,7 +96,7 @@ public class UtilScrollViewCustom
         #region Disable out of upper bound content
         if (buttonStartPos > contentUpperBound)
         {
-            for (; i < buttonStartPos - contentUpperBound; i++)
+            for (; i < buttonStartPos - contentUpperBound && i < filledContent.Count; i++)
             {
                 if (filledContent[i] != null)
                 {
