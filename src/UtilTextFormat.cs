@@ -38,7 +38,7 @@ public class UtilTextFormat
     public static string GetNumberWithSuffix(int number)
     {
         string suffix;
-        if (number >= 11 && number <= 13)
+        if (number % 100 >= 11 && number % 100 <= 13)
             suffix = "0000 General - Suffix th";
         else
         {
