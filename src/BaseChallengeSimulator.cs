@@ -368,8 +368,7 @@ public class BaseChallengeSimulator {
       else {
         int aidx = UtilGeneral.GetArrayIndex(sortHelper, a.Key);
         int bidx = UtilGeneral.GetArrayIndex(sortHelper, b.Key);
-        int abRule = aidx >= bidx ? 1 : -1;
-        return abRule;
+        return aidx >= bidx ? 1 : -1;
       }
     });
 
@@ -505,11 +504,11 @@ public class BaseChallengeSimulator {
           var pickId = availableIdx[pick];
           
           counter++;
-          var fkill = chVsData.skills[pickId];
-          var fresult = string.Empty;
-          var fexval = 0;
-          Helper_ChooseChallengerSkill(chVsData, actionData, fkill);
-          Helper_ApplySkill(chVsData, opVsData, randomizer, actionData, confChallenge, fkill, ref fresult, ref fexval);
+          var skill = chVsData.skills[pickId];
+          var extraType = string.Empty;
+          var extraValue = 0;
+          Helper_ChooseChallengerSkill(chVsData, actionData, skill);
+          Helper_ApplySkill(chVsData, opVsData, randomizer, actionData, confChallenge, skill, ref extraType, ref extraValue);
         }
       }
     }
@@ -532,8 +531,7 @@ public class BaseChallengeSimulator {
       else {
         int aidx = UtilGeneral.GetArrayIndex(sortHelper, a.Key);
         int bidx = UtilGeneral.GetArrayIndex(sortHelper, b.Key);
-        int abRule = aidx >= bidx ? 1 : -1;
-        return abRule;
+        return aidx >= bidx ? 1 : -1;
       }
     });
 

@@ -13,7 +13,7 @@ public class ChallengeDataGetter
 	private BaseChallengeData challengeData;
 	private bool valid;
 
-	public delegate void GetterCallback(BaseChallengeData clubData);
+	public delegate void GetterCallback(BaseChallengeData challengeData);
 	private GetterCallback onGetterCallback;
 
 	private string refreshID;

@@ -34,13 +34,13 @@ public class ChallengeItemClash : MonoBehaviour {
 		string actType = vsData.turnActType;
 		int atype = UtilGeneral.GetArrayIndex<string>(BaseChallengeSimulator.ATYPE_CODE, actType);
 		switch (atype) {
-			case 0:
+			case BaseChallengeSimulator.ATYPE_AGGRESIVE:
 				bgSprite.color = colorTable.colorATypeAggresive;
 				break;
-			case 2:
+			case BaseChallengeSimulator.ATYPE_TRICK:
 				bgSprite.color = colorTable.colorATypeTrick;
 				break;
-			case 1:
+			case BaseChallengeSimulator.ATYPE_DEFENSIVE:
 				bgSprite.color = colorTable.colorATypeDefensive;
 				break;
 		}

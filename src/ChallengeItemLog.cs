@@ -68,15 +68,15 @@ public class ChallengeItemLog : MonoBehaviour {
         Color colorResultGrad2;
         string resultString;
         string resultFormat;
-        UtilColor codeTable = UtilColor.GetInstance();
+        UtilColor colorTable = UtilColor.GetInstance();
         if (isWin) {
             resultString = Localization.Get("0401 Log - Win");
-            colorResultGrad1 = codeTable.colorWinGrad1;
-            colorResultGrad2 = codeTable.colorWinGrad2;
+            colorResultGrad1 = colorTable.colorWinGrad1;
+            colorResultGrad2 = colorTable.colorWinGrad2;
         }else {
             resultString = Localization.Get("0401 Log - Lose");
-            colorResultGrad1 = codeTable.colorLoseGrad1;
-            colorResultGrad2 = codeTable.colorLoseGrad2;
+            colorResultGrad1 = colorTable.colorLoseGrad1;
+            colorResultGrad2 = colorTable.colorLoseGrad2;
         }
 
         if (isActive) {
@@ -115,9 +115,9 @@ public class ChallengeItemLog : MonoBehaviour {
 
                 this.rewardSprites[i].spriteName = rewardCodes[i];
                 if (rewards[i] < 0) {
-                    this.rewardLabels[i].text = codeTable.colorLogMinus + UtilTextFormat.FormatNumber(rewards[i]);
+                    this.rewardLabels[i].text = colorTable.colorLogMinus + UtilTextFormat.FormatNumber(rewards[i]);
                 }else {
-                    this.rewardLabels[i].text = codeTable.colorLogPlus + UtilTextFormat.FormatNumber(rewards[i]);
+                    this.rewardLabels[i].text = colorTable.colorLogPlus + UtilTextFormat.FormatNumber(rewards[i]);
                 }
             }else {
                 this.rewardSprites[i].gameObject.SetActive(false);

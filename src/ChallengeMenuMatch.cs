@@ -679,12 +679,12 @@ public class ChallengeMenuMatch : MonoBehaviour
 
 		switch(skillIndex)
 		{
-			case 0:
-			case 5:
-			case 6:
-			case 7:
-			case 8:
-			case 9:
+			case BaseChallengeSimulator.SKILL_RECOVER:
+			case BaseChallengeSimulator.SKILL_BOOST:
+			case BaseChallengeSimulator.SKILL_ALLOUT:
+			case BaseChallengeSimulator.SKILL_CONCENTRATE:
+			case BaseChallengeSimulator.SKILL_OBSERVE:
+			case BaseChallengeSimulator.SKILL_ADRENALINE:
 			{
 				activeSprites[0].color = color.colorSkillBGSelf;
 
@@ -694,10 +694,10 @@ public class ChallengeMenuMatch : MonoBehaviour
 				break;
 			}
 
-			case 1:
-			case 2:
-			case 3:
-			case 4:
+			case BaseChallengeSimulator.SKILL_TAUNT:
+			case BaseChallengeSimulator.SKILL_WRATH:
+			case BaseChallengeSimulator.SKILL_POKERFACE:
+			case BaseChallengeSimulator.SKILL_PROVOKE:
 			{
 				deactiveSprites[0].color = color.colorSkillBGVs;
 				for(int i = 1; i < 4; i ++) deactiveSprites[i].color = color.colorSkillBaseVs;
@@ -709,26 +709,26 @@ public class ChallengeMenuMatch : MonoBehaviour
 
 		switch(skillIndex)
 		{
-			case 0:
-			case 9:
+			case BaseChallengeSimulator.SKILL_RECOVER:
+			case BaseChallengeSimulator.SKILL_ADRENALINE:
 			{
 				activeSprites[2].spriteName = "skill_cost";
 				break;
 			}
 
-			case 5:
-			case 6:
-			case 7:
-			case 8:
+			case BaseChallengeSimulator.SKILL_BOOST:
+			case BaseChallengeSimulator.SKILL_ALLOUT:
+			case BaseChallengeSimulator.SKILL_CONCENTRATE:
+			case BaseChallengeSimulator.SKILL_OBSERVE:
 			{
 				activeSprites[2].spriteName = "skill_up";
 				break;
 			}
 
-			case 1:
-			case 2:
-			case 3:
-			case 4:
+			case BaseChallengeSimulator.SKILL_TAUNT:
+			case BaseChallengeSimulator.SKILL_WRATH:
+			case BaseChallengeSimulator.SKILL_POKERFACE:
+			case BaseChallengeSimulator.SKILL_PROVOKE:
 			{
 				deactiveSprites[2].spriteName = "skill_down";
 				break;
@@ -738,24 +738,24 @@ public class ChallengeMenuMatch : MonoBehaviour
 
 		switch(skillIndex)
 		{
-			case 0:
+			case BaseChallengeSimulator.SKILL_RECOVER:
 			{
 				activeLabel.text = string.Format(
 					Localization.Get("0401 Challenge - Skill Recover"), extraSkillValue);
 				break;
 			}
 
-			case 9:
+			case BaseChallengeSimulator.SKILL_ADRENALINE:
 			{
 				activeLabel.text = string.Format(
 					Localization.Get("0401 Challenge - Skill Cost"), extraSkillValue);
 				break;
 			}
 
-			case 5:
-			case 6:
-			case 7:
-			case 8:
+			case BaseChallengeSimulator.SKILL_BOOST:
+			case BaseChallengeSimulator.SKILL_ALLOUT:
+			case BaseChallengeSimulator.SKILL_CONCENTRATE:
+			case BaseChallengeSimulator.SKILL_OBSERVE:
 			{
 				string extraSkillCode = confCategory.actions[extraSkillType].actCode;
 				string typeString     = Localization.Get(string.Format("0401 Type - Action {0}", extraSkillCode));
@@ -763,10 +763,10 @@ public class ChallengeMenuMatch : MonoBehaviour
 				break;
 			}
 
-			case 1:
-			case 2:
-			case 3:
-			case 4:
+			case BaseChallengeSimulator.SKILL_TAUNT:
+			case BaseChallengeSimulator.SKILL_WRATH:
+			case BaseChallengeSimulator.SKILL_POKERFACE:
+			case BaseChallengeSimulator.SKILL_PROVOKE:
 			{
 				string extraSkillCode = confCategory.actions[extraSkillType].actCode;
 				string typeString     = Localization.Get(string.Format("0401 Type - Action {0}", extraSkillCode));
@@ -775,7 +775,7 @@ public class ChallengeMenuMatch : MonoBehaviour
 			}
 		}
 
-		if(skillIndex == 0)
+		if(skillIndex == BaseChallengeSimulator.SKILL_RECOVER)
 		{
 			UILabel staminaLabel;
 

@@ -33,7 +33,7 @@ public class DebugMannequin : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		mode 			= 0;
+		mode 			= MODE_CYCLE_SPECIAL;
 		currentSet 		= "animation_juggling";
 		currentIndex	= 0;
 		itemID			= "EQPA0001";
@@ -76,10 +76,10 @@ public class DebugMannequin : MonoBehaviour {
 	void OnGUI(){
 		if(GUI.Button(this.rectMode[0], "Mode: " + getModeName())){
 			mode = (mode+1) % 4;
-			if(mode == 1 || mode == 2) currentIndex = 0;
+			if(mode == MODE_CYCLE_CUSTOM || mode == MODE_PLAY_CUSTOM) currentIndex = 0;
 		}
 
-		if(mode == 3){
+		if(mode == MODE_CHANGE_EQUIP){
 			if(GUI.Button(this.rectMode[1], "Category: " + categoryList[this.currCategory])){
 				this.currCategory = (this.currCategory+1) % this.categoryList.Length;
 			}
@@ -104,7 +104,7 @@ public class DebugMannequin : MonoBehaviour {
 		}else{
 			GUI.TextArea(this.rectMode[1], "Current Set: " + currentSet);
 
-			if(mode != 0 && GUI.Button(this.rectMode[2], "Index: " + currentIndex + "\n" + model.getAnimationName(currentSet)[currentIndex])){
+			if(mode != MODE_CYCLE_SPECIAL && GUI.Button(this.rectMode[2], "Index: " + currentIndex + "\n" + model.getAnimationName(currentSet)[currentIndex])){
 				int max = model.getAnimationName(currentSet).Length;
 				currentIndex = (currentIndex+1) % max;
 			}

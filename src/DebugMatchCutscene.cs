@@ -582,8 +582,7 @@ public class DebugMatchCutscene : MonoBehaviour {
 
 			// random numbers
 			case "#playerNumber":
-				int use = Random.Range(0, 100);
-				return use.ToString();
+				return Random.Range(0, 100).ToString();
 
 			// random scores
 			case "#score":

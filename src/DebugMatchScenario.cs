@@ -295,29 +295,28 @@ public class DebugMatchScenario
 	}
 
 	/// <summary>
-	/// key holds the localized text itself, not a localization key. eventCode and val (the line
-	/// number) are used only in log messages. Only tags that are not allowed are reported; a text
-	/// that leaves out an allowed tag passes.
+	/// eventCode and lineNumber are used only in log messages. Only tags that are not allowed are
+	/// reported; a text that leaves out an allowed tag passes.
 	/// </summary>
-	public void checkScenarioValue(string key, string[] data, int eventCode, int val)
+	public void checkScenarioValue(string text, string[] allowedTags, int eventCode, int lineNumber)
 	{
 		// A null or empty text is logged once and tag checking is skipped for it.
-		if (string.IsNullOrEmpty(key))
+		if (string.IsNullOrEmpty(text))
 		{
-			Debug.LogError("Empty Text : " + eventCode + " | " + val);
+			Debug.LogError("Empty Text : " + eventCode + " | " + lineNumber);
 			return;
 		}
 		
 		// Copies the allowed tags into a list so that each match can be tested with Contains. The
 		// comparison is exact and case-sensitive, so "{#Passer}" fails where "{#passer}" is
 		// allowed.
-		List<string> list = new List<string>(data);
+		List<string> list = new List<string>(allowedTags);
 		// Matches "{#", then any run of characters other than "}", then "}". For "{#passer} finds
 		// {#receiver}" it yields two matches. An unclosed "{#name" produces no match and is not
 		// checked.
 		Regex regex = new Regex("{#[^}]*}");
 
-		MatchCollection matches = regex.Matches(key);
+		MatchCollection matches = regex.Matches(text);
 		foreach (Match match in matches)
 		{
 			// Each occurrence is tested separately, so an invalid tag used twice in one text is
@@ -327,7 +326,7 @@ public class DebugMatchScenario
 			{
 				// The log message carries the tag, the event code and the line number, so the
 				// failing line can be traced to its "MatchFirst" or "MatchSecond" key.
-				Debug.LogError("Invalid Tag Value [" + tagValue + "] : " + eventCode + " | " + val);
+				Debug.LogError("Invalid Tag Value [" + tagValue + "] : " + eventCode + " | " + lineNumber);
 			}
 		}
 	}

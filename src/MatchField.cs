@@ -357,7 +357,7 @@ public class MatchField
 			round = 1;
 			updateRound();
 		}
-		else if (turnCheck == 2250 + data.injuryTime[0])
+		else if (turnCheck == UtilMatch.TURN_HALF + data.injuryTime[0])
 		{
 			round = 2;
 			updateRound();

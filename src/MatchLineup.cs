@@ -63,19 +63,19 @@ public class MatchLineup {
             Vector3 pos = new Vector3(0, -50 * index, 0);
             // Row 0 reuses the template, so the home side clones 15 rows. The away side clones all
             // 16 into its own container. Rows step 50 units down, so row 3 sits at y = -150.
-            GameObject homeView0 = index != 0 ? UtilGeneral.ShowPrefab(statItemObj, homeView.container.transform, pos) : statItemObj;
-            homeView0.SetActive(true);
-            MatchLineupBaseStatsView homeDa = homeView0.GetComponent<MatchLineupBaseStatsView>();
-			homeDa.labelName.text = data.matchNameHome[index];
-			homeDa.labelNumber.text = UtilTextFormat.FormatNumber((long)data.shirtNumberHome[index]);
-			homeDa.iconPosition.spriteName = "general_icon_pos_"+rolesHome[index];
+            GameObject homeRowObject = index != 0 ? UtilGeneral.ShowPrefab(statItemObj, homeView.container.transform, pos) : statItemObj;
+            homeRowObject.SetActive(true);
+            MatchLineupBaseStatsView homeRow = homeRowObject.GetComponent<MatchLineupBaseStatsView>();
+			homeRow.labelName.text = data.matchNameHome[index];
+			homeRow.labelNumber.text = UtilTextFormat.FormatNumber((long)data.shirtNumberHome[index]);
+			homeRow.iconPosition.spriteName = "general_icon_pos_"+rolesHome[index];
 			
-			GameObject awayView0 = UtilGeneral.ShowPrefab(statItemObj, awayView.container.transform, pos);
-			awayView0.SetActive(true);
-			MatchLineupBaseStatsView awayDa = awayView0.GetComponent<MatchLineupBaseStatsView>();
-			awayDa.labelName.text = data.matchNameAway[index];
-			awayDa.labelNumber.text = UtilTextFormat.FormatNumber((long)data.shirtNumberAway[index]);
-			awayDa.iconPosition.spriteName = "general_icon_pos_"+rolesAway[index];
+			GameObject awayRowObject = UtilGeneral.ShowPrefab(statItemObj, awayView.container.transform, pos);
+			awayRowObject.SetActive(true);
+			MatchLineupBaseStatsView awayRow = awayRowObject.GetComponent<MatchLineupBaseStatsView>();
+			awayRow.labelName.text = data.matchNameAway[index];
+			awayRow.labelNumber.text = UtilTextFormat.FormatNumber((long)data.shirtNumberAway[index]);
+			awayRow.iconPosition.spriteName = "general_icon_pos_"+rolesAway[index];
 		}
 		
 		for(int a=0; a<16; a++){

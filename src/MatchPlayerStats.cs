@@ -153,17 +153,17 @@ public class MatchPlayerStats
             string uid = this.data.lineupHome[i];
             if (this.data.playerInjuryHome.ContainsKey(uid))
             {
-                this.homeCStat[i] = 4;
+                this.homeCStat[i] = CSTATE_INJURY;
             }
             uid = this.data.lineupAway[i];
             if (this.data.playerInjuryAway.ContainsKey(uid))
             {
-                this.awayCStat[i] = 4;
+                this.awayCStat[i] = CSTATE_INJURY;
             }
             this.homeCondition[i] = -1f;
             this.awayCondition[i] = -1f;
-            this.homeSubsState[i] = 0;
-            this.awaySubsState[i] = 0;
+            this.homeSubsState[i] = SUBSTATE_NONE;
+            this.awaySubsState[i] = SUBSTATE_NONE;
             this.homeRating[i] = 0.0;
             this.awayRating[i] = 0.0;
             this.homeGoal[i] = 0;
@@ -343,13 +343,11 @@ public class MatchPlayerStats
         {
             if (momData.clubId == 0)
             {
-                int idxHome = this.data.lineupHome.IndexOf(momData.userId);
-                this.homeMOM = idxHome;
+                this.homeMOM = this.data.lineupHome.IndexOf(momData.userId);
             }
             else
             {
-                int idxAway = this.data.lineupAway.IndexOf(momData.userId);
-                this.awayMOM = idxAway;
+                this.awayMOM = this.data.lineupAway.IndexOf(momData.userId);
             }
             this.updated = false;
         }
@@ -359,13 +357,11 @@ public class MatchPlayerStats
     {
         if (this.data.lineupHome.Contains(mom))
         {
-            int idxHome = this.data.lineupHome.IndexOf(mom);
-            this.homeMOM = idxHome;
+            this.homeMOM = this.data.lineupHome.IndexOf(mom);
         }
         else if (this.data.lineupAway.Contains(mom))
         {
-            int idxAway = this.data.lineupAway.IndexOf(mom);
-            this.awayMOM = idxAway;
+            this.awayMOM = this.data.lineupAway.IndexOf(mom);
         }
         this.updated = false;
     }
@@ -444,7 +440,7 @@ public class MatchPlayerStats
         }
         switch (type)
         {
-            case 0: // GOAL
+            case MatchStatistic.STATS_GOAL: // GOAL
                 {
                     if (homeAway)
                     {
@@ -456,51 +452,51 @@ public class MatchPlayerStats
                     }
                 }
                 break;
-            case 1: // YELLOW CARD
+            case MatchStatistic.STATS_YCARD: // YELLOW CARD
                 {
                     if (homeAway)
                     {
-                        this.homeCStat[idx] += 1;
+                        this.homeCStat[idx] += CSTATE_YELLOW;
                     }
                     else
                     {
-                        this.awayCStat[idx] += 1;
+                        this.awayCStat[idx] += CSTATE_YELLOW;
                     }
                 }
                 break;
-            case 2: // RED CARD
+            case MatchStatistic.STATS_RCARD: // RED CARD
                 {
                     if (homeAway)
                     {
-                        this.homeCStat[idx] += 2;
+                        this.homeCStat[idx] += CSTATE_RED;
                     }
                     else
                     {
-                        this.awayCStat[idx] += 2;
+                        this.awayCStat[idx] += CSTATE_RED;
                     }
                 }
                 break;
-            case 3: // INJURY
+            case MatchStatistic.STATS_INJURY: // INJURY
                 {
                     if (homeAway)
                     {
-                        this.homeCStat[idx] += 4;
+                        this.homeCStat[idx] += CSTATE_INJURY;
                     }
                     else
                     {
-                        this.awayCStat[idx] += 4;
+                        this.awayCStat[idx] += CSTATE_INJURY;
                     }
                 }
                 break;
-            case 5: // SUBSTITUTION
+            case MatchStatistic.STATS_SUBS_OUT: // SUBSTITUTION
                 {
                     int idxChange;
                     string time;
                     if (homeAway)
                     {
                         idxChange = UtilGeneral.GetArrayIndex<int>(this.data.memberIndexHome, sData[2]);
-                        this.homeSubsState[idx] = 2;
-                        this.homeSubsState[idxChange] = 1;
+                        this.homeSubsState[idx] = SUBSTATE_OUT;
+                        this.homeSubsState[idxChange] = SUBSTATE_IN;
                         time = UtilMatch.GetMatchTime(this.data, turn, false);
                         this.homeSubsTime[idx] = string.Format(Localization.Get("1012 Stats - Time"), time);
                         this.homeSubsTime[idxChange] = string.Format(Localization.Get("1012 Stats - Time"), time);
@@ -518,8 +514,8 @@ public class MatchPlayerStats
                     else
                     {
                         idxChange = UtilGeneral.GetArrayIndex<int>(this.data.memberIndexAway, sData[2]);
-                        this.awaySubsState[idx] = 2;
-                        this.awaySubsState[idxChange] = 1;
+                        this.awaySubsState[idx] = SUBSTATE_OUT;
+                        this.awaySubsState[idxChange] = SUBSTATE_IN;
                         time = UtilMatch.GetMatchTime(this.data, turn, false);
                         this.awaySubsTime[idx] = string.Format(Localization.Get("1012 Stats - Time"), time);
                         this.awaySubsTime[idxChange] = string.Format(Localization.Get("1012 Stats - Time"), time);
@@ -634,7 +630,7 @@ public class MatchPlayerStats
     {
         MatchBlockPlayerRatingView view = playerObject.GetComponent<MatchBlockPlayerRatingView>();
         // event
-        if (cState[idx] == 0)
+        if (cState[idx] == CSTATE_NONE)
         {
             view.iconEvent.SetActive(false);
         }
@@ -643,25 +639,25 @@ public class MatchPlayerStats
             string eventSpriteName = string.Empty;
             switch (cState[idx])
             {
-                case 1: // YELLOW CARD
+                case CSTATE_YELLOW: // YELLOW CARD
                     eventSpriteName = "match_icon_yellow_card";
                     break;
-                case 2: // RED CARD
+                case CSTATE_RED: // RED CARD
                     eventSpriteName = "match_icon_red_card_01";
                     break;
-                case 3: // YELLOW to RED CARD
+                case CSTATE_YELLOWRED: // YELLOW to RED CARD
                     eventSpriteName = "match_icon_accumulation_card_01";
                     break;
-                case 4: // INJURY
+                case CSTATE_INJURY: // INJURY
                     eventSpriteName = "match_icon_injury_01";
                     break;
-                case 5: // YELLOW + INJURY
+                case CSTATE_INJURY_YELLOW: // YELLOW + INJURY
                     eventSpriteName = "match_icon_injury_02";
                     break;
-                case 6: // RED + INJURY
+                case CSTATE_INJURY_RED: // RED + INJURY
                     eventSpriteName = "match_icon_injury_03";
                     break;
-                case 7: // YELLOW + RED + INJURY
+                case CSTATE_INJURY_YELLOWRED: // YELLOW + RED + INJURY
                     eventSpriteName = "match_icon_injury_04";
                     break;
             }
@@ -680,7 +676,7 @@ public class MatchPlayerStats
             view.spriteProgressBarForeground.color = UtilMatch.GetConditionColor(condition[idx], data);
         }
         // Substitution
-        if (subsState[idx] == 0)
+        if (subsState[idx] == SUBSTATE_NONE)
         {
             view.iconSubs.SetActive(false);
             view.labelSubsTime.text = string.Empty;
@@ -689,13 +685,13 @@ public class MatchPlayerStats
         {
             view.iconSubs.SetActive(true);
             view.labelSubsTime.text = subsTime[idx];
-            if (subsState[idx] == 1)
+            if (subsState[idx] == SUBSTATE_IN)
             {
                 view.iconSubs.GetComponent<UISprite>().spriteName = "match_icon_subs_in_01";
             }
             else
             {
-                if (subsState[idx] == 2)
+                if (subsState[idx] == SUBSTATE_OUT)
                 {
                     view.iconSubs.GetComponent<UISprite>().spriteName = "match_icon_subs_out_01";
                 }

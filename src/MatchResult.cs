@@ -74,21 +74,21 @@ public class MatchResult
 				cashAssist		= assistCount * cashMod * 3;
 				cashTackle		= tackleCount * cashMod * 1;
 				cashSave 		= saveCount * cashMod * 3;
-				cashRating 		= (int)System.Math.Ceiling((double)rating * (double)cashMod * 1.0d);
+				cashRating 		= (int)System.Math.Ceiling(rating * (double)cashMod * 1.0d);
 		
 				// calculate exp based on performances
 				expGoal			= goalCount * 3;
 				expAssist		= assistCount * 4;
 				expTackle		= tackleCount * 2;
 				expSave 		= saveCount * 4;
-				expRating 		= (int)System.Math.Ceiling((double)rating * 4.0d);
+				expRating 		= (int)System.Math.Ceiling(rating * 4.0d);
 
 				// calculate fame based on performances
 				fameGoal		= goalCount * 2;
 				fameAssist		= assistCount * 3;
 				fameTackle		= tackleCount * 1;
 				fameSave 		= saveCount * 3;
-				fameRating 		= (int)System.Math.Ceiling((double)rating * 1.0d);
+				fameRating 		= (int)System.Math.Ceiling(rating * 1.0d);
 
 				if(cleanSheet) {
 						cashCSheet 	= cashMod * 10;

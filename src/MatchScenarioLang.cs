@@ -145,11 +145,11 @@ public class MatchScenarioLang
 		}
 	}
 
-	private static int Random(int min, int max, int randSeed)
+	private static int Random(int min, int max, int rand)
 	{
 		double dMin = min;
 		double dMax = max;
-		return (int)System.Math.Floor(min + (1 + dMax - dMin) * randSeed / 1000);
+		return (int)System.Math.Floor(min + (1 + dMax - dMin) * rand / 1000);
 	}
 
 	public static string[] GetScenario(int eventCode, Dictionary<string, string> data, int rand)
@@ -163,11 +163,11 @@ public class MatchScenarioLang
 			return scenario;
 		}
 		
-		int compute = Random(1, count, rand);
-		string key1 = string.Format("MatchFirst {0} {1}", eventCode, compute);
+		int variant = Random(1, count, rand);
+		string key1 = string.Format("MatchFirst {0} {1}", eventCode, variant);
 		scenario[0] = UtilGeneral.GetParsedValue(Localization.Get(key1), data);
 
-		string key2 = string.Format("MatchSecond {0} {1}", eventCode, compute);
+		string key2 = string.Format("MatchSecond {0} {1}", eventCode, variant);
 		if (Localization.Exists(key2))
 		{
 			scenario[1] = UtilGeneral.GetParsedValue(Localization.Get(key2), data);

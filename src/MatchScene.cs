@@ -660,13 +660,13 @@ public class MatchScene : MonoBehaviour {
 					}
 				}
 
-				bool[] TrueString = new bool[16];
-				bool[] FalseString = new bool[16];
+				bool[] homeAvailable = new bool[16];
+				bool[] awayAvailable = new bool[16];
 
 				for(int i = 0; i < 16; i++)
 				{
-					TrueString[i] = true;
-					FalseString[i] = true;
+					homeAvailable[i] = true;
+					awayAvailable[i] = true;
 				}
 
 				int sequenceIndex = bData.sequenceIndex;
@@ -697,12 +697,12 @@ public class MatchScene : MonoBehaviour {
 							if(playerSide)
 							{
 								uIdx = data.lineupHome.IndexOf(playerUID);
-								if(uIdx != -1) TrueString[uIdx] = false;
+								if(uIdx != -1) homeAvailable[uIdx] = false;
 							}
 							else
 							{
 								uIdx = data.lineupAway.IndexOf(playerUID);
-								if(uIdx != -1) FalseString[uIdx] = false;
+								if(uIdx != -1) awayAvailable[uIdx] = false;
 							}
 
 							if(uIdx != -1)
@@ -728,14 +728,14 @@ public class MatchScene : MonoBehaviour {
 						{
 							if(playerSide)
 							{
-								uIdx = cutsceneData.getAvailablePlayer(data, playerCode.ToLower(), TrueString, true);
-								TrueString[uIdx] = false;
+								uIdx = cutsceneData.getAvailablePlayer(data, playerCode.ToLower(), homeAvailable, true);
+								homeAvailable[uIdx] = false;
 								playerUID = data.lineupHome[uIdx];
 							}
 							else
 							{
-								uIdx = cutsceneData.getAvailablePlayer(data, playerCode.ToLower(), FalseString, false);
-								FalseString[uIdx] = false;
+								uIdx = cutsceneData.getAvailablePlayer(data, playerCode.ToLower(), awayAvailable, false);
+								awayAvailable[uIdx] = false;
 								playerUID = data.lineupAway[uIdx];
 							}
 
@@ -823,14 +823,14 @@ public class MatchScene : MonoBehaviour {
 
 	public void disable2DObject()
 	{
-		List<GameObject> imp = new List<GameObject>(offObject2D);
+		List<GameObject> offObjects = new List<GameObject>(offObject2D);
 		for(int i = 0; i < root2D.transform.childCount; ++i)
 		{
 			Transform block = root2D.transform.GetChild(i);
 			for(int j = 0; j < block.childCount; ++j)
 			{
 				GameObject curObj = block.GetChild(j).gameObject;
-				if(!imp.Contains(curObj))
+				if(!offObjects.Contains(curObj))
 				{
 					curObj.SetActive(false);
 				}
