@@ -465,9 +465,9 @@ public class BaseUser
 			return true;
 		}
 
-		BaseSystemConfig.ConfigEnergy energyConfig = SystemConfig.GetInstance().config.confCondition;
-		int condMin = energyConfig.min;
-		int condMax = energyConfig.max;
+		BaseSystemConfig.ConfigEnergy condConfig = SystemConfig.GetInstance().config.confCondition;
+		int condMin = condConfig.min;
+		int condMax = condConfig.max;
 
 		// check if player is injured and lower the cap
 		if (injury.state > -1)

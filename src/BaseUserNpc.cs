@@ -26,9 +26,9 @@ public class BaseUserNpc : BaseUser
 					this.userID = (string)data["npc_id"];
 					this.nameFirst = (string)data["name"];
 					this.skills = data["skills"].ToObject<List<BaseSystemEquipment.SkillData>>();
-					Dictionary<string, string> dictionary2 = data["visual"].ToObject<Dictionary<string, string>>();
+					Dictionary<string, string> visual = data["visual"].ToObject<Dictionary<string, string>>();
 					this.equipEquipments = new Dictionary<string, BaseUser.UserEquipEquipment>();
-					foreach (KeyValuePair<string, string> keyValuePair in dictionary2)
+					foreach (KeyValuePair<string, string> keyValuePair in visual)
 					{
 						if (string.IsNullOrEmpty(keyValuePair.Value))
 						{

@@ -611,8 +611,7 @@ public class BaseUserSelf : BaseUser
 			multiplier			+= (myStats[statsName] - vsStats[statsName]);
 		}
 		multiplier				*= 2.0f;
-		float result			= (float) (basePercent + multiplier);
-		return result;
+		return basePercent + multiplier;
 	}
 
 	public bool isFeatureLocked(string featureCode)

@@ -221,14 +221,13 @@ public class EquipmentAction
 			return returnObject;
 		}
 		
-		// This is the amount restored, not the old durability. It must be read before the next
-		// line resets durability, or it would be 0.
-		int oldDurr = equipment.maxDurr - equipment
+		// It must be read before the next line resets durability, or it would be 0.
+		int repairAmount = equipment.maxDurr - equipment
 		                          .durability;
 		equipment.durability = equipment.maxDurr;
 		user.modifyGold(-repairCost);
 		
-		EquipmentRequestHandler.RepairEquipment(itemID, uidx, category, oldDurr);
+		EquipmentRequestHandler.RepairEquipment(itemID, uidx, category, repairAmount);
 		
 		returnObject["error"] = "#0";
 		return returnObject;
@@ -264,17 +263,13 @@ public class EquipmentAction
 		int costRepair = systemConfig.confEquipments.costRepair;
 		int damageDurr = equipment.maxDurr - equipment.durability;
 			
-		int cost = damageDurr * costRepair;
-		
-		return cost;
+		return damageDurr * costRepair;
 	}
 	
 	public string getEquipmentCategory(string itemID)
 	{
 		string typeID = itemID.Substring(3, 1);
-		string category = systemConfig.equipCategories[typeID];
-		
-		return category;
+		return systemConfig.equipCategories[typeID];
 	}
 	
 	/// <summary>
@@ -324,10 +319,8 @@ public class EquipmentAction
 		
 		// For example, slot 2, grade 3, a "grade" factor of 10, level 20 and a "level" factor of 5
 		// give 2×3×10 + 20×5 = 160. Both keys must be present in fuseCost.
-		int cost = targetSlot * equipGrade * fuseCostConfig["grade"] +
+		return targetSlot * equipGrade * fuseCostConfig["grade"] +
 			equipLevel * fuseCostConfig["level"];
-		
-		return cost;
 	}
 	
 	public int getFuseDurabilityLost(int targetSlot)
@@ -381,9 +374,7 @@ public class EquipmentAction
 		// 3. The sum with material chance is not clamped.
 		float baseChance = (float)conf.fuseBaseChance[equipment.numUsedSlot + 1];
 		
-		float totalChance = baseChance + getMaterialChance(materials);
-		
-		return totalChance;
+		return baseChance + getMaterialChance(materials);
 	}
 
 	/// <summary>

@@ -75,7 +75,7 @@ public class EquipmentDetailBase : MonoBehaviour {
 		equipment.numUsedSlot = 0;
 		equipment.totalStats = sysEquipment.stats;
         equipment.durability = sysEquipment.durability;
-        equipment.maxDurr = (int)sysEquipment.durability;
+        equipment.maxDurr = sysEquipment.durability;
 		equipment.bgID = sysEquipment.bgID;
 		equipment.premium = sysEquipment.premium;
 		equipment.isEquipped = false;

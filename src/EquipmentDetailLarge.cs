@@ -207,7 +207,7 @@ public class EquipmentDetailLarge : EquipmentDetailBase {
                 int skillLvl = this.equipment.skill.level;
                 string skillCode = this.equipment.skill.code;
                 string skillText = Localization.Get("0000 Skill - " + skillCode);
-                int skillMod = Mathf.RoundToInt((float)systemSkillMap[skillCode].modpercent[skillLvl]*100f);
+                int skillMod = Mathf.RoundToInt(systemSkillMap[skillCode].modpercent[skillLvl]*100f);
                 this.skillSprite.spriteName = "icon_ability_" + skillCode;
                 this.skillLabel.text = string.Format(Localization.Get("0000 Skill - Show Effect"), skillText, skillMod);
 			}
@@ -250,7 +250,7 @@ public class EquipmentDetailLarge : EquipmentDetailBase {
 
 	private void refreshShop() {
 		int itemPrice = this.shopItem.grade * this.equipment.buyPrice;
-        int discount = (int)SystemShopEquipments.GetInstance().getDiscount(this.shopItem.itemID, this.equipment.premium);
+        int discount = SystemShopEquipments.GetInstance().getDiscount(this.shopItem.itemID, this.equipment.premium);
 		if (discount > 0) {
 			this.shopPrice = UtilGeneral.GetDiscountedPrice (itemPrice, discount);
 			this.percentDiscLabel.gameObject.SetActive (true);

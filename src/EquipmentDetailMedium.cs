@@ -234,7 +234,7 @@ public class EquipmentDetailMedium : EquipmentDetailBase {
             this.containerContent.gameObject.SetActive(true);
 
             // Get Information from Dictionary
-            string category = equipment.itemID;
+            string itemID = equipment.itemID;
             int numUsedSlot = equipment.numUsedSlot;
             int equipmentLevel = equipment.equipLvl;
             int numSlot = equipment.numSlots;
@@ -244,7 +244,7 @@ public class EquipmentDetailMedium : EquipmentDetailBase {
             this.borderSprite.color = getGradeColor(false);
 
             // Set Image
-            this.imageTexture.loadTexture("equip_" + category);
+            this.imageTexture.loadTexture("equip_" + itemID);
             if (string.IsNullOrEmpty(bgID)) {
                 this.backgroundTexture.loadTexture("equip_image_background_01");
             } else {
@@ -252,8 +252,7 @@ public class EquipmentDetailMedium : EquipmentDetailBase {
             }//if
 
             // Set Level
-            int level = equipmentLevel;
-            this.levelLabel.text = string.Format(Localization.Get("0000 General - Level"), level);
+            this.levelLabel.text = string.Format(Localization.Get("0000 General - Level"), equipmentLevel);
 
             // Change Background Slot
             for (int cnt = 0; cnt < this.slotSprites.Count; cnt++) {

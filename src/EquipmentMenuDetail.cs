@@ -218,8 +218,7 @@ public class EquipmentMenuDetail : MonoBehaviour {
 	}
 
 	public BaseUserSelf.UserEquipment getSelectedEquipment() {
-		var currEquip = equipList[currIndex];
-		return currEquip;
+		return equipList[currIndex];
 	}
 
 	public void useEquipment() {

@@ -134,9 +134,7 @@ public class EquipmentMenuFuseSummary : MonoBehaviour {
 			mMaterials = new List<BaseUserSelf.UserCard>();
 		}
 		var callback = screen.popupConfirmation.showProgressionFuse(fuseEquipmentCallback);
-		var uidx = mEquipment.uidx;
-		var itemId = mEquipment.itemID;
-		EquipmentRequestHandler.FuseEquipment(itemId, uidx, mFuseCard, mMaterials, mEquipment.numUsedSlot, callback);
+		EquipmentRequestHandler.FuseEquipment(mEquipment.itemID, mEquipment.uidx, mFuseCard, mMaterials, mEquipment.numUsedSlot, callback);
 	}
 
 	private void fuseEquipmentCallback(string type, JObject data) {

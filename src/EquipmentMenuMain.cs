@@ -7,7 +7,7 @@ public class EquipmentMenuMain : MonoBehaviour {
 	private const int NUM_COLUMNS = 4;
 	private const int ITEM_HEIGHT = 135;
 	private const int BOUND_SIZE = 4;
-	private const int MAX_SELL_CARDS = 9;
+	private const int MAX_SELL_EQUIPMENTS = 9;
 	private const int ITEM_WIDTH = 135;
 
 	public EquipmentScreen screen;
@@ -143,7 +143,7 @@ public class EquipmentMenuMain : MonoBehaviour {
 		adjustSort ();
 		//Update Scroll View
 		int num = userEquip.Count;
-		int maxHeight = (int)Mathf.CeilToInt((float)num/NUM_COLUMNS);
+		int maxHeight = Mathf.CeilToInt((float)num/NUM_COLUMNS);
 		if (scrollControl == null){
 			UIPanel scrollPanel = equipScrollView.GetComponent<UIPanel>();
 			scrollControl = new UtilScrollViewCustom(scrollPanel, maxHeight, BOUND_SIZE, ITEM_HEIGHT, pool, 
@@ -370,7 +370,7 @@ public class EquipmentMenuMain : MonoBehaviour {
 			if(sellEquipList.Contains(ue)){
 				sellEquipList.Remove(ue);
 				markIcon.SetActive(false);
-			}else if(sellEquipList.Count < MAX_SELL_CARDS){
+			}else if(sellEquipList.Count < MAX_SELL_EQUIPMENTS){
 				sellEquipList.Add(ue);
 				markIcon.SetActive(true);
 			}

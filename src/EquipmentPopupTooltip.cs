@@ -54,7 +54,7 @@ public class EquipmentPopupTooltip : MonoBehaviour {
 		if (hasSkill) {
 			string skillCode = equipment.skill.code;
 			BaseSystemConfig.ChallengeSkill skill = SystemConfig.GetInstance ().config.confActivity.challenge.skills [skillCode];
-			int skillMod = Mathf.RoundToInt ((float)skill.modpercent [equipment.skill.level] * 100f);
+			int skillMod = Mathf.RoundToInt (skill.modpercent [equipment.skill.level] * 100f);
 			skillLabel.text = string.Format (Localization.Get ("0000 Skill - Show Effect"), 
 				Localization.Get ("0000 Skill - " + skillCode), skillMod);
 		}

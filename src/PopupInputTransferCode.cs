@@ -35,7 +35,7 @@ public class PopupInputTransferCode : MonoBehaviour {
 			case "#0":{
 				PopupConfirmLoadExistingAccount popup;
 				popup = UtilGeneral.ShowPrefab("00 Prefab/Popups/PopUp Load Existing Bind Account").GetComponent<PopupConfirmLoadExistingAccount>();
-				popup.setCharacterDataFromLoginScreen((BaseUser)data["userchardata"].ToObject<BaseUser>(),transferCode,newGuid);
+				popup.setCharacterDataFromLoginScreen(data["userchardata"].ToObject<BaseUser>(),transferCode,newGuid);
 				close();
 				break;
 			}

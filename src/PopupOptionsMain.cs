@@ -16,8 +16,7 @@ public class PopupOptionsMain : BaseMultiPopupControl {
 		
 		int toggleIndex = listToggles.IndexOf(toggle);
 		
-		int i = toggleIndex;
-		switch(i){
+		switch(toggleIndex){
 		case 0:
 			show(menuOption);
 			break;

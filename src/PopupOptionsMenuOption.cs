@@ -192,7 +192,7 @@ public class PopupOptionsMenuOption : MonoBehaviour {
 		}else{
 			PopupConfirmLoadExistingAccount popup;
 			popup = UtilGeneral.ShowPrefab("00 Prefab/Popups/PopUp Load Existing Bind Account").GetComponent<PopupConfirmLoadExistingAccount>();
-			popup.setCharacterDataFromOptions((BaseUser)data["existchardata"].ToObject<BaseUser>(),authId);
+			popup.setCharacterDataFromOptions(data["existchardata"].ToObject<BaseUser>(),authId);
 		}
 	}
 }

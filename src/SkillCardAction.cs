@@ -266,9 +266,9 @@ public class SkillCardAction {
 			// Example: addexpRank[1]=10, level 4 and addexpLevel 2 give 16 exp.
 			BaseUserSelf.UserCard card = user.getCard(materials[i].itemID, materials[i].uidx);
 
-			int sellPrice = confSkillCards.addexpRank[card.rank] + card.level + confSkillCards.addexpLevel;
+			int materialExp = confSkillCards.addexpRank[card.rank] + card.level + confSkillCards.addexpLevel;
 
-			expExtra += sellPrice;
+			expExtra += materialExp;
 		}
 		
 		return expExtra;
@@ -311,9 +311,7 @@ public class SkillCardAction {
 		// Indexed at rank + 1, the rank the card would evolve into, and added to the summed
 		// material bonuses.
 		float baseRate = (float)confSkillCards.evolve.basePercent[card.rank + 1];
-		float totalRate = baseRate + getMaterialRate(materials);
-
-		return totalRate;
+		return baseRate + getMaterialRate(materials);
 	}
 
 	public int getExpRate(int level)
@@ -351,9 +349,7 @@ public class SkillCardAction {
 		// Cost is indexed by the target rank; 0 means the table has no next rank.
 		if (confSkillCards.evolve.cost.Count <= card.rank + 1)
 			return 0;
-		int evolveCost = confSkillCards.evolve.cost[card.rank + 1];
-		
-		return evolveCost;
+		return confSkillCards.evolve.cost[card.rank + 1];
 	}
 
 	public List<string> getPlaystyleSpriteName(BasePlaystyle playstyle)

@@ -137,9 +137,9 @@ public class SkillCardMainMenuDetail : MonoBehaviour
             return;
 
         selectedPos = centeredObject.transform.localPosition;
-        bool isShifting = selectedPos.x < selectedObject.transform.localPosition.x;
+        bool isGoingLeft = selectedPos.x < selectedObject.transform.localPosition.x;
         selectedObject = centeredObject;
-        if (isShifting)
+        if (isGoingLeft)
             currIndex--;
         else
             currIndex++;

@@ -39,22 +39,22 @@ public class UserDataGetter  {
 		int current 	= UtilTime.GetCurrentTimestamp();
 		BaseUser user	= this.getUserOtherById(userID);
 
-		bool isExpired = true;
+		bool isFresh = true;
         if(user == null)
         { 
-            isExpired = false; 
+            isFresh = false; 
         }
 		else if(this.userLastUpdate.ContainsKey(userID)) {
 			if(this.userLastUpdate[userID] + DELAY < current)
             { 
-                isExpired = false;
+                isFresh = false;
             }
 		}
 		else {
-			isExpired = false;
+			isFresh = false;
 		}
 		
-		if(isExpired)		{ return user; }
+		if(isFresh)		{ return user; }
 		
 		return null;
 	}

@@ -164,8 +164,7 @@ public class UserSelf : BaseUserSelf {
 		float expMod = (float) getExpMod(generation);
 		// Scales by the generation modifier and rounds up; example: base 101 with modifier 1.1
 		// gives 111.1, which becomes 112.
-		int retval = Mathf.CeilToInt(expMod * baseReqExp);
-		return retval;
+		return Mathf.CeilToInt(expMod * baseReqExp);
 	}
 	/// <summary>
 	/// getNextExp(level) serves as the total where the current level began, and getNextExp(level+1)
