@@ -12,7 +12,7 @@ public static partial class Program
 {
 	static void LayoutHome()
 	{
-		Engine.SetSlots(typeof(CompactMenuProfile), "statsList", 12);
+		Engine.SetSlots(typeof(CompactMenuProfile), "statsList", BaseStats.StatString.Length);
 		Engine.LayoutScene(ConstScene.HOME, () =>
 		{
 			HomeScreen home = Find<HomeScreen>();

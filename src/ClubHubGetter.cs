@@ -114,10 +114,10 @@ public class ClubHubGetter
 
 		forceUpdateTime = 0;
 		if(!string.IsNullOrEmpty(clubProbable.matchID)){
-			int prematchStart = SystemConfig.GetInstance().config.confPreMatch.end;
+			int prematchEnd = SystemConfig.GetInstance().config.confPreMatch.end;
 			// For example, matchTime 10000 and confPreMatch.end 600 give startCountdown 9400. If
 			// the lineup was cached at or before 9400, forceUpdateTime becomes 9400.
-			int startCountdown = clubProbable.matchTime - prematchStart;
+			int startCountdown = clubProbable.matchTime - prematchEnd;
 			if(clubProbable.cacheTime <= startCountdown){
 				forceUpdateTime = startCountdown;
 			}

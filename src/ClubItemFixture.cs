@@ -58,7 +58,7 @@ public class ClubItemFixture : MonoBehaviour {
 				}
 			}
 			break;
-		case 0:
+		case BaseCompetitionData.CODE_LIVE:
 			strStatus = Localization.Get ("1101 Fixture - Label Live");
 			colorStatus = uColor.colorLive;
 			break;

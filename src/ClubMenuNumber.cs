@@ -117,7 +117,7 @@ public class ClubMenuNumber : MonoBehaviour
             modelPlayer.removeEquip("head");
             modelPlayer.removeEquip("acc");
 
-            modelPlayer.cycleAnimationCustom(2);
+            modelPlayer.cycleAnimationCustom(MannequinModel.CUSTOM_MIDFIELDER);
 
             revertShirt();
 
@@ -456,7 +456,7 @@ public class ClubMenuNumber : MonoBehaviour
     public void setShirtNumberSelf()
     {
         int shirtNumber = int.Parse(selectedNumber);
-        string shirtName = (string)selectedName;
+        string shirtName = selectedName;
 
         JObject res = action.setShirtNumberSelf(shirtNumber, shirtName);
         string error = (string)res["error"];

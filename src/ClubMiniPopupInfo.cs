@@ -47,9 +47,9 @@ public class ClubMiniPopupInfo : MonoBehaviour {
 		recGDiffLabel.text = UtilTextFormat.FormatNumber(history.goal - history.conceded);
 
 		seasonLabel.text = UtilTextFormat.GetSeasonString(clubData.seasonID);
-		int numCompMembers = clubData.competitions.Count;
+		int numCompetitions = clubData.competitions.Count;
 		for (int i = 0; i < seasonProgression.Count; i++) {
-			if (i < numCompMembers) {
+			if (i < numCompetitions) {
 				seasonProgression[i].setProgression(clubData.competitions[i]);
 			} else {
 				seasonProgression[i].setProgression(null);

@@ -118,7 +118,7 @@ public class CompMenuFixtures : MonoBehaviour
 				}
 				strScore = Localization.Get ("1101 Fixture - Label VS");
 				break;
-			case 0:
+			case BaseCompetitionData.CODE_LIVE:
 				strStatus = Localization.Get ("1101 Fixture - Label Live");
 				colorStatus = uColor.colorLive;
 				strScore = Localization.Get ("1101 Fixture - Label VS");

@@ -119,7 +119,7 @@ public class HomeItemMatch:MonoBehaviour
 		
 		Dictionary<string, object> gettingFixtures = new Dictionary<string, object>();
 		gettingFixtures["season_id"] = "1";
-		gettingFixtures["end_season"] = UtilTime.GetCurrentTimestamp() + 86400;
+		gettingFixtures["end_season"] = UtilTime.GetCurrentTimestamp() + UtilTime.ONE_DAY_SECS;
 		gettingFixtures["club_name"] = testClubName;
 		gettingFixtures["comp_fullname"] = testCompName;
 		gettingFixtures["fixtures_data"] = testFixturesArr;

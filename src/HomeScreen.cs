@@ -379,7 +379,7 @@ public class HomeScreen : MonoBehaviour
 			string clubAwayName = (userClubId == fixtureData.clubAway) ? userClubName : fixtureGetter.getClubName(fixtureData.clubAway);
 
 			itemMatch.setData(fixtureData, clubHomeName, clubAwayName, matchPhase, fixtureRange);
-			if (matchPhase == 3
+			if (matchPhase == UtilMatch.PHASE_KICK_OFF
 				&& !UserPersistence.GetInstance().matches.isMatchWatched(fixtureData.hashID))
 			{
 				iconNotif = "icon_notif_live";
@@ -656,13 +656,13 @@ public class HomeScreen : MonoBehaviour
 			{
 				charModel.cycleSetSpecial("animation_juggling");
 			}
-			else if (stateCode < 7)
+			else if (stateCode < ConstInjury.STATE_SEVERE)
 			{
-				charModel.cycleAnimationCustom(4);
+				charModel.cycleAnimationCustom(MannequinModel.CUSTOM_INJURY_LIGHT);
 			}
 			else
 			{
-				charModel.cycleAnimationCustom(5);
+				charModel.cycleAnimationCustom(MannequinModel.CUSTOM_INJURY_SEVERE);
 			}
 		}
 		//--------------------------------------------------------

@@ -75,5 +75,5 @@ public class ImageLoader {
         }
     }
 
-    public delegate void callbackFunction(Texture2D material);
+    public delegate void callbackFunction(Texture2D texture);
 }

@@ -179,7 +179,7 @@ public class MannequinModel : MonoBehaviour
 
 			if (isDrag && Input.GetMouseButton(0)) {
 				float dragAmount = startMousePosX - Input.mousePosition.x;
-				var addRotation = new Vector3(0, (float)dragAmount / Mathf.PI, 0);
+				var addRotation = new Vector3(0, dragAmount / Mathf.PI, 0);
 				Quaternion targetRotation = Quaternion.Euler(curRot + addRotation);
 
 				this.gameObject.transform.localRotation = targetRotation;

@@ -72,8 +72,8 @@ public class PopupRoutineQuest : MonoBehaviour {
 		labelTitle.text = string.Format(Localization.Get("0201 Popup Routine - Title"),questTitle);
 
 		BaseReward rewards = data.rewardsdata;
-		int _val = UtilReward.SetSingleReward(rewards,containerReward);
-		labelQuantity.text = UtilTextFormat.FormatNumber(_val);
+		int quantity = UtilReward.SetSingleReward(rewards,containerReward);
+		labelQuantity.text = UtilTextFormat.FormatNumber(quantity);
 
 		ExpRewardStack += rewards.exp;
         rewards.exp = 0;

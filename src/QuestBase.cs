@@ -235,7 +235,7 @@ public class QuestBase
 			var amount = trackData.updateValue[i];
 			if (amount > 0)
 			{
-				UpdateTaskProgress(questId, i, amount, 0);
+				UpdateTaskProgress(questId, i, amount, ConstQuest.UPDATE_INC);
 			}
 		}
 	}
@@ -295,7 +295,7 @@ public class QuestBase
 				BaseUserSelf.QuestCondition cond = quest.conditions[idx];
 				if (cond.current < cond.target)
 				{
-					if (updateMode == BaseQuestTrack.STATE_NONE)
+					if (updateMode == ConstQuest.UPDATE_INC)
 					{
 						cond.current = Mathf.Clamp(cond.current + amount, 0, cond.target);
 					}

@@ -40,7 +40,7 @@ public class QuestScreen : SubMenuScreen {
 		string questId = QuestMenuDetails.GetQuest();
 		BaseSystemQuestData quest = SystemQuest.GetInstance().getSystemQuestDataById(questId);
 		UserSelf user = UserSelf.GetInstance();
-		if (user.getQuestState(questId) == 2) {
+		if (user.getQuestState(questId) == ConstQuest.STATE_COMPLETED) {
 			QuestRequestHandler.ClaimRewards(questId, onClaimRewards);
 		} else if (getChallengeIndex(quest) >= 0) {
 			if (user.energy < quest.costEnergy) {

@@ -12,7 +12,7 @@ public class QuestSpot : MonoBehaviour {
 
 		UserSelf user = UserSelf.GetInstance();
 		BaseSystemQuestData quest = SystemQuest.GetInstance().getSystemQuestDataById(questActive.questID);
-		if (user.getQuestState(questActive.conditions) == 0 && user.level < quest.minLevel) {
+		if (user.getQuestState(questActive.conditions) == ConstQuest.STATE_NONE && user.level < quest.minLevel) {
 			return null;
 		}
 

@@ -16,12 +16,12 @@ public class RegenerationPopupIntro : UnityEngine.MonoBehaviour
 		homeScreen = screen;
 
 		UserSelf user = UserSelf.GetInstance();
-		string prevGen = Localization.Get("0000 General - Generation");
-		string prevLvl = Localization.Get("0009 Intro - Label Level");
-		prevGenLabel.text = string.Format(prevGen, user.generation);
-		prevLvlLabel.text = string.Format(prevLvl, user.level);
-		nextGenLabel.text = string.Format(prevGen, user.generation + 1);
-		nextLvlLabel.text = string.Format(prevLvl, 1);
+		string genFormat = Localization.Get("0000 General - Generation");
+		string lvlFormat = Localization.Get("0009 Intro - Label Level");
+		prevGenLabel.text = string.Format(genFormat, user.generation);
+		prevLvlLabel.text = string.Format(lvlFormat, user.level);
+		nextGenLabel.text = string.Format(genFormat, user.generation + 1);
+		nextLvlLabel.text = string.Format(lvlFormat, 1);
 	}
 	
 	public void doRegeneration ()

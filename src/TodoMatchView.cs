@@ -53,16 +53,16 @@ public class TodoMatchView : TodoType
 			showMatch = true;
 		}
 		string locationString = ClubFixtureGetter.GetInstance().getCompFullname()[fixtureData.compID];
-		string opponentName = string.Empty;
+		string opponentID = string.Empty;
 		if (fixtureData.clubHome.Equals(UserSelf.GetInstance().clubDetails.clubID))
 		{
-			opponentName = fixtureData.clubAway;
+			opponentID = fixtureData.clubAway;
 		}
 		else
 		{
-			opponentName = fixtureData.clubHome;
+			opponentID = fixtureData.clubHome;
 		}
-		string opponentClubName = ClubFixtureGetter.GetInstance().getClubName()[opponentName];
+		string opponentClubName = ClubFixtureGetter.GetInstance().getClubName()[opponentID];
 		string title = string.Format(Localization.Get("0000 ToDo - Match Live Title"), opponentClubName);
 
 		// set content

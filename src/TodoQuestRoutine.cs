@@ -48,22 +48,22 @@ public class TodoQuestRoutine : TodoType
 		string title = Localization.Get(string.Format("0000 ToDo - Routine Title {0}", questid));
 		string desc = Localization.Get(string.Format("0000 ToDo - Routine Desc {0}", questid));
 		string status;
-		int progres;
+		int statusColor;
 		if (completed)
 		{
 			status = Localization.Get("0000 ToDo - Routine Status Completed");
-			progres = 2;
+			statusColor = TodoContent.COLOR_GRAY;
 		}
 		else
 		{
 			status = string.Format(Localization.Get("0000 ToDo - Routine Status Progress"), userQuest.current, userQuest.target);
-			progres = 1;
+			statusColor = TodoContent.COLOR_GREEN;
 		}
 		string time = Localization.Get("0000 ToDo - Routine Time");
 
 		this.content = GetComponent<TodoContent>();
 		TodoContent.State state = completed ? TodoContent.State.Success : TodoContent.State.Ongoing;
-		this.content.setContent(image, title, desc, time, status, progres, state);
+		this.content.setContent(image, title, desc, time, status, statusColor, state);
 	}
 	
 	public override bool go()

@@ -68,10 +68,10 @@ public class UtilAnalytics {
 		);
 		
 		// deltaDNA
-		EventBuilder eventBun = new DeltaDNA.EventBuilder ();
-		eventBun = eventBun.AddParam ("amount", value);
+		EventBuilder eventBuilder = new DeltaDNA.EventBuilder ();
+		eventBuilder = eventBuilder.AddParam ("amount", value);
 		string eventName = ConvertToDeltaDNAString (customEvent);
-		DDNA.Instance.RecordEvent (eventName, eventBun);
+		DDNA.Instance.RecordEvent (eventName, eventBuilder);
 	}
 	
 	public static void TrackCustomEvent (string customEvent, Dictionary<string, object> parameters) {

@@ -24,9 +24,9 @@ public class UtilBack : MonoBehaviour {
 				targetTween = null;
 			} else {
 				List < UIPlayTween > tweens = new List<UIPlayTween>();
-				foreach (UIPlayTween tweenPlayProv in targetTween) {
-					if (tweenPlayProv.trigger == AnimationOrTween.Trigger.OnClick) {
-						tweens.Add(tweenPlayProv);
+				foreach (UIPlayTween tween in targetTween) {
+					if (tween.trigger == AnimationOrTween.Trigger.OnClick) {
+						tweens.Add(tween);
 					}
 				}
 				

@@ -139,8 +139,7 @@ public class UtilClub {
     RefClubData = clubData;
 
     // Sort the Players
-    TYPE_SORT type = sortType;
-    switch (type) {
+    switch (sortType) {
     case (TYPE_SORT.PLAYER_NAME):
       clubData.members.Sort(SortByName);
       break;

@@ -127,7 +127,7 @@ public class UtilGeneral {
 			}
 			else {
 				SleepTimeoutValue = Screen.sleepTimeout;
-				Screen.sleepTimeout = (int) SleepTimeout.NeverSleep;
+				Screen.sleepTimeout = SleepTimeout.NeverSleep;
 				Debug.Log("Disable Sleep");
 			}
 
@@ -351,7 +351,7 @@ public class UtilGeneral {
 
 	public static void SetFameTexture (UtilUITextureSwitcher texture, int fameLevel) {
 		
-		int temp = (int) Mathf.FloorToInt((fameLevel-1) / 5.0f) * 5 + 1;
+		int temp = Mathf.FloorToInt((fameLevel-1) / 5.0f) * 5 + 1;
 		texture.loadTexture(string.Format("fame_rank_{0}", temp));
 		texture.GetComponent<UITexture>().color = UtilColor.GetFameIconColor(fameLevel);
 	}

@@ -29,7 +29,7 @@ namespace GameServer
 		static Side Build(JObject ch, JToken conf, JToken actions, JObject sys, int now)
 		{
 			Dictionary<string, int> stats = Items.TotalStats(ch, now);
-			float cond = (float)(int)ch["condition"] / 100f;
+			float cond = (int)ch["condition"] / 100f;
 			foreach (string s in stats.Keys.ToList()) if (stats[s] > 0) stats[s] = Ceil(stats[s] * cond);
 			Side side = new Side();
 			side.Initial = side.Stamina = (int)ch["level"] * (int)conf["rules_stamina"]["amount_level"] + (int)ch["generation"] * (int)conf["rules_stamina"]["amount_gen"];
@@ -48,7 +48,7 @@ namespace GameServer
 		// The quest NPC's side: Helper_GetQuestNpcTotalStats (its base stats by its condition, floored) and its own skills.
 		static Side BuildNpc(JObject npc, JToken conf, JToken actions)
 		{
-			float cond = (float)(int)npc["condition"] / 100f;
+			float cond = (int)npc["condition"] / 100f;
 			Dictionary<string, int> stats = ((JObject)npc["base_stats"]).Properties().ToDictionary(p => p.Name, p => (int)p.Value > 0 ? (int)Math.Floor((int)p.Value * cond) : (int)p.Value);
 			Side side = new Side();
 			side.Initial = side.Stamina = (int)npc["level"] * (int)conf["rules_stamina"]["amount_level"] + (int)npc["generation"] * (int)conf["rules_stamina"]["amount_gen"];

@@ -50,7 +50,7 @@ public class UIPlayTween : MonoBehaviour
 	void Finish()
 	{
 		EventDelegate.Execute(onFinished);
-		if (disableWhenFinished != DisableCondition.DoNotDisable && (int)disableWhenFinished == (mForward ? 1 : -1) && mTarget != null)
+		if (disableWhenFinished != DisableCondition.DoNotDisable && disableWhenFinished == (mForward ? DisableCondition.DisableAfterForward : DisableCondition.DisableAfterReverse) && mTarget != null)
 			mTarget.SetActive(false);
 	}
 }

@@ -6,12 +6,12 @@ namespace UnityEngine
 {
 	public static class Application
 	{
-		static string dataPath = Path.Combine(Path.GetTempPath(), "unity-player");
+		static string persistentPath = Path.Combine(Path.GetTempPath(), "unity-player");
 
 		public static string persistentDataPath
 		{
-			get { Directory.CreateDirectory(dataPath); return dataPath; }
-			set { dataPath = value; PlayerPrefs.data = null; }
+			get { Directory.CreateDirectory(persistentPath); return persistentPath; }
+			set { persistentPath = value; PlayerPrefs.data = null; }
 		}
 		public static bool isEditor { get { return false; } }
 		public static string loadedLevelName { get { return Engine.loadedLevel; } }

@@ -52,7 +52,7 @@ namespace UnityEngine
 				object cur = f.GetValue(c);
 				if (typeof(Object).IsAssignableFrom(t))
 				{
-					if (ReferenceEquals(cur, null)) f.SetValue(c, (object)Ancestor(c, t) ?? Placeholder(t, c.gameObject, f.Name, depth, chain));
+					if (ReferenceEquals(cur, null)) f.SetValue(c, Ancestor(c, t) ?? Placeholder(t, c.gameObject, f.Name, depth, chain));
 				}
 				else if (e != null && typeof(Object).IsAssignableFrom(e) && (cur == null || ((ICollection)cur).Count == 0))
 				{
