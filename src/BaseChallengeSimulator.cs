@@ -368,8 +368,7 @@ public class BaseChallengeSimulator {
       else {
         int aidx = UtilGeneral.GetArrayIndex(sortHelper, a.Key);
         int bidx = UtilGeneral.GetArrayIndex(sortHelper, b.Key);
-        int abRule = aidx >= bidx ? 1 : -1;
-        return abRule;
+        return aidx >= bidx ? 1 : -1;
       }
     });
 
@@ -490,7 +489,7 @@ public class BaseChallengeSimulator {
       var pickMaxSkill = Mathf.Clamp(confChallengeRule.amountSkills[1] - alreadyused, 0, nonRecoverskillLength);
 
       if (nonRecoverskillLength >= skillstodo && pickMaxSkill > 0) {
-        var pickAmount = Random.Range(skillstodo, pickMaxSkill);
+        var pickAmount = Random.Range(skillstodo, pickMaxSkill + 1);
         var counter = 0;
         while (counter < pickAmount) {
           var availableIdx = new List<int>();
@@ -501,15 +500,15 @@ public class BaseChallengeSimulator {
           }
 
           var idxLen = availableIdx.Count;
-          var pick = Random.Range(0, idxLen - 1);
+          var pick = Random.Range(0, idxLen);
           var pickId = availableIdx[pick];
           
           counter++;
-          var fkill = chVsData.skills[pickId];
-          var fresult = string.Empty;
-          var fexval = 0;
-          Helper_ChooseChallengerSkill(chVsData, actionData, fkill);
-          Helper_ApplySkill(chVsData, opVsData, randomizer, actionData, confChallenge, fkill, ref fresult, ref fexval);
+          var skill = chVsData.skills[pickId];
+          var extraType = string.Empty;
+          var extraValue = 0;
+          Helper_ChooseChallengerSkill(chVsData, actionData, skill);
+          Helper_ApplySkill(chVsData, opVsData, randomizer, actionData, confChallenge, skill, ref extraType, ref extraValue);
         }
       }
     }
@@ -532,8 +531,7 @@ public class BaseChallengeSimulator {
       else {
         int aidx = UtilGeneral.GetArrayIndex(sortHelper, a.Key);
         int bidx = UtilGeneral.GetArrayIndex(sortHelper, b.Key);
-        int abRule = aidx >= bidx ? 1 : -1;
-        return abRule;
+        return aidx >= bidx ? 1 : -1;
       }
     });
 

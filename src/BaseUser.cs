@@ -465,9 +465,9 @@ public class BaseUser
 			return true;
 		}
 
-		BaseSystemConfig.ConfigEnergy energyConfig = SystemConfig.GetInstance().config.confCondition;
-		int condMin = energyConfig.min;
-		int condMax = energyConfig.max;
+		BaseSystemConfig.ConfigEnergy condConfig = SystemConfig.GetInstance().config.confCondition;
+		int condMin = condConfig.min;
+		int condMax = condConfig.max;
 
 		// check if player is injured and lower the cap
 		if (injury.state > -1)
@@ -612,7 +612,8 @@ public class BaseUser
 			int i = 0;
 			for (i = 0; i < newLength; i++)
 			{
-				cardSlots[i] = cards[i];
+				cardSlots[i].active = cards[i].active;
+				cardSlots[i].details = cards[i].details;
 			}
 
 			for (i = newLength; i < origLength; i++)

@@ -611,8 +611,7 @@ public class BaseUserSelf : BaseUser
 			multiplier			+= (myStats[statsName] - vsStats[statsName]);
 		}
 		multiplier				*= 2.0f;
-		float result			= (float) (basePercent + multiplier);
-		return result;
+		return basePercent + multiplier;
 	}
 
 	public bool isFeatureLocked(string featureCode)
@@ -907,6 +906,8 @@ public class BaseUserSelf : BaseUser
 		foreach(UserEquipment newEqp in newEquipments)
 		{
 			BaseSystemEquipment confData	= confEqp.getEquipmentById(newEqp.itemID);
+			if (equipments.ContainsKey(confData.category) == false)
+				equipments[confData.category]	= new List<UserEquipment>();
 			equipments[confData.category].Add(newEqp);
 		}
 	}

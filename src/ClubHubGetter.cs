@@ -65,7 +65,7 @@ public class ClubHubGetter
 	public bool isUpdateTime(int currTime)
 	{
 		// Either condition on its own is enough to trigger a refresh.
-		return (forceUpdateTime < currTime) ||
+		return (forceUpdateTime > 0 && forceUpdateTime < currTime) ||
 				(lastUpdate + UPDATE_DELAY < currTime);
 	}
 
@@ -91,6 +91,7 @@ public class ClubHubGetter
         clubDataGetter.syncMultipleClubsDataWithJSON(content["arrClubsData"]);
 		clubFixtureGetter.syncClubFixtures(content["clubfixture"]);
         syncDetailsData(content);
+		lastUpdate = UtilTime.GetCurrentTimestamp();
 
 		if(onSyncComplete != null){
 			onSyncComplete();
@@ -113,10 +114,10 @@ public class ClubHubGetter
 
 		forceUpdateTime = 0;
 		if(!string.IsNullOrEmpty(clubProbable.matchID)){
-			int prematchStart = SystemConfig.GetInstance().config.confPreMatch.end;
+			int prematchEnd = SystemConfig.GetInstance().config.confPreMatch.end;
 			// For example, matchTime 10000 and confPreMatch.end 600 give startCountdown 9400. If
 			// the lineup was cached at or before 9400, forceUpdateTime becomes 9400.
-			int startCountdown = clubProbable.matchTime - prematchStart;
+			int startCountdown = clubProbable.matchTime - prematchEnd;
 			if(clubProbable.cacheTime <= startCountdown){
 				forceUpdateTime = startCountdown;
 			}

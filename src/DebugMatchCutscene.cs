@@ -128,7 +128,7 @@ public class DebugMatchCutscene : MonoBehaviour {
 						getColor(this.shortAway),
 					}, this.getCardList(this.cardList));
 
-					this.forceKeeperIdx = int.Parse(this.forceKeeper);
+					if(!int.TryParse(this.forceKeeper, out this.forceKeeperIdx)) this.forceKeeperIdx = -1;
 
 					this.setupShirtNumber();
 
@@ -582,8 +582,7 @@ public class DebugMatchCutscene : MonoBehaviour {
 
 			// random numbers
 			case "#playerNumber":
-				int use = Random.Range(0, 100);
-				return use.ToString();
+				return Random.Range(0, 100).ToString();
 
 			// random scores
 			case "#score":

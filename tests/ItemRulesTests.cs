@@ -66,6 +66,37 @@ public class ItemRulesTests
 
 		Assert.Equal("#1002", (string)result["error"]);
 		Assert.Equal(0, User.cash);
+		Assert.Equal(2, User.cards.Count);
+	}
+
+	[Fact]
+	public void Card_UseRefusedForWantOfASlotLeavesTheCardOffCooldown()
+	{
+		BaseUserSelf.UserCard card = Card("a", 1, 1);
+		card.cooldown = 5;
+		User.cards = new List<BaseUserSelf.UserCard> { card };
+		User.maxCardQty = 10;
+		User.cardSlots = new List<BaseUser.UserCardSlot> { new BaseUser.UserCardSlot { available = false, active = true } };
+
+		Assert.Equal("#1002", (string)SkillCardAction.GetInstance().useSkillCard(card.itemID, card.uidx)["error"]);
+		Assert.Equal(0, card.availTime);
+	}
+
+	[Fact]
+	public void Card_ExpiredSlotIsFilledByTheNextActiveCard()
+	{
+		User.cardSlots = new List<BaseUser.UserCardSlot> { ActiveSlot("old", 100), ActiveSlot("kept", 300), BaseUser.GetDefaultCardSlotData(true) };
+
+		User.checkCardSlots(200);
+
+		Assert.True(User.cardSlots[0].active);
+		Assert.Equal("kept", User.cardSlots[0].details.uidx);
+		Assert.False(User.cardSlots[1].active);
+	}
+
+	static BaseUser.UserCardSlot ActiveSlot(string uidx, int activeTime)
+	{
+		return new BaseUser.UserCardSlot { available = true, active = true, details = new BaseUser.UserCardSlotsDetail { uidx = uidx, activeTime = activeTime, effStats = new BaseStats() } };
 	}
 
 	[Fact]
