@@ -221,7 +221,7 @@ public class EquipmentAction
 			return returnObject;
 		}
 		
-		// It must be read before the next line resets durability, or it would be 0.
+		// The amount repaired is read before the next line resets durability, or it would be 0.
 		int repairAmount = equipment.maxDurr - equipment
 		                          .durability;
 		equipment.durability = equipment.maxDurr;

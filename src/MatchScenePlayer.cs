@@ -84,8 +84,6 @@ public class MatchScenePlayer : MonoBehaviour {
         string shoesKey = visual.shoes;
         if (string.IsNullOrEmpty(shoesKey)) {
             shoesKey = "defaultshoes";
-        } else {
-            shoesKey = visual.shoes;
         }
 
         setVisual(visual);

@@ -417,8 +417,12 @@ public class MatchStatistic {
 
     private int countKnownStats(string side) {
         int count = 0;
-        foreach (string[] stat in processedStats) if (stat[0].Equals(side)) count++;
-        foreach (string[] stat in statsQueue) if (stat[0].Equals(side)) count++;
+        foreach (string[] stat in processedStats) {
+            if (stat[0].Equals(side)) count++;
+        }
+        foreach (string[] stat in statsQueue) {
+            if (stat[0].Equals(side)) count++;
+        }
         return count;
     }
 
