@@ -376,9 +376,11 @@ public class CompMenuCup : MonoBehaviour
 
 		//fill container
 		for (i = 0; i < 3; i++) {
-			count [i] = compData.cupRecord [aRound + i].Count;
-			finalRoundLabel [i].text = Localization.Get (compData.roundName[aRound+i]);
-			finalDateLabel [i].text = UtilTime.GetFormattedLocalTime (compData.finalDates [aRound + i], UtilTime.TimeFormat.TIMESTAMP_DATE);
+			// a cup of fewer than three rounds starts below zero: its first columns stay empty
+			bool held = aRound + i >= 0;
+			count [i] = held ? compData.cupRecord [aRound + i].Count : 0;
+			finalRoundLabel [i].text = held ? Localization.Get (compData.roundName[aRound+i]) : string.Empty;
+			finalDateLabel [i].text = held ? UtilTime.GetFormattedLocalTime (compData.finalDates [aRound + i], UtilTime.TimeFormat.TIMESTAMP_DATE) : string.Empty;
 		}
 
 		UIPanel finalPanel = finalContainer.parent.parent.GetComponent<UIPanel> ();
@@ -410,6 +412,9 @@ public class CompMenuCup : MonoBehaviour
 
 	private void contentFill(CompBlockCup block, int xIndex, int cIndex)
 	{
+		block.gameObject.SetActive (aRound + xIndex >= 0);
+		if (!block.gameObject.activeSelf)
+			return;
 		BaseCompetitionData.CupRecord record = compData.cupRecord[aRound + xIndex][cIndex];
 		block.name = "Block [" + xIndex + "][" + cIndex + "]";
 		block.setContent (compData, record, (count[xIndex] == 1), getWinnerIndex (record));

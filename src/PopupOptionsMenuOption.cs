@@ -17,7 +17,11 @@ public class PopupOptionsMenuOption : MonoBehaviour {
 	private string tempAuthId;
 	
 	public void initConnectAuth(){
+#if UNITY_IPHONE
+        ios_connectGameCenter();
+#else
         android_connectPlayServices();
+#endif
     }
 
 	void Awake () {

@@ -197,7 +197,11 @@ public class ProfileRequestHandler {
                 UserSelf.GetInstance().syncAllData(data);
                 if (!UnityEngine.Application.isEditor)
                     if (!UtilAchievement.IsAchievementsLoaded)
+#if UNITY_IPHONE
+                        IOS_LoadAchievements();
+#else
                         Android_LoadAchievements();
+#endif
                 break;
             case "profile.getuserhomehubdata":
                 JToken jResult = data["sidejob"];

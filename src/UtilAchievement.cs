@@ -12,40 +12,40 @@ public class UtilAchievement {
 	public static void UpdateAchievement(ConfigAchievement.Achievements achievement) {
 		switch (achievement) {
 			case ConfigAchievement.Achievements.NEW_KID_ON_THE_BLOCK:
-				Android_UpdateAchievement(GPConst.BIND_NEW_KID_ON_THE_BLOCK);
+				UpdateAchievement(GPConst.BIND_NEW_KID_ON_THE_BLOCK, IOSConst.BIND_NEW_KID_ON_THE_BLOCK);
 				break;
 			case ConfigAchievement.Achievements.WELCOME_TO_PRO_LIFE:
-				Android_UpdateAchievement(GPConst.BIND_WELCOME_TO_PRO_LIFE);
+				UpdateAchievement(GPConst.BIND_WELCOME_TO_PRO_LIFE, IOSConst.BIND_WELCOME_TO_PRO_LIFE);
 				break;
 			case ConfigAchievement.Achievements.DECENT_PLAYER:
-				Android_UpdateAchievement(GPConst.BIND_DECENT_PLAYER);
+				UpdateAchievement(GPConst.BIND_DECENT_PLAYER, IOSConst.BIND_DECENT_PLAYER);
 				break;
 			case ConfigAchievement.Achievements.GOING_TO_THE_STADIUM:
-				Android_UpdateAchievement(GPConst.BIND_GOING_TO_STADIUM);
+				UpdateAchievement(GPConst.BIND_GOING_TO_STADIUM, IOSConst.BIND_GOING_TO_STADIUM);
 				break;
 			case ConfigAchievement.Achievements.THE_FORTUNE_BOY:
-				Android_UpdateAchievement(GPConst.BIND_THE_FORTUNE_BOY);
+				UpdateAchievement(GPConst.BIND_THE_FORTUNE_BOY, IOSConst.BIND_THE_FORTUNE_BOY);
 				break;
 			case ConfigAchievement.Achievements.THE_NEW_LEGACY:
-				Android_UpdateAchievement(GPConst.BIND_THE_NEW_LEGACY);
+				UpdateAchievement(GPConst.BIND_THE_NEW_LEGACY, IOSConst.BIND_THE_NEW_LEGACY);
 				break;
 			case ConfigAchievement.Achievements.DESCENDANT_OF_THE_STAR:
-				Android_UpdateAchievement(GPConst.BIND_DESCENDANT_OF_THE_STAR);
+				UpdateAchievement(GPConst.BIND_DESCENDANT_OF_THE_STAR, IOSConst.BIND_DESCENDANT_OF_THE_STAR);
 				break;
 			case ConfigAchievement.Achievements.COME_BACK_MISTER:
-				Android_UpdateAchievement(GPConst.BIND_COME_BACK_MISTER);
+				UpdateAchievement(GPConst.BIND_COME_BACK_MISTER, IOSConst.BIND_COME_BACK_MISTER);
 				break;
 			case ConfigAchievement.Achievements.SHOPPING_SPREE:
-				Android_UpdateAchievement(GPConst.BIND_SHOPPING_SPREE);
+				UpdateAchievement(GPConst.BIND_SHOPPING_SPREE, IOSConst.BIND_SHOPPING_SPREE);
 				break;
 			case ConfigAchievement.Achievements.NEW_STAR_ON_THE_RISE:
-				Android_UpdateAchievement(GPConst.BIND_NEW_STAR_ON_THE_RISE);
+				UpdateAchievement(GPConst.BIND_NEW_STAR_ON_THE_RISE, IOSConst.BIND_NEW_STAR_ON_THE_RISE);
 				break;
 			case ConfigAchievement.Achievements.POWER_UP:
-				Android_UpdateAchievement(GPConst.BIND_POWER_UP);
+				UpdateAchievement(GPConst.BIND_POWER_UP, IOSConst.BIND_POWER_UP);
 				break;
 			case ConfigAchievement.Achievements.ASSISTANT_MANAGER:
-				Android_UpdateAchievement(GPConst.BIND_ASSISTANT_MANAGER);
+				UpdateAchievement(GPConst.BIND_ASSISTANT_MANAGER, IOSConst.BIND_ASSISTANT_MANAGER);
 				break;
 			default:
 				Debug.LogWarning("Unknown Achievement");
@@ -111,6 +111,14 @@ public class UtilAchievement {
 					break;
 			}
 		}
+	}
+
+	static void UpdateAchievement (string androidId, string iosId) {
+#if UNITY_IPHONE
+		IOS_UpdateAchievement (iosId);
+#else
+		Android_UpdateAchievement (androidId);
+#endif
 	}
 
 	static void Android_UpdateAchievement (string achievementId) {

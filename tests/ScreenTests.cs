@@ -86,6 +86,31 @@ public class ScreenTests : IDisposable
 	}
 
 	[Fact]
+	public void Competition_CupOfTwoRoundsShowsThemInItsLastTwoColumns()
+	{
+		GameServer.Store store = host.Server.Store;
+		JObject cup = store.Comps.First(c => (string)c["comp_type"] == "CUP");
+		JArray fixtures = (JArray)cup["fixtures"];
+		// the cup from its semi-finals on, fetched afresh
+		foreach (JToken quarterFinal in fixtures.Where(f => (int)f["round"] == 0).ToList()) quarterFinal.Remove();
+		foreach (JToken f in fixtures) f["round"] = (int)f["round"] - 1;
+		cup["round_name"].First.Remove();
+		CompFixtureGetter.Destroy();
+		CompetitionScreen screen = host.Load<CompetitionScreen>(ConstScene.COMPETITION);
+		host.Wait(() => screen.menuMain.baseContent.activeSelf);
+
+		Click(screen.menuMain.buttonBlock[1]);
+		Open("Standing");
+		CompItemCup shown = UnityEngine.Object.FindObjectsOfType<CompItemCup>().Single(b => b.gameObject.activeSelf);
+		var rounds = fixtures.GroupBy(f => (int)f["round"]).Select(r => r.Select(f => (string)store.Club((string)f["club_home"])["name"] + "-" + (string)store.Club((string)f["club_away"])["name"])).ToList();
+		Assert.All(shown.blockA, b => Assert.False(b.gameObject.activeSelf));
+		Assert.Equal("", screen.menuCup.finalRoundLabel[0].text);
+		Assert.Equal(rounds[0], shown.blockB.Select(b => b.labelClubName1.text + "-" + b.labelClubName2.text));
+		Assert.Equal(rounds[1].Single(), shown.blockC.labelClubName1.text + "-" + shown.blockC.labelClubName2.text);
+		Assert.Equal("", errors.ToString());
+	}
+
+	[Fact]
 	public void Quest_FinishedQuestIsClaimedThenTheNextQuestsChallengePlayed()
 	{
 		JObject stored = host.Server.Store.UserById(User.userID);

@@ -49,10 +49,22 @@ public class GameCenterManager {
 }
 
 public class IOSConst {
+	public const string BIND_NEW_KID_ON_THE_BLOCK = "ios.new_kid_on_the_block";
 	public const string BIND_WELCOME_TO_PRO_LIFE = "ios.welcome_to_pro_life";
 	public const string BIND_DECENT_PLAYER = "ios.decent_player";
-	public const string BIND_DESCENDANT_OF_THE_STAR = "ios.descendant_of_the_star";
+	public const string BIND_GOING_TO_STADIUM = "ios.going_to_stadium";
+	public const string BIND_THE_FORTUNE_BOY = "ios.the_fortune_boy";
 	public const string BIND_THE_NEW_LEGACY = "ios.the_new_legacy";
+	public const string BIND_DESCENDANT_OF_THE_STAR = "ios.descendant_of_the_star";
+	public const string BIND_COME_BACK_MISTER = "ios.come_back_mister";
+	public const string BIND_SHOPPING_SPREE = "ios.shopping_spree";
+	public const string BIND_NEW_STAR_ON_THE_RISE = "ios.new_star_on_the_rise";
+	public const string BIND_POWER_UP = "ios.power_up";
+	public const string BIND_ASSISTANT_MANAGER = "ios.assistant_manager";
 
-	public static readonly string[] All = { BIND_WELCOME_TO_PRO_LIFE, BIND_DECENT_PLAYER, BIND_DESCENDANT_OF_THE_STAR, BIND_THE_NEW_LEGACY };
+	public static readonly string[] All = {
+		BIND_NEW_KID_ON_THE_BLOCK, BIND_WELCOME_TO_PRO_LIFE, BIND_DECENT_PLAYER, BIND_GOING_TO_STADIUM, BIND_THE_FORTUNE_BOY,
+		BIND_THE_NEW_LEGACY, BIND_DESCENDANT_OF_THE_STAR, BIND_COME_BACK_MISTER, BIND_SHOPPING_SPREE, BIND_NEW_STAR_ON_THE_RISE,
+		BIND_POWER_UP, BIND_ASSISTANT_MANAGER,
+	};
 }
